@@ -4,8 +4,6 @@ using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using DevExpress.Xpf.Core.Native;
-using MenuModule.Services;
 using FICModule.Services;
 using Common.CustomControls;
 using DevExpress.Xpf.Grid;

@@ -12,7 +12,6 @@ using DevExpress.Xpf.Grid;
 using Common;
 using Common.SmartePDSService;
 using Loding;
-using MenuModule.Services;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
@@ -26,6 +25,7 @@ using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
 using Common.WCFDataServiceRefrence;
+using FICModule.Services;
 
 #endregion
 namespace FICModule.ViewModels

@@ -13,12 +13,12 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
-using MenuModule.Services;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Unity;
 using System.Reflection;
 using Common.SmartePDSService;
+using FICModule.Services;
 
 namespace FICModule.ViewModels
 {

@@ -42,7 +42,6 @@ namespace FICModule.ViewModels
    
 
     using Common.CustomControls;
-    using Common.CommonStrings;
     
     using Common.ServiceAgent.MasterWCFAgent;
     using Common.ServiceAgent.FICWCFAgent;

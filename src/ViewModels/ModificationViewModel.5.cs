@@ -2,22 +2,13 @@ using System.Linq;
 using System.Windows;
 using System.Data.Services.Client;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using System.Data;
 
 using Common;
-using Common.CommonTasks;
-using Common.CommonTasks.Services;
-using Common.CommonTasks.Events;
-using Common.ErrorHandling;
-using Common.Reports;
 using Common.CustomControls;
-using Common.ServiceAgent.SearchServiceAgent;
 using Common.ServiceAgent.MasterWCFAgent;
-using Common.ViewModel.VMSearch;
 using Common.SmartePDSService;
 using DevExpress.Xpf.Grid;
 

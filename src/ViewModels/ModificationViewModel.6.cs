@@ -23,7 +23,6 @@ using GalaSoft.MvvmLight.Command;
 using DevExpress.Xpf.Core.Commands;
 using Microsoft.Practices.Prism.Regions;
 using DevExpress.Xpf.Core;
-using DevExpress.Data.Filtering;
 using DevExpress.Data;
 using Microsoft.Practices.Unity;
 
@@ -37,7 +36,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Interop;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
-using Common.DataService;
 using DevExpress.Xpf.Grid;
 
 #endregion Project Namespaces

@@ -9,20 +9,16 @@ using System.Reflection;
 using System.Windows.Controls;
 
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Bars;
 
 using GalaSoft.MvvmLight.Command;
 
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using Microsoft.Practices.Prism.Commands;
 
 using Common;
 using Common.CustomControls;
 using Common.SmartePDSService;
-using Common.CommonFunctions;
 
-using FICModule.SmartePDSDataService;
 using FICModule.Views;
 
 
@@ -32,7 +28,6 @@ namespace FICModule.ViewModels
     public partial class ModificationViewModel : VMbase, IConfirmNavigationRequest, INavigationAware
     {
         #region Properties
-        private int _intTabIndex;
         public int intTabIndex
         {
             get { return _intTabIndex; }
@@ -45,7 +40,6 @@ namespace FICModule.ViewModels
             }
         }
 
-        private Visibility _IsVisibleMemberTab;
         public Visibility IsVisibleMemberTab
         {
             get { return _IsVisibleMemberTab; }
@@ -56,7 +50,6 @@ namespace FICModule.ViewModels
             }
         }
 
-        private Visibility _IsVisibleModificationTabPage;
         public Visibility IsVisibleModificationTabPage
         {
             get { return _IsVisibleModificationTabPage; }
@@ -67,7 +60,6 @@ namespace FICModule.ViewModels
             }
         }
 
-        private Visibility _IsVisibleRationCardHeaderTabPage;
         public Visibility IsVisibleRationCardHeaderTabPage
         {
             get { return _IsVisibleRationCardHeaderTabPage; }
@@ -559,7 +551,6 @@ namespace FICModule.ViewModels
             get { return this.navigationInteractionRequest; }
         }
 
-        private bool _confirmNavigation;
         public bool ConfirmNavigation
         {
             get { return _confirmNavigation; }

@@ -4,17 +4,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Common;
-using Common.SampleData;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 using FICModule.ChildWindow;
 using Common.SmartePDSService;
 using Common.ServiceAgent.MasterWCFAgent;
-using Common.ErrorLog;
-using DevExpress.Xpf.LayoutControl;
 using DevExpress.Xpf.Core;
 
 

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Command;
 
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.Commands;
 
 using FICModule.Services;
 using System.Windows;
@@ -22,7 +21,6 @@ using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using FICModule.ChildWindow;
 
 
-using DevExpress.Data.Filtering;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
  

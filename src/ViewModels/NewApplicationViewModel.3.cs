@@ -4,9 +4,7 @@ using System.Reflection;
 using System.Windows.Input;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Prism.ViewModel;
 using Common;
-using Common.CommonControlsLib;
 using Common.CustomControls;
 using Common.SmartePDSService;
 using Common.ServiceAgent.CommonWCFAgent;
@@ -15,13 +13,8 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using FICModule.ChildWindow;
 using System.Linq;
-using Common.CommonControlsLib.ViewModels;
 using Loding;
-using MenuModule;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Common.ParameterClasses;
-using FICModule.WCFAgent.SMSWCFService;
 
 namespace FICModule.ViewModels
 {   

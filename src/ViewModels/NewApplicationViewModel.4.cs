@@ -6,12 +6,10 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using System.Data.Services.Client;
 using System.Windows;
-using Microsoft.Practices.Prism.Commands;
 using DevExpress.Xpf.Grid;
 
 using Common;
 using Common.CustomControls;
-using Common.Validation;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.SmartePDSService;

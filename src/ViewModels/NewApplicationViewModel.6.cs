@@ -15,9 +15,7 @@ namespace FICModule.ViewModels
     using DevExpress.Xpf.Grid;
     using DevExpress.Xpf.Editors;
     using DevExpress.Xpf.Core;
-    using Common.RationCardService;
     using Common.SmartePDSService;
-    using Common.MDMService;
 
     public partial class NewApplicationViewModel : VMbase, IConfirmNavigationRequest, INavigationAware
     {

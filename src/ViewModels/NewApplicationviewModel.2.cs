@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Microsoft.Practices.Prism.Commands;
 using System.Windows.Input;
 using System.Windows;
 using System.Reflection;

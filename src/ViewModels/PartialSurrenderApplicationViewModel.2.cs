@@ -8,11 +8,9 @@ using System.Windows.Input;
 using Common;
 using Common.CustomControls;
 using Common.SmartePDSService;
-using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
 using FICModule.ChildWindow;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 
 namespace FICModule.ViewModels

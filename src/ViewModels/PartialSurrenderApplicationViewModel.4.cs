@@ -8,15 +8,12 @@ namespace FICModule.ViewModels
     using System.Reflection;
     using System.Windows.Input;
     using Common;
-    using Common.MemberService;
-    using Common.RegionNames;
     using Common.ServiceAgent.FICWCFAgent;
     using Common.SmartePDSService;
     using DevExpress.Xpf.Core;
     using DevExpress.Xpf.Grid;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Messaging;
-    using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Regions;
 
     public partial class PartialSurrenderApplicationViewModel

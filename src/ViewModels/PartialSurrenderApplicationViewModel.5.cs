@@ -20,7 +20,6 @@ namespace FICModule.ViewModels
     {
         #region Backend Service Proxy Class Declaration
 
-        private Common.SmartePDSService.returndbmlRationCardComponent objreturndbmlRationCardComponent;
 
         #endregion Backend Service Proxy Class Declaration
 

@@ -7,16 +7,9 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
-using DevExpress.Xpf.Docking;
-using DevExpress.Xpf.LayoutControl;
-using Microsoft.Practices.Prism.RegionManagement;
 using Microsoft.Practices.Prism.Regions;
-using FICModule.Repositories;
 using FICModule.Views;
-using FICModule.Consts;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using Common;
@@ -27,12 +20,10 @@ using LodingWindow;
 #region ESPDS
 using Common.SmartePDSService;
 using Common.CustomControls;
-using Common.ReportingServices;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.WCFDataServiceRefrence;
 using System.ComponentModel.DataAnnotations;
-using DevExpress.Xpf.Layout.Core;
 #endregion
 
 namespace FICModule.ViewModels

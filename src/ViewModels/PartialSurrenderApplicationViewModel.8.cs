@@ -1,23 +1,19 @@
 using System.Windows;
 using System.Windows.Media.Animation;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using DevExpress.Xpf.Editors.Settings;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
-using DevExpress.Xpf.Layout.Core;
 using System.Windows.Controls;
 using System.ComponentModel;
-using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Grid;
-using Microsoft.Practices.ServiceLocation;
 using GalaSoft.MvvmLight.Messaging;
 using Loding;
-using DevExpress.Xpf.Services;
 using FICModule.Views;
 using DevExpress.Xpf.Core;
 using System.Windows.Threading;
 using Common;
+using Common.SmartePDSService;
 using System.Windows.Resources;
 
 namespace FICModule.ViewModels

@@ -19,7 +19,6 @@ using GalaSoft.MvvmLight.Command;
 
 using Common;
 using Common.CustomControls;
-using Common.ServiceAgent;
 using Common.SmartePDSService;
 using FICModule.ChildWindow;
 using FICModule.Services;
@@ -38,9 +37,9 @@ namespace FICModule.ViewModels
         /// agents, or objUtility and dateFormat below, is therefore not caught by the constructor's
         /// try/catch.
         /// </summary>
-        MasterWCFAgent.MasterWCFagent Agent = new MasterWCFAgent.MasterWCFagent();
-        FICWCFAgent.FICWCFagent AgentFIC = new FICWCFAgent.FICWCFagent();
-        CommonWCFAgent.CommonWCFAgent AgentCommon = new CommonWCFAgent.CommonWCFAgent();
+        Common.ServiceAgent.MasterWCFAgent.MasterWCFagent Agent = new Common.ServiceAgent.MasterWCFAgent.MasterWCFagent();
+        Common.ServiceAgent.FICWCFAgent.FICWCFagent AgentFIC = new Common.ServiceAgent.FICWCFAgent.FICWCFagent();
+        Common.ServiceAgent.CommonWCFAgent.CommonWCFAgent AgentCommon = new Common.ServiceAgent.CommonWCFAgent.CommonWCFAgent();
         #endregion
        
 

@@ -10,7 +10,6 @@ using FICModule.ChildWindow;
 using Common;
 using Common.CustomControls;
 using Common.SmartePDSService;
-using Common.ServiceAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
@@ -18,8 +17,8 @@ using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
-using MenuModule.Services;
 using Microsoft.Practices.Prism.Events;
+using FICModule.Services;
 
 
 namespace FICModule.ViewModels

@@ -20,16 +20,13 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.ViewModel;
-using MenuModule.Services;
 using System.Data.Services;
-using Common.WCFDataServiceOperations;
-using Common.WCFLinq;
 using System.Data.Services.Client;
 using Common.WCFDataServiceRefrence;
 using System.Reflection;
 using Common.SmartePDSService;
 using System.Windows;
+using FICModule.Services;
 
 #endregion
 

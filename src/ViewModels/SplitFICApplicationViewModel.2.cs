@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
 

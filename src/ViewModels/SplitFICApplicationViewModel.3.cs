@@ -12,12 +12,7 @@ using DevExpress.Xpf.Grid;
 using Common;
 using System.Windows.Input;
 using Common.WCFDataServiceRefrence;
-using Common.CommonServices;
 using Common.SmartePDSService;
-using Common.SmartePDSWCFService;
-using Common.ViewModels;
-using Common.WCFrndbService;
-using Common.ServiceRef;
 using System.Windows.Controls;
 
 namespace FICModule.ViewModels

@@ -15,13 +15,10 @@ using FICModule.ChildWindow;
 using GalaSoft.MvvmLight.Command;
 using Loding;
 using Common.ServiceAgent.MasterWCFAgent;
-using WCFSecurity;
 using Common;
 using Common.CustomControls;
 using Common.SmartePDSService;
-using Microsoft.Practices.Prism.Interactivity;
 using Microsoft.Practices.Prism.Regions;
-using MenuModule;
 using System.Net.NetworkInformation;
 #endregion
 namespace FICModule.ViewModels

@@ -15,8 +15,6 @@ using System.Windows.Threading;
 using Common;
 using Common.SmartePDSService;
 using Common.CustomControls;
-using Common.CustomLogTrace;
-using Common.CustomMessageBox;
 
 using Loding;
 

@@ -10,17 +10,14 @@ using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Events;
 using System.Windows.Input;
 using FICModule.ChildWindow;
-using FICModule.View;
 using GalaSoft.MvvmLight.Messaging;
 using Common.SmartePDSService;
-using Common.MessageBox;
 using Common.WCFDataServiceRefrence;
 using System.Data.Services.Client;
 using System.IO.IsolatedStorage;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using Microsoft.Practices.Prism;
-using Common.Utility;
 using Loding;
 using DevExpress.Xpf.Grid;
 namespace FICModule.ViewModels

@@ -339,6 +339,7 @@ namespace FICModule.ViewModels
             objRationCardGetbyAcknowledgementNoWorker.RunWorkerAsync();
         }
 
+#if SPLIT_MEMBER_LISTBOXES // never defined: this code works on list boxes and offices that exist nowhere in the product (see README)
         /// <summary>
         /// Wires the move handlers of both member list boxes. Each handler saves the moved member
         /// through MemberDetailEdit on a background worker, and moves the entry between the two
@@ -521,6 +522,7 @@ namespace FICModule.ViewModels
             FluidMoveBehaviorFromTo = "-500,0,0,0,0.35";
             el_name1Search = false;
         }
+#endif
 
         /// <summary>
         /// The card loads by acknowledgement number only when navigation supplied one.

@@ -7,11 +7,9 @@ using DevExpress.Xpf.Core;
 using FICModule.ChildWindow;
 using FICModule.Services;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
-using Telerik.Windows.Controls;
 using System.Windows.Input;
 using Common;
 using Common.CustomControls;
@@ -27,11 +25,7 @@ using LodingWindow;
 using System.Windows.Forms;
 using Common.ServiceAgent.CommonWCFAgent;
 using System.ServiceModel;
-using DevExpress.Utils;
 using System.Data.Services.Client;
-using DevExpress.Xpf.Core.Serialization;
-using Common.SecurityServiceReference;
-using DevExpress.Xpf.Gauges.Native;
 
 namespace FICModule.ViewModels
 {

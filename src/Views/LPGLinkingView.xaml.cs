@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 
 
-using FICModule.Helpers;
 using FICModule.ViewModels;
 
 using DevExpress.Xpf.Grid;

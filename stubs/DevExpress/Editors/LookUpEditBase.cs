@@ -1,0 +1,51 @@
+// Stand-in for DevExpress WPF 13.1 (not served by any registry): only the members FICModule uses.
+using System.Windows;
+
+namespace DevExpress.Xpf.Editors
+{
+    /// <summary>
+    /// A drop-down list (Themes/Generic.xaml: a ComboBox) over <see cref="ItemsSource"/>, showing
+    /// each item's <see cref="DisplayMember"/>; the EditValue is the selected item's <see cref="ValueMember"/>
+    /// (the item itself when ValueMember is not set).
+    /// </summary>
+    public class LookUpEditBase : TextEdit
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            "ItemsSource", typeof(object), typeof(LookUpEditBase));
+
+        public static readonly DependencyProperty DisplayMemberProperty = DependencyProperty.Register(
+            "DisplayMember", typeof(string), typeof(LookUpEditBase));
+
+        public static readonly DependencyProperty ValueMemberProperty = DependencyProperty.Register(
+            "ValueMember", typeof(string), typeof(LookUpEditBase));
+
+        static LookUpEditBase()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(LookUpEditBase), new FrameworkPropertyMetadata(typeof(LookUpEditBase)));
+        }
+
+        public object ItemsSource
+        {
+            get { return GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        public string DisplayMember
+        {
+            get { return (string)GetValue(DisplayMemberProperty); }
+            set { SetValue(DisplayMemberProperty, value); }
+        }
+
+        public string ValueMember
+        {
+            get { return (string)GetValue(ValueMemberProperty); }
+            set { SetValue(ValueMemberProperty, value); }
+        }
+
+        /// <summary>The value of the selected item, which is the EditValue.</summary>
+        public object SelectedItemValue
+        {
+            get { return EditValue; }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for DevExpress WPF 13.1 (not served by any registry): only the members FICModule uses.
+using System.Windows;
+
+namespace DevExpress.Xpf.Editors.Settings
+{
+    /// <summary>The editor a grid column uses for its cells.</summary>
+    public abstract class BaseEditSettings : DependencyObject
+    {
+    }
+}
