@@ -1,0 +1,11 @@
+namespace LodingWindow
+{
+    public class LoadingClass
+    {
+        /// <summary>Hides the loading indicator.</summary>
+        public static void HideLoading()
+        {
+            Loding.WaitClass.closePleaseWait();
+        }
+    }
+}
