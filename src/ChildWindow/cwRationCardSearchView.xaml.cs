@@ -12,7 +12,6 @@ using Loding;
 using Microsoft.Windows.Controls;
 using Common;
 using RC = Common.SmartePDSService;
-using Common.ServiceAgent;
 using Common.ServiceAgent.FICWCFAgent;
 
 namespace FICModule.ChildWindow

@@ -2245,6 +2245,7 @@ namespace FICModule.ViewModels
 
                 // Commands and lookups are rebuilt on every navigation to this view.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
 
                 // On the first visit the track control has not loaded yet, so
                 // WorkFlowGetByBPIdCompleted loads the document instead. On return visits it is

@@ -444,6 +444,14 @@ namespace FICModule.ViewModels
                 objucAttachment.LoadDocuments(intBusinessProcessId);
             }
         }
+        public RelayCommand<object> cmducRationCard { get; private set; }
+        private void oncmducRationCard(object obj)
+        {
+            if (obj != null && objucRationCard == null)
+            {
+                objucRationCard = (FICModule.ChildWindow.ucRationCard)obj;
+            }
+        }
         public RelayCommand<object> cmducFICInspection { get; private set; }
         private void oncmducFICInspection(object obj)
         {
@@ -2083,6 +2091,7 @@ namespace FICModule.ViewModels
                 // change notification, so a view sees these instances only if it binds after this
                 // runs.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 // When the view is reused (the track control is already captured), the workflow
                 // list is already loaded and the card is fetched at once. Otherwise
                 // intNavRationCardId stays set, and WorkFlowGetByBPIdCompleted opens it after the
@@ -2129,6 +2138,8 @@ namespace FICModule.ViewModels
                 cmdCheckedPresentToPrevious = new DelegateCommand<object>(oncmdCheckedPresentToPrevious);
                 cmdCheckedPermanenetToPrevious = new DelegateCommand<object>(oncmdCheckedPermanenetToPrevious);
                 cmducTrack = new RelayCommand<object>(oncmducTrack);
+                cmducRationCard = new RelayCommand<object>(oncmducRationCard);
+                cmducFICInspection = new RelayCommand<object>(oncmducFICInspection);
             }
             catch (Exception exc)
             {

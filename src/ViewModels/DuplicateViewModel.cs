@@ -2136,8 +2136,9 @@ namespace FICModule.ViewModels
                 this.RaisePropertyChanged("CurrentItem");
 
                 // Commands are created here rather than in the constructor, and again on every
-                // navigation to this view model. Bindings made before this see no commands.
+                // navigation to this view model; the notification after it refreshes earlier bindings.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 // When the view is reused, the track control already exists and the workflow list
                 // is loaded, so the record is fetched now. On first load
                 // WorkFlowGetByBPIdCompleted fetches it instead.

@@ -874,6 +874,25 @@ namespace FICModule.ViewModels
             }
         }
 
+        /// <summary>
+        /// Reads the stage type of the current step again before a submit. The linking screen has
+        /// no fields that a stage requires, so only a failure to read the step blocks the submit.
+        /// </summary>
+        private bool CheckSubmitDocValidate()
+        {
+            bool res = true;
+            try
+            {
+                intWFTypeId = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault().PropertyId.Value;
+            }
+            catch (Exception ex)
+            {
+                res = false;
+                commonStatic.MessageBoxInformation(ex.Message);
+            }
+            return res;
+        }
+
         private void oncmdSubmitDoc(object obj)
         {
             try
@@ -2110,6 +2129,7 @@ namespace FICModule.ViewModels
                 }
                 RaisePropertyChanged("CurrentItem");
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 // Any business process other than the linking one is treated as de-linking.
                 if (this.intBusinessProcessId == CommonHardCodeFunctions.GetLPGLinkBPId())
                 {

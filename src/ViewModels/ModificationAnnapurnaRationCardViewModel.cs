@@ -714,6 +714,14 @@ namespace FICModule.ViewModels
         #endregion
 
         #region ucFICInspection REGION
+        public RelayCommand<object> cmducRationCard { get; private set; }
+        private void oncmducRationCard(object obj)
+        {
+            if (obj != null && objucRationCard == null)
+            {
+                objucRationCard = (ucRationCard)obj;
+            }
+        }
         public RelayCommand<object> cmducFICInspection { get; private set; }
 
         private void oncmducFICInspection(object obj)
@@ -2133,6 +2141,8 @@ namespace FICModule.ViewModels
                 this.cmdCheckedPresentToPrevious = new DelegateCommand<object>(this.oncmdCheckedPresentToPrevious);
                 this.cmdCheckedPermanenetToPrevious = new DelegateCommand<object>(this.oncmdCheckedPermanenetToPrevious);
                 this.cmducTrack = new RelayCommand<object>(this.oncmducTrack);
+                this.cmducRationCard = new RelayCommand<object>(this.oncmducRationCard);
+                this.cmducFICInspection = new RelayCommand<object>(this.oncmducFICInspection);
             }
             catch (Exception ex)
             {
@@ -2671,6 +2681,7 @@ namespace FICModule.ViewModels
                 RaisePropertyChanged("CurrentItem");
 
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
 
                 // On the first visit the track control is not loaded yet, so the card is requested
                 // later from WorkFlowGetByBPIdCompleted. On a revisit the workflows are already

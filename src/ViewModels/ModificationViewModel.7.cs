@@ -629,6 +629,7 @@ namespace FICModule.ViewModels
                 this.RaisePropertyChanged("CurrentItem");
                 // Commands are built after CurrentItem and the business process id are set.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
 
                 //Setting for Tab Items
                 if (this.intBusinessProcessId == CommonHardCodeFunctions.GetModifyRCBPId() || this.intBusinessProcessId == CommonHardCodeFunctions.GetModifyHOFBPId())

@@ -70,6 +70,11 @@ namespace FICModule.ViewModels
 
         private bool _confirmNavigation;
         private int _intTabIndex;
+        // Backing fields of the command properties in ModificationViewModel.3 and .9.
+        private RelayCommand<RoutedEventArgs> ud, ue, uf, uy, vb;
+        private RelayCommand<object> ug, uh, ui, uj, un, uo, up, uq, ur;
+        private RelayCommand<TabControlSelectionChangedEventArgs> us;
+        private ICommand uk, ul, um, ux, uz, va, vc, vd;
         Common.SmartePDSService.returndbmlSMS objreturndbmlSMS;
         Common.SmartePDSService.returndbmlEmployee objreturndbmlEmployee;
 
@@ -450,6 +455,66 @@ namespace FICModule.ViewModels
 
         #endregion
 
+        #endregion
+
+        #region SMS
+        /// <summary>
+        /// Logs the SMS whose template SMSLogGetByBPIdDocIdSMSNo returned, addressed to the card's
+        /// mobile number. Nothing is logged when the number is not exactly 10 characters.
+        /// </summary>
+        private void SMSInsert()
+        {
+            try
+            {
+                if (objreturndbmlSMS.objdbmlSMS.Count > 0 && objreturndbmlRationCard.objdbmlRationCardSelfView.Count > 0)
+                {
+                    Common.SmartePDSService.dbmlSMS rowdbmlSMS = objreturndbmlSMS.objdbmlSMS[0];
+                    Common.SmartePDSService.dbmlRationCardSelfView rowRationCard = objreturndbmlRationCard.objdbmlRationCardSelfView[0];
+                    if (rowdbmlSMS.SMSNo == 0 || rowRationCard.ZZMobileNo == null || rowRationCard.ZZMobileNo.Length != 10)
+                    {
+                        return;
+                    }
+                    DateTime dtOutDate = Agent.GetServerDate();
+                    Common.SmartePDSService.dbmlSMSLog rowdbmlSMSLog = new Common.SmartePDSService.dbmlSMSLog();
+                    rowdbmlSMSLog.BPId = intBusinessProcessId;
+                    rowdbmlSMSLog.DocId = rowRationCard.RationCardId;
+                    rowdbmlSMSLog.DocDetailId = rowRationCard.RationCardId;
+                    rowdbmlSMSLog.SMSNo = rowdbmlSMS.SMSNo;
+                    rowdbmlSMSLog.SMSNatureId = rowdbmlSMS.SMSNatureId;
+                    rowdbmlSMSLog.SMSPriorityId = rowdbmlSMS.SMSPriorityId;
+                    rowdbmlSMSLog.OutSend = "Out";
+                    rowdbmlSMSLog.Flag = "SMS";
+                    rowdbmlSMSLog.SendDateTime = dtOutDate;
+                    rowdbmlSMSLog.OutDateTime = dtOutDate;
+                    rowdbmlSMSLog.MobileNo = Convert.ToDecimal(rowRationCard.ZZMobileNo);
+                    rowdbmlSMSLog.Email = rowRationCard.ZZEmailId;
+                    if (rowdbmlSMS.SMSNo == CommonHardCodeFunctions.GetSMSToApplicantForAckNoAndAppDate())
+                    {
+                        rowdbmlSMSLog.SMSMSG = " Dear, " + rowRationCard.ApplicantName + " We have received your application for " + strSMSTitle
+                            + " Received on " + Convert.ToDateTime(rowRationCard.ApplicationDate).ToString("dd/MM/yyyy") + " With Acknowledgement No. " + rowRationCard.AcknowledgementId;
+                    }
+                    else if (rowdbmlSMS.SMSNo == CommonHardCodeFunctions.GetSMSToApplicantForRejectApp())
+                    {
+                        rowdbmlSMSLog.SMSMSG = " Dear, " + rowRationCard.ApplicantName + " for " + strSMSTitle + " has been Rejected.";
+                    }
+                    else
+                    {
+                        rowdbmlSMSLog.SMSMSG = " Dear, " + rowRationCard.ApplicantName + " for " + strSMSTitle + " has been approved.";
+                    }
+                    objreturndbmlSMS.objdbmlSMSLog = new ObservableCollection<Common.SmartePDSService.dbmlSMSLog> { rowdbmlSMSLog };
+                    objreturndbmlSMS.objdbmlSMS = new ObservableCollection<Common.SmartePDSService.dbmlSMS>();
+                    Common.SmartePDSService.dbmlStatus objdbmlStatus = Agent.SMSLogInsert(objreturndbmlSMS);
+                    if (objdbmlStatus == null || objdbmlStatus.StatusId != 1)
+                    {
+                        commonStatic.MessageBoxError(objdbmlStatus.Status);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
         #endregion
 
     }

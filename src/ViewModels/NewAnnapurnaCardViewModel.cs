@@ -615,6 +615,14 @@ namespace FICModule.ViewModels
                 }
             }
 
+        public RelayCommand<object> cmducRationCard { get; private set; }
+        private void oncmducRationCard(object obj)
+        {
+            if (obj != null && objucRationCard == null)
+            {
+                objucRationCard = (ucRationCard)obj;
+            }
+        }
         public RelayCommand<object> cmducFICInspection { get; private set; }
 
         private void oncmducFICInspection(object obj)
@@ -2030,6 +2038,8 @@ namespace FICModule.ViewModels
                 this.cmdCheckedPresentToPrevious = new DelegateCommand<object>(this.oncmdCheckedPresentToPrevious);
                 this.cmdCheckedPermanenetToPrevious = new DelegateCommand<object>(this.oncmdCheckedPermanenetToPrevious);
                 this.cmducTrack = new RelayCommand<object>(this.oncmducTrack);
+                this.cmducRationCard = new RelayCommand<object>(this.oncmducRationCard);
+                this.cmducFICInspection = new RelayCommand<object>(this.oncmducFICInspection);
                 }
             catch (Exception ex)
                 {
@@ -2478,6 +2488,7 @@ namespace FICModule.ViewModels
                     }
                 RaisePropertyChanged("CurrentItem");
                 this.InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 // When this instance is reused, the track control is already captured and the
                 // workflow list loaded, so a card named by navigation is fetched directly. On a
                 // first visit this is skipped and WorkFlowGetByBPIdCompleted fetches it instead.

@@ -659,9 +659,9 @@ namespace FICModule.ViewModels
                         objucRationCard.PersonGridReadOnlyForSurrender();
                     // Only a closed header can be re-edited, and only if the workflow allows this
                     // user to edit it; the acknowledgement can then be printed.
-                    if (returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.RCHeaderStatusId == CommonHardCodeFunctions.GetCloseRCHeaderStatusId())
+                    if (returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.FirstOrDefault().RCHeaderStatusId == CommonHardCodeFunctions.GetCloseRCHeaderStatusId())
                     {
-                        if (AgentFIC.CheckRecordIsToBeEditbyUserOnWorkFlow(returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.RationCardId))
+                        if (AgentFIC.CheckRecordIsToBeEditbyUserOnWorkFlow(returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.FirstOrDefault().RationCardId))
                         {
                             EnableControlForAddHeader();
                         }
@@ -714,9 +714,9 @@ namespace FICModule.ViewModels
                     int intRationCardId = returndbmlRationCardComponentTemp.objdbmldbmlTransactionView.FirstOrDefault(r => r.ReasonId == 1).RationCardId;
                     if (CommonFunctions.AllowUpdatePersonDetails(intBusinessProcessId, intRationCardId))
                         objucRationCard.PersonGridReadOnlyForSurrender();
-                    if (returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.RCHeaderStatusId == CommonHardCodeFunctions.GetCloseRCHeaderStatusId())
+                    if (returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.FirstOrDefault().RCHeaderStatusId == CommonHardCodeFunctions.GetCloseRCHeaderStatusId())
                     {
-                        if (AgentFIC.CheckRecordIsToBeEditbyUserOnWorkFlow(returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.RationCardId))
+                        if (AgentFIC.CheckRecordIsToBeEditbyUserOnWorkFlow(returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.FirstOrDefault().RationCardId))
                         {
                             EnableControlForAddHeader();
                         }

@@ -358,6 +358,7 @@ namespace FICModule.ViewModels
             // Commands are rebuilt after CurrentItem is set, because they may depend on the
             // process that was just chosen.
             InitializeCommands();
+            RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
             // A ration card is loaded only when the tracking control exists and a DocId was given.
             // The screen stays busy until the callback runs.
             if (this.objucTrack != null && intNavRationCardId > 0)

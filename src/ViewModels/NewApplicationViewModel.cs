@@ -16,11 +16,442 @@ using Common.ServiceAgent.FICWCFAgent;
 using FICModule.ChildWindow;
 using System.Windows.Resources;
 using Common.CustomControls;
+using System.Collections.Generic;
+using System.Data.Services.Client;
+using FICModule.Services;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 #endregion
 namespace FICModule.ViewModels
 {
     public partial class NewApplicationViewModel : VMbase, IConfirmNavigationRequest, INavigationAware
     {
+        #region Declarations
+        #region Constructor
+        /// <summary>
+        /// Only the navigation confirmation request is created here, as in the sibling view
+        /// models. Commands come from InitializeCommands in OnNavigatedTo, and the child controls
+        /// hand themselves in through their capture commands when they load. The injected services
+        /// are not used.
+        /// </summary>
+        public NewApplicationViewModel(IDataService dataService, IEventAggregator eventAggregator, IRegionManager regionManager)
+        {
+            try
+            {
+                this.navigationInteractionRequest = new InteractionRequest<Confirmation>();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+        #endregion
+
+        #region Navigation
+        private readonly InteractionRequest<Confirmation> navigationInteractionRequest;
+        private bool _confirmNavigation;
+        #endregion
+
+        #region Child windows and agents
+        private FICModule.ChildWindow.cwRationCardSearchView objcwRationCardSearchView;
+        private FICModule.ChildWindow.cwActiveRationCardSearchView objcwActiveRationCardSearchView;
+        private Common.CustomControls.ucSubmitWindow objucSubmitWindow;
+        private Common.CustomControls.ucChangeStatusWindow objucChangeStatusWindow;
+        private Common.CustomControls.ucReportViewerView objucReportViewerView;
+        private Common.ServiceAgent.CommonWCFAgent.CommonWCFAgent AgentCommon = new Common.ServiceAgent.CommonWCFAgent.CommonWCFAgent();
+        private Common.SmartePDSService.returndbmlSMS objreturndbmlSMS;
+        #endregion
+
+        #region Local variables
+        private int intWFSequence;
+        private int intWFTypeId = 0;
+        private string strSMSTitle;
+        /// <summary>
+        /// Lookup data for the controls is loaded on the first Add or load, then never again for
+        /// this instance.
+        /// </summary>
+        private bool IsLoadPreData = true;
+        /// <summary>
+        /// True when the current step's workflow type is inspection; Submit then also validates the
+        /// inspection control.
+        /// </summary>
+        private bool IsInspectionWF = false;
+        /// <summary>
+        /// Set when the card was opened from a search, so the SMS goes to the card's own mobile
+        /// number first.
+        /// </summary>
+        private bool IsHOFMobileSearch = false;
+        /// <summary>
+        /// Ids and types of the permanent and previous addresses of the loaded card. The copy
+        /// address check boxes put them back after copying another address over them.
+        /// </summary>
+        private int intPermanentAddressId = 0;
+        private int intPermanentTypePropId = 0;
+        private int intPretoPreAddressId = 0;
+        private int intPretoPreAddressTypePropId = 0;
+        private bool _IsEnablebtnPrintACK = false;
+        private bool _IsEnablebtnPrintRC = false;
+        // Backing fields of the command properties in NewApplicationViewModel.3.
+        private RelayCommand<RoutedEventArgs> acs, act, acu, adm;
+        private RelayCommand<object> acv, acw, acx, adb, adc, ade, adf, adg, adh;
+        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> adi;
+        private ICommand acy, acz, ada, adj, adk, adl;
+        #endregion
+
+        #region Properties
+        private string _ViewTitle = "";
+        public string ViewTitle
+        {
+            get { return _ViewTitle; }
+            set { _ViewTitle = value; this.RaisePropertyChanged("ViewTitle"); }
+        }
+
+        private DateTime? _AppDate = null;
+        public DateTime? AppDate
+        {
+            get { return _AppDate; }
+            set { _AppDate = value; this.RaisePropertyChanged("AppDate"); }
+        }
+
+        private int? _AckNo = null;
+        public int? AckNo
+        {
+            get { return _AckNo; }
+            set { _AckNo = value; this.RaisePropertyChanged("AckNo"); }
+        }
+
+        private int _intTabIndex;
+        public int intTabIndex
+        {
+            get { return _intTabIndex; }
+            set { _intTabIndex = value; this.RaisePropertyChanged("intTabIndex"); }
+        }
+
+        private bool _CopyAddessChecked = false;
+        public bool CopyAddessChecked
+        {
+            get { return _CopyAddessChecked; }
+            set { _CopyAddessChecked = value; this.RaisePropertyChanged("CopyAddessChecked"); }
+        }
+
+        private bool _CopyAddessChecked2 = false;
+        public bool CopyAddessChecked2
+        {
+            get { return _CopyAddessChecked2; }
+            set { _CopyAddessChecked2 = value; this.RaisePropertyChanged("CopyAddessChecked2"); }
+        }
+
+        private bool _CopyAddessChecked3 = false;
+        public bool CopyAddessChecked3
+        {
+            get { return _CopyAddessChecked3; }
+            set { _CopyAddessChecked3 = value; this.RaisePropertyChanged("CopyAddessChecked3"); }
+        }
+
+        private bool _IsEnabledCopyAddressess = false;
+        public bool IsEnabledCopyAddressess
+        {
+            get { return _IsEnabledCopyAddressess; }
+            set { _IsEnabledCopyAddressess = value; this.RaisePropertyChanged("IsEnabledCopyAddressess"); }
+        }
+
+        private bool _EnabledControlRefNo = false;
+        public bool EnabledControlRefNo
+        {
+            get { return _EnabledControlRefNo; }
+            set { _EnabledControlRefNo = value; this.RaisePropertyChanged("EnabledControlRefNo"); }
+        }
+
+        private bool _IsEnableCreateBatch = false;
+        public bool IsEnableCreateBatch
+        {
+            get { return _IsEnableCreateBatch; }
+            set { _IsEnableCreateBatch = value; this.RaisePropertyChanged("IsEnableCreateBatch"); }
+        }
+
+        /// <summary>
+        /// The surrender panel and the print panel start collapsed; BPWiseVisibleSurrenderPanel
+        /// shows them for the processes that use them.
+        /// </summary>
+        private Visibility _IsVisibleSurrenderPanel = Visibility.Collapsed;
+        public Visibility IsVisibleSurrenderPanel
+        {
+            get { return _IsVisibleSurrenderPanel; }
+            set { _IsVisibleSurrenderPanel = value; this.RaisePropertyChanged("IsVisibleSurrenderPanel"); }
+        }
+
+        private Visibility _IsvisiblePrintRC = Visibility.Collapsed;
+        public Visibility IsvisiblePrintRC
+        {
+            get { return _IsvisiblePrintRC; }
+            set { _IsvisiblePrintRC = value; this.RaisePropertyChanged("IsvisiblePrintRC"); }
+        }
+
+        /// <summary>
+        /// The two Ralritor visibilities start opposite, this one Visible and the outside one
+        /// Collapsed.
+        /// </summary>
+        private Visibility _IsvisibleRalritor = Visibility.Visible;
+        public Visibility IsvisibleRalritor
+        {
+            get { return _IsvisibleRalritor; }
+            set { _IsvisibleRalritor = value; this.RaisePropertyChanged("IsvisibleRalritor"); }
+        }
+
+        private Visibility _IsvisibleOutsideRalritor = Visibility.Collapsed;
+        public Visibility IsvisibleOutsideRalritor
+        {
+            get { return _IsvisibleOutsideRalritor; }
+            set { _IsvisibleOutsideRalritor = value; this.RaisePropertyChanged("IsvisibleOutsideRalritor"); }
+        }
+
+        /// <summary>
+        /// Data service context and queries of the state, district, tehsil and village lookups of
+        /// the surrender header.
+        /// </summary>
+        private DataServiceContext _DSClient;
+        public DataServiceContext DSClient
+        {
+            get { return _DSClient; }
+            set { _DSClient = value; this.RaisePropertyChanged("DSClient"); }
+        }
+
+        private DataServiceQuery _DSQueryState;
+        public DataServiceQuery DSQueryState
+        {
+            get { return _DSQueryState; }
+            set { _DSQueryState = value; this.RaisePropertyChanged("DSQueryState"); }
+        }
+
+        private DataServiceQuery _DSQueryDistrict;
+        public DataServiceQuery DSQueryDistrict
+        {
+            get { return _DSQueryDistrict; }
+            set { _DSQueryDistrict = value; this.RaisePropertyChanged("DSQueryDistrict"); }
+        }
+
+        private DataServiceQuery _DSQueryTehsil;
+        public DataServiceQuery DSQueryTehsil
+        {
+            get { return _DSQueryTehsil; }
+            set { _DSQueryTehsil = value; this.RaisePropertyChanged("DSQueryTehsil"); }
+        }
+
+        private DataServiceQuery _DSQueryVillage;
+        public DataServiceQuery DSQueryVillage
+        {
+            get { return _DSQueryVillage; }
+            set { _DSQueryVillage = value; this.RaisePropertyChanged("DSQueryVillage"); }
+        }
+
+        public ICommand cmdCreateBatch { get; private set; }
+        #endregion
+
+        #region WorkFlow
+        private ObservableCollection<dbmlWorkFlow> _dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>();
+        public ObservableCollection<dbmlWorkFlow> dbmlLstWorkFlow
+        {
+            get { return _dbmlLstWorkFlow; }
+            set { _dbmlLstWorkFlow = value; this.RaisePropertyChanged("dbmlLstWorkFlow"); }
+        }
+
+        private List<ActivityStatus> _lstActivityStatus = new List<ActivityStatus>();
+        public List<ActivityStatus> lstActivityStatus
+        {
+            get { return _lstActivityStatus; }
+            set { _lstActivityStatus = value; this.RaisePropertyChanged("lstActivityStatus"); }
+        }
+
+        private int? _ActionId;
+        /// <summary>
+        /// Every assignment reruns BindWorkFlow, which offers the workflow steps that fit the
+        /// chosen action, before the change is raised.
+        /// </summary>
+        public int? ActionId
+        {
+            get { return _ActionId; }
+            set { _ActionId = value; BindWorkFlow(); this.RaisePropertyChanged("ActionId"); }
+        }
+
+        private string _Remark = string.Empty;
+        public string Remark
+        {
+            get { return _Remark; }
+            set { _Remark = value; this.RaisePropertyChanged("Remark"); }
+        }
+
+        private bool _EnabledWF = false;
+        public bool EnabledWF
+        {
+            get { return _EnabledWF; }
+            set { _EnabledWF = value; this.RaisePropertyChanged("EnabledWF"); }
+        }
+
+        private int? _HoldActionId;
+        public int? HoldActionId
+        {
+            get { return _HoldActionId; }
+            set { _HoldActionId = value; this.RaisePropertyChanged("HoldActionId"); }
+        }
+
+        private string _HoldRemark = string.Empty;
+        public string HoldRemark
+        {
+            get { return _HoldRemark; }
+            set { _HoldRemark = value; this.RaisePropertyChanged("HoldRemark"); }
+        }
+        #endregion
+
+        #region Card opened by its number (RationCardGetbyManualRCNo / RationCardGetbyOldRCNo)
+        /// <summary>
+        /// Readies the screen for a card found by its number: the lookup data is loaded once,
+        /// the first tab is shown and the form is locked, the same as the correction process does
+        /// around SetActiveRationCard. The searched flags stay raised, so the copies that follow
+        /// are not taken for user edits.
+        /// </summary>
+        private void AddSetting()
+        {
+            if (IsLoadPreData)
+            {
+                LoadPreRequiredData();
+                IsLoadPreData = false;
+            }
+            IsEnableCreateBatch = true;
+            intTabIndex = 0;
+            IsAddHeader = false;
+            IsEditHeader = false;
+            objucRationCard.blnIsSearchedRC = true;
+            objucMember.blnIsSearchedMember = true;
+            objucPresentAddress.blnIsSearchedAddress = true;
+            IsVisibleSurrenderPanel = Visibility.Collapsed;
+            EnabledControlRefNo = false;
+            EnabledControl = false;
+            Visibilitylkpbtn = Visibility.Collapsed;
+            objucRationCard.VisibilityLookupBtn(false);
+            objucRationCard.EnabledControl = false;
+            objucRationCard.blnIsEdit = false;
+            objucPresentAddress.EnabledControl = false;
+            objucPermanentAddress.EnabledControl = false;
+            objucOldAddress.EnabledControl = false;
+            objucPresentAddress.blnIsEdit = false;
+            IsEnabledCopyAddressess = false;
+            objucMember.IsEnabledEdit = false;
+            objucAttachment.EnabledControl = false;
+            objucMemberAttachment.EnabledControl = false;
+            objucFICInspection.IsEnabledEdit = false;
+            objucFICInspection.IsEnabledSMSEdit = false;
+            objucButtonControl.EnableDisableActions("pendingsearch");
+        }
+
+        /// <summary>
+        /// Copies the card held in objreturndbmlRationCard into the card, address and member
+        /// controls, as SetActiveRationCard does. Each address type goes into a new row, and the
+        /// ids of the permanent and previous addresses are kept for the copy address check boxes.
+        /// </summary>
+        private void DataSet()
+        {
+            if (objreturndbmlRationCard != null && objreturndbmlRationCard.objdbmlRationCardSelfView != null && objreturndbmlRationCard.objdbmlRationCardSelfView.Count > 0)
+            {
+                dbmlRationCardSelfView rowRationCard = objreturndbmlRationCard.objdbmlRationCardSelfView.FirstOrDefault();
+                int Id = rowRationCard.RationCardId;
+                GeneralColl<dbmlRationCardSelfView>.CopyObject(rowRationCard, objucRationCard.rowRationCard);
+                objucRationCard.rowRationCard = objucRationCard.rowRationCard;
+
+                if (objreturndbmlRationCard.objdbmlAddress != null)
+                {
+                    dbmlAddress objdbmlAddress = new dbmlAddress();
+                    GeneralColl<dbmlAddress>.CopyObject(objreturndbmlRationCard.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()).FirstOrDefault(), objdbmlAddress);
+                    objucPresentAddress.objdbmlAddressRow = objdbmlAddress;
+
+                    dbmlAddress objpermanentdbmlAddress = new dbmlAddress();
+                    GeneralColl<dbmlAddress>.CopyObject(objreturndbmlRationCard.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetPermanentAddressTypeId()).FirstOrDefault(), objpermanentdbmlAddress);
+                    objucPermanentAddress.objdbmlAddressRow = objpermanentdbmlAddress;
+                    intPermanentAddressId = objucPermanentAddress.objdbmlAddressRow.AddressId;
+                    intPermanentTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId;
+
+                    dbmlAddress objolddbmlAddress = new dbmlAddress();
+                    GeneralColl<dbmlAddress>.CopyObject(objreturndbmlRationCard.objdbmlAddress.Where(itm => itm.AddressTypePropId == CommonHardCodeFunctions.GetOldAddressTypeId()).FirstOrDefault(), objolddbmlAddress);
+                    objucOldAddress.objdbmlAddressRow = objolddbmlAddress;
+                    intPretoPreAddressId = objucOldAddress.objdbmlAddressRow.AddressId;
+                    intPretoPreAddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId;
+                }
+
+                objucMember.intBusinessProcessId = intBusinessProcessId;
+                objucMember.MemberDetailGetByRationCardId(Id);
+                AppDate = rowRationCard.ApplicationDate;
+                AckNo = rowRationCard.AcknowledgementId;
+            }
+        }
+
+        /// <summary>
+        /// Puts the card's header rows on the screen: the collection into objdbmlRCHeader and the
+        /// first row into objdbmlRCHeaderrow, as SetActiveRationCard does. For the against
+        /// surrender process the in-state or outside-state panel is shown and the district, tehsil
+        /// and village lists follow the header.
+        /// </summary>
+        private void Header(ObservableCollection<dbmlRCHeader> objdbmlRCHeaderList)
+        {
+            if (objdbmlRCHeaderList == null || objdbmlRCHeaderList.Count == 0)
+            {
+                return;
+            }
+            if (objdbmlRCHeader == null)
+            {
+                objdbmlRCHeader = new ObservableCollection<dbmlRCHeader>();
+            }
+            GeneralColl<dbmlRCHeader>.CopyCollection(objdbmlRCHeaderList, objdbmlRCHeader);
+            objdbmlRCHeader = objdbmlRCHeader;
+            objucFICInspection.intInspectby = objdbmlRCHeaderList.FirstOrDefault().InspectById;
+            GeneralColl<dbmlRCHeader>.CopyObject(objdbmlRCHeaderList.FirstOrDefault(), objdbmlRCHeaderrow);
+            objdbmlRCHeaderrow = objdbmlRCHeaderrow;
+            if (intBusinessProcessId == CommonHardCodeFunctions.GetAgainstSurrenderBPId() && objdbmlRCHeaderrow != null)
+            {
+                if (objdbmlRCHeaderrow.StateId == CommonHardCodeFunctions.GetStateId())
+                {
+                    IsvisibleOutsideRalritor = Visibility.Collapsed;
+                    IsvisibleRalritor = Visibility.Visible;
+                }
+                else
+                {
+                    IsvisibleOutsideRalritor = Visibility.Visible;
+                    IsvisibleRalritor = Visibility.Collapsed;
+                }
+                if (objdbmlRCHeaderrow.StateId > 0)
+                {
+                    RefreshDistrictByStateId(Convert.ToInt32(objdbmlRCHeaderrow.StateId));
+                }
+                if (objdbmlRCHeaderrow.DistrictId > 0)
+                {
+                    RefreshTehsilByDistrictId(Convert.ToInt32(objdbmlRCHeaderrow.DistrictId));
+                }
+                if (objdbmlRCHeaderrow.TehsilId > 0)
+                {
+                    RefreshVillageByTehsilId(Convert.ToInt32(objdbmlRCHeaderrow.TehsilId));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Called for a closed header that the workflow lets this user edit: the Edit button is
+        /// offered, as the correction process does after SetActiveRationCard ("New Change
+        /// Status"). Edit (oncmdEdit) then unlocks the controls.
+        /// </summary>
+        private void EnableControlForAddHeader()
+        {
+            objucButtonControl.EnableEditbuttonTemp();
+        }
+
+        /// <summary>
+        /// A state outside the home state was chosen on the surrender header: the form is reset
+        /// for an outside-state entry, keeping the chosen state (AddSettingForOutSideAndman).
+        /// </summary>
+        private void AddSettingForOutSideRalritor()
+        {
+            AddSettingForOutSideAndman();
+        }
+        #endregion
+        #endregion
+
         #region Batch Create
         private void oncmdCreateBatch(object obj)
         {

@@ -486,9 +486,9 @@ namespace FICModule.ViewModels
 
                     if (objreturndbmlWorkFlow.objdbmlWorkFlow != null && objreturndbmlWorkFlow.objdbmlWorkFlow.Count > 0)
                     {
-                        // Needs a workflow with status "New"; without one FirstOrDefault returns
+                        // Needs a workflow with status 1 (new); without one FirstOrDefault returns
                         // null and reading WorkFlowId throws.
-                        int intWorkFlowId = objreturndbmlWorkFlow.objdbmlWorkFlow.Where(p => p.WorkFlowStatus == "New").FirstOrDefault().WorkFlowId;
+                        int intWorkFlowId = objreturndbmlWorkFlow.objdbmlWorkFlow.Where(p => p.WorkFlowStatus == 1).FirstOrDefault().WorkFlowId;
                         objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, intWorkFlowId);
 
                         // This rights lookup is synchronous on the Agent, unlike the event-based

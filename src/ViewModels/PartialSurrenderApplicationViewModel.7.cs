@@ -67,6 +67,7 @@ namespace FICModule.ViewModels
                 SurrenderMemberTabTitle = "Transfer Out Members";
 
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 if (objucTrack != null && intNavAckNo > 0)
                 {
                     GetRCDeatilByAckId();

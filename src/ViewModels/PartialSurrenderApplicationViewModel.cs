@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Data.Services.Client;
 using System.Windows;
 using System.Windows.Input;
@@ -697,6 +698,512 @@ namespace FICModule.ViewModels
             }
         }
 
+        #endregion
+
+        #region Backing Fields Of The Command Properties
+        /// <summary>
+        /// Backing fields of the command properties declared in the other parts of this class
+        /// (cmducButtonControl, cmdLostFocus, cmducWorkFlow, cmducAttachment, cmducTrack,
+        /// cmdMouseDoubleClickMainMember, cmdMouseDoubleClickSurrenderMember, cmdRCTabItemChanged,
+        /// the four EditValueChanged commands and ucRationCardDetail). They stay null until
+        /// InitializeCommands runs from OnNavigatedTo.
+        /// </summary>
+        private RelayCommand<RoutedEventArgs> aih;
+        private RelayCommand<RoutedEventArgs> aii;
+        private RelayCommand<RoutedEventArgs> aij;
+        private RelayCommand<object> aik;
+        private RelayCommand<object> ail;
+        private ICommand aim;
+        private ICommand ain;
+        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> aio;
+
+        private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedDistrict;
+        private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedTehsil;
+        private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedVillageTown;
+        private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedSurrenderMember;
+        private RelayCommand<object> _ucRationCardDetail;
+        #endregion
+
+        #region Search By (Active FIC Search)
+        /// <summary>
+        /// The choice made in the search-by window: 1 means "search by smart card" with the number
+        /// in strSearchBy. SearchFICBySmartCard reads both right after ShowSearchByWindow returns.
+        /// </summary>
+        private int _SearchByIndex = 0;
+        public int SearchByIndex
+        {
+            get { return _SearchByIndex; }
+            set
+            {
+                _SearchByIndex = value;
+                this.RaisePropertyChanged("SearchByIndex");
+            }
+        }
+
+        private string _strSearchBy = string.Empty;
+        public string strSearchBy
+        {
+            get { return _strSearchBy; }
+            set
+            {
+                _strSearchBy = value;
+                this.RaisePropertyChanged("strSearchBy");
+            }
+        }
+
+        /// <summary>
+        /// Whether the user may start a new surrender: the same add rights that oncmdAdd checks.
+        /// </summary>
+        public bool IsAllowOperation
+        {
+            get { return IsCardRightsForAdd(); }
+        }
+
+        /// <summary>
+        /// Opens the active ration card search window, the only search-by window of this screen.
+        /// ShowHandlerDialog blocks until the window is hidden. The window's own buttons load the
+        /// chosen card through cmdActiveRationCardGetData, cmdActiveRCGetbyOldRc and
+        /// cmdActiveRCReadSmartCardData, so the choice is cleared first: a value left over from an
+        /// earlier search does not start a second lookup.
+        /// </summary>
+        private void ShowSearchByWindow()
+        {
+            SearchByIndex = 0;
+            strSearchBy = string.Empty;
+            ShowActiveRCSearchWindow(true);
+        }
+
+        /// <summary>
+        /// Runs after a refused add: the active card search window, opened only to add, is closed
+        /// if it is showing.
+        /// </summary>
+        private void PopulateFur()
+        {
+            if (objcwActiveRationCardSearchView != null && objcwActiveRationCardSearchView.Visibility == Visibility.Visible)
+            {
+                ShowActiveRCSearchWindow(false);
+            }
+        }
+        #endregion
+
+        #region Transfer Detail Visibility
+        /// <summary>
+        /// The home state (GetStateId) shows the district, tehsil and village lookups; any other
+        /// state shows the outside-state fields. They start opposite, like IsvisibleRalritor and
+        /// IsvisibleOutsideRalritor.
+        /// </summary>
+        private Visibility _IsvisibleAndman = Visibility.Visible;
+        public Visibility IsvisibleAndman
+        {
+            get
+            {
+                return _IsvisibleAndman;
+            }
+            set
+            {
+                _IsvisibleAndman = value;
+                this.RaisePropertyChanged("IsvisibleAndman");
+            }
+        }
+
+        private Visibility _IsvisibleOutsideAndman = Visibility.Collapsed;
+        public Visibility IsvisibleOutsideAndman
+        {
+            get
+            {
+                return _IsvisibleOutsideAndman;
+            }
+            set
+            {
+                _IsvisibleOutsideAndman = value;
+                this.RaisePropertyChanged("IsvisibleOutsideAndman");
+            }
+        }
+        #endregion
+
+        #region Data Service (State, District, Tehsil, VillageTown)
+        /// <summary>
+        /// The data service context that LoadPreRequiredData takes from the agent, and the queries
+        /// that feed the state, district, tehsil and village lookups of the transfer detail.
+        /// </summary>
+        public DataServiceContext DSClient
+        {
+            get { return _DSClient; }
+            set
+            {
+                _DSClient = value;
+                this.RaisePropertyChanged("DSClient");
+            }
+        }
+
+        public DataServiceQuery DSQueryState
+        {
+            get { return _DSQueryState; }
+            set
+            {
+                _DSQueryState = value;
+                this.RaisePropertyChanged("DSQueryState");
+            }
+        }
+
+        public DataServiceQuery DSQueryDistrict
+        {
+            get { return _DSQueryDistrict; }
+            set
+            {
+                _DSQueryDistrict = value;
+                this.RaisePropertyChanged("DSQueryDistrict");
+            }
+        }
+
+        public DataServiceQuery DSQueryTehsil
+        {
+            get { return _DSQueryTehsil; }
+            set
+            {
+                _DSQueryTehsil = value;
+                this.RaisePropertyChanged("DSQueryTehsil");
+            }
+        }
+
+        public DataServiceQuery DSQueryVillage
+        {
+            get { return _DSQueryVillage; }
+            set
+            {
+                _DSQueryVillage = value;
+                this.RaisePropertyChanged("DSQueryVillage");
+            }
+        }
+
+        private void RefreshState()
+        {
+            DSQueryState = Agent.DSStateGetAll() as System.Data.Services.Client.DataServiceQuery;
+        }
+
+        private void RefreshDistrict()
+        {
+            DSQueryDistrict = Agent.DSDistrictGetAll() as System.Data.Services.Client.DataServiceQuery;
+        }
+
+        private void RefreshDistrictByStateId(int StateId)
+        {
+            DSQueryDistrict = Agent.DSDistrictGetByStateId(StateId) as System.Data.Services.Client.DataServiceQuery;
+        }
+
+        private void RefreshTehsilByDistrictId(int DistrictId)
+        {
+            DSQueryTehsil = Agent.DSTehsilGetByDistrictId(DistrictId) as System.Data.Services.Client.DataServiceQuery;
+        }
+
+        private void RefreshVillageByTehsilId(int TehsilId)
+        {
+            DSQueryVillage = Agent.DSVillageTownGetByTehsilId(TehsilId) as System.Data.Services.Client.DataServiceQuery;
+        }
+        #endregion
+
+        #region Commands
+        /// <summary>
+        /// Creates the commands; called from OnNavigatedTo. CloseCommand has no handler and stays
+        /// unassigned.
+        /// </summary>
+        public void InitializeCommands()
+        {
+            try
+            {
+                #region Button Control
+                cmdAdd = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdAdd);
+                cmdEdit = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdEdit);
+                cmdDelete = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdDelete);
+                cmdSave = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdSave);
+                cmdSearch = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdSearch);
+                cmdCancel = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdCancel);
+                cmdAccept = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdAccept);
+                cmdChangeStatus = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdChangeStatus);
+                cmdSubmit = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdSubmit);
+                cmdClose = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdClose);
+                #endregion
+
+                #region Reporting
+                cmdPrintAcknowledgement = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdPrintAcknowledgement);
+                cmdPrintPreview = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdPrintPreview);
+                cmdPrintSurrenderCertificate = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdPrintSurrenderCertificate);
+                cmdPrintRationCard = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdPrintRationCard);
+                cmdReportViewerLoad = new RelayCommand<RoutedEventArgs>(oncmdReportViewerLoad);
+                #endregion
+
+                #region User Controls
+                cmducButtonControl = new RelayCommand<RoutedEventArgs>(oncmducButtonControl);
+                cmdLostFocus = new RelayCommand<RoutedEventArgs>(oncmdLostFocus);
+                cmducWorkFlow = new RelayCommand<RoutedEventArgs>(oncmducWorkFlow);
+                cmducAttachment = new RelayCommand<object>(oncmducAttachment);
+                cmducTrack = new RelayCommand<object>(oncmducTrack);
+                ucRationCardDetail = new RelayCommand<object>(onucRationCardDetail);
+                #endregion
+
+                #region Active Ration Card Search
+                cmdActiveRCSearch = new RelayCommand<RoutedEventArgs>(oncmdActiveRCSearch);
+                cmdMouseDoubleClickActiveRC = new DevExpress.Xpf.Core.Commands.DelegateCommand<MouseButtonEventArgs>(oncmdMouseDoubleClickActiveRC);
+                cmdActiveRationCardGetData = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdActiveRationCardGetData);
+                cmdActiveRCGetbyOldRc = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdActiveRCGetbyOldRc);
+                cmdActiveRCReadSmartCardData = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdActiveRCReadSmartCardData);
+                #endregion
+
+                #region HOF Search
+                cmdGDLoadHOFSearch = new RelayCommand<RoutedEventArgs>(oncmdGDLoadHOFSearch);
+                cmdMouseDoubleClickHOF = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdMouseDoubleClickHOF);
+                #endregion
+
+                #region Submit And Change Status Windows
+                cmducSubmitWindow = new RelayCommand<RoutedEventArgs>(oncmducSubmitWindow);
+                cmdSubmitDoc = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdSubmitDoc);
+                cmducChangeStatusWindow = new RelayCommand<RoutedEventArgs>(oncmducChangeStatusWindow);
+                cmdDocStatusChange = new DevExpress.Xpf.Core.Commands.DelegateCommand<object>(oncmdDocStatusChange);
+                #endregion
+
+                #region Member Grids
+                cmdMouseDoubleClickMainMember = new DevExpress.Xpf.Core.Commands.DelegateCommand<MouseButtonEventArgs>(oncmdMouseDoubleClickMainMember);
+                cmdMouseDoubleClickSurrenderMember = new DevExpress.Xpf.Core.Commands.DelegateCommand<MouseButtonEventArgs>(oncmdMouseDoubleClickSurrenderMember);
+                cmdEditValueChangedSurrenderMember = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedSurrenderMember);
+                #endregion
+
+                #region Transfer Detail Lookups
+                cmdEditValueChangedDistrict = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedDistrict);
+                cmdEditValueChangedTehsil = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedTehsil);
+                cmdEditValueChangedVillageTown = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedVillageTown);
+                #endregion
+
+                cmdRCTabItemChanged = new RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs>(oncmdRCTabItemChanged);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+        }
+        #endregion
+
+        #region Work Flow
+        /// <summary>
+        /// Fills the target stage list for the chosen action, from _ActionId and intWFSequence,
+        /// which oncmdSubmit sets first. Forward or Approve on the stage with the highest Sequence
+        /// keeps the current stage; elsewhere they offer the stage with Sequence intWFSequence + 1.
+        /// Revert offers every earlier stage and makes the user pick. Reject offers the current
+        /// stage.
+        /// </summary>
+        private void BindWorkFlow()
+        {
+            EnabledWF = false;
+            if (_ActionId != null && objdbmlWorkFlow != null && objdbmlWorkFlow.Count > 0)
+            {
+                if ((_ActionId == CommonHardCodeFunctions.GetForwardStatus() || _ActionId == CommonHardCodeFunctions.GetApproveStatus())
+                    && objdbmlWorkFlowActivityView != null && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId == objdbmlWorkFlow.Where(itm => itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence)).FirstOrDefault().WorkFlowId)
+                {
+                    dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>(objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId));
+                    WorkFlowId = objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
+                }
+                else
+                {
+                    if (_ActionId == CommonHardCodeFunctions.GetForwardStatus() || _ActionId == CommonHardCodeFunctions.GetApproveStatus())
+                    {
+                        dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>(objdbmlWorkFlow.Where(itm => itm.Sequence == intWFSequence + 1));
+                        if (dbmlLstWorkFlow.Count > 0)
+                            WorkFlowId = dbmlLstWorkFlow.FirstOrDefault().WorkFlowId;
+                    }
+
+                    if (_ActionId == CommonHardCodeFunctions.GetRevertStatus())
+                    {
+                        dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>(objdbmlWorkFlow.Where(itm => itm.Sequence < intWFSequence));
+                        // Only Revert lets the user choose the target stage; WorkFlowId is cleared
+                        // so that oncmdSubmitDoc insists on a pick.
+                        EnabledWF = true;
+                        WorkFlowId = null;
+                    }
+
+                    if (_ActionId == CommonHardCodeFunctions.GetRejectStatus())
+                    {
+                        dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>(objdbmlWorkFlow.Where(itm => itm.Sequence == intWFSequence));
+                        if (dbmlLstWorkFlow.Count > 0)
+                            WorkFlowId = dbmlLstWorkFlow.FirstOrDefault().WorkFlowId;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reloads the element rights for the stage of the current activity, synchronously. On
+        /// failure the rights already held stay in place. The page-load button rights are applied
+        /// either way.
+        /// </summary>
+        private void RefreshWorkFlowElementLink()
+        {
+            int intWorkFlowId = objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;
+            returndbmlBPWFElementLinkView objreturndbmlBPWFElementLinkView = Agent.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(intBusinessProcessId, intWorkFlowId);
+            if (objreturndbmlBPWFElementLinkView != null && objreturndbmlBPWFElementLinkView.objdbmlStatus.StatusId == 1)
+            {
+                objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
+            }
+            else
+            {
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+            }
+            objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
+        }
+
+        /// <summary>
+        /// Recomputes print and edit state and the buttons after a workflow change, with the same
+        /// owner and status rules as SetSearchRationCard; change both together. Exceptions go to
+        /// the completion callback that called this.
+        /// </summary>
+        private void SetRightsAfterChangeStatus()
+        {
+            try
+            {
+                var objdbmlWorkFlowCurrent = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
+                if (objdbmlWorkFlowCurrent.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId() && objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetSubmitStatus())
+                {
+                    IsEnablebtnPrintSurrCertificate = true;
+                }
+
+                // Everything is locked first and re-enabled only by the branches below.
+                DisableControl();
+                objucAttachment.EnabledControl = false;
+
+                if (objdbmlWorkFlowActivityView.FirstOrDefault().UserId == SecurityInfoClient.UserId)
+                {
+                    if (objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetOpenStatus())
+                    {
+                        if (IsCardMemberSurrenderAfterSearchRights())
+                        {
+                            IsEditSurrenderMember = true;
+                        }
+
+                        if (IsCardAttachmentRights())
+                        {
+                            objucAttachment.EnabledControl = true;
+                        }
+                        objucButtonControl.EnableDisableActions("Acceptsearch");
+                    }
+                    else if (objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetHoldStatus())
+                    {
+                        objucButtonControl.EnableDisableActions("holdchangestatus");
+                    }
+                    else
+                    {
+                        objucButtonControl.EnableDisableActions("submitsearch");
+                    }
+                }
+                else if (objdbmlWorkFlowActivityView.FirstOrDefault().UserId == 0)
+                {
+                    objucButtonControl.EnableDisableActions("Pendingsearch");
+                }
+                else
+                {
+                    objucButtonControl.EnableDisableActions("Othersearch");
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Loads the card whose id is in intNavAckNo (the DocId of the navigation, or the Set1RCId
+        /// picked in the HOF search); RationCardComponentGetByRationCardIdCompleted shows it.
+        /// intNavAckNo is reset, so the card is loaded only once.
+        /// </summary>
+        private void GetRCDeatilByAckId()
+        {
+            AgentFIC.RationCardComponentGetByRationCardId(intNavAckNo, RationCardComponentGetByRationCardIdCompleted);
+            intNavAckNo = 0;
+        }
+        #endregion
+
+        #region Enable-Disable Controls
+        /// <summary>
+        /// Resets both mode flags and locks every editor of the screen. Callers that enter add or
+        /// edit mode set the flags again after this call.
+        /// </summary>
+        private void DisableControl()
+        {
+            IsAddHeader = false;
+            IsEditHeader = false;
+            IsEditSurrenderMember = false;
+            EnabledControl = false;
+            EnabledControlSurrenderType = false;
+            AllowEditing = false;
+
+            if (objucRationCardDetail != null)
+            {
+                objucRationCardDetail.EnabledControl = false;
+                objucRationCardDetail.EnabledControlFeeDetail = false;
+            }
+        }
+        #endregion
+
+        #region Rights
+        /// <summary>
+        /// Each check is true when the element link list holds the element. Add rights come from the
+        /// list kept for the first ("New") stage; the others from the current stage. There is no
+        /// element id of the partial surrender's own tabs in CommonHardCodeFunctions: the card tab
+        /// is the ration card detail (GetRCDetailTabId), the attachment tab the ration card
+        /// attachment detail (GetRCAttachmentDetailTabId). The transfer detail and transfer member
+        /// tabs have no element id of their own; their edits are written into the card detail's
+        /// header and members (SetValueRCHeader, oncmdSave), so they are checked against the card
+        /// detail element.
+        /// </summary>
+        private bool IsCardRightsForAdd()
+        {
+            bool blnResult = false;
+            if (objdbmlBPWFElementLinkViewForAdd != null && objdbmlBPWFElementLinkViewForAdd.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetRCDetailTabId()).ToList().Count > 0)
+            {
+                blnResult = true;
+            }
+            return blnResult;
+        }
+
+        private bool IsCardSurrenderDetailRights()
+        {
+            bool blnResult = false;
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetRCDetailTabId()).ToList().Count > 0)
+            {
+                blnResult = true;
+            }
+            return blnResult;
+        }
+
+        private bool IsCardSurrenderMemberRights()
+        {
+            bool blnResult = false;
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetRCDetailTabId()).ToList().Count > 0)
+            {
+                blnResult = true;
+            }
+            return blnResult;
+        }
+
+        /// <summary>
+        /// Moving members between the grids of a searched (saved) surrender, at its current stage.
+        /// </summary>
+        private bool IsCardMemberSurrenderAfterSearchRights()
+        {
+            bool blnResult = false;
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetRCDetailTabId()).ToList().Count > 0)
+            {
+                blnResult = true;
+            }
+            return blnResult;
+        }
+
+        private bool IsCardAttachmentRights()
+        {
+            bool blnResult = false;
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm => itm.ElementId == CommonHardCodeFunctions.GetRCAttachmentDetailTabId()).ToList().Count > 0)
+            {
+                blnResult = true;
+            }
+            return blnResult;
+        }
         #endregion
 
       

@@ -2607,6 +2607,7 @@ namespace FICModule.ViewModels
                     // Commands are created here rather than in the constructor, so every
                     // navigation replaces each command instance.
                     InitializeCommands();
+                    RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                     BPWiseVisibility();
                     RationCardDeActivationReason();
                     // When the view is reused, the button control and steps are already loaded, so

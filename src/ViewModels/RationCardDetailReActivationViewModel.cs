@@ -1756,6 +1756,7 @@ namespace FICModule.ViewModels
                 RaisePropertyChanged("CurrentItem");
                 // Runs on every navigation, so each visit replaces all command instances.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
 
 
                 // On the first visit the track control isn't captured yet. The dashboard document

@@ -156,6 +156,7 @@ namespace FICModule.ViewModels
                 this.RaisePropertyChanged("CurrentItem");
                 // The command objects are recreated on every navigation to this view.
                 InitializeCommands();
+                RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
                 if (objucTrack != null && intNavRationCardId > 0)
                 {
                     isBusy = true;
@@ -548,6 +549,14 @@ namespace FICModule.ViewModels
         #endregion
         #region cmducFICInspection
 
+        public RelayCommand<object> cmducRationCard { get; private set; }
+        private void oncmducRationCard(object obj)
+        {
+            if (obj != null && objucRationCard == null)
+            {
+                objucRationCard = (ucRationCard)obj;
+            }
+        }
         public RelayCommand<object> cmducFICInspection { get; private set; }
         private void oncmducFICInspection(object obj)
         {
@@ -1852,6 +1861,8 @@ namespace FICModule.ViewModels
                 cmdCheckedPresentToPrevious = new DelegateCommand<object>(this.oncmdCheckedPresentToPrevious);
                 cmdCheckedPermanenetToPrevious = new DelegateCommand<object>(this.oncmdCheckedPermanenetToPrevious);
                 this.cmducTrack = new RelayCommand<object>(this.oncmducTrack);
+                this.cmducRationCard = new RelayCommand<object>(this.oncmducRationCard);
+                this.cmducFICInspection = new RelayCommand<object>(this.oncmducFICInspection);
             }
             catch (Exception ex) { ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString()); }
 

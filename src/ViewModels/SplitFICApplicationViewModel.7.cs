@@ -676,6 +676,7 @@ namespace FICModule.ViewModels
                     // Commands are created before the load below, so the buttons are bound by the
                     // time data arrives.
                     InitializeCommands();
+                    RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
 
                     // The load by acknowledgement runs here only if the track control already
                     // exists. Otherwise the workflow-by-BP completion triggers it once intNavAckNo

@@ -42,6 +42,7 @@ namespace FICModule.ViewModels
         CommonWCFAgent AgentCommon = new CommonWCFAgent();
 
         Utility objUtility = new Utility();
+        MemberDetailBAL objBAL = new MemberDetailBAL();
         bool IsAddHeader = false;
         bool IsEditHeader = false;
         /// <summary>
@@ -55,10 +56,26 @@ namespace FICModule.ViewModels
         int intNavAckNo = 0;
 
         int intWFTypeId;
+        int intRCId;
+        returndbmlStatus objreturndbmlStatusTemp;
+        returndbmlRationCard objreturndbmlRationCard1Temp;
+
+        // Backing fields of the command properties in SplitFICApplicationViewModel.3 and .4.
+        private RelayCommand<RoutedEventArgs> atp, atq, atr;
+        private RelayCommand<object> ats, att, atu, atv, atz, aua, aub, auc, aud, aue;
+        private RelayCommand<TabControlSelectionChangedEventArgs> auh;
+        private ICommand atw, atx, aty, auf, aug;
 
         #endregion Class variables
         #region Interactive Member
         private readonly InteractionRequest<Confirmation> navigationInteractionRequest;
+        private readonly InteractionRequest<Notification> notificationInteractionRequest = new InteractionRequest<Notification>();
+
+        /// <summary>Shows a notification to the user through the notification request.</summary>
+        private void NotificationRequestRaise(Notification notification)
+        {
+            notificationInteractionRequest.Raise(notification, n => { });
+        }
         #endregion Interactive Member
 
         #region ChildWindow

@@ -65,7 +65,8 @@ namespace FICModule.Views
 
         /// <summary>
         /// Enter moves focus to the next control instead of reaching the editor. The handler is
-        /// wired to the ration card number box.
+        /// wired to the ration card number box, so Enter also looks the number up
+        /// (cmdbtnCheckStatus; the screen has no separate button for it).
         /// </summary>
         private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
@@ -73,6 +74,10 @@ namespace FICModule.Views
             if (e.Key == Key.Return)
             {
                 e.Handled = true;
+                if (objViewModel.cmdbtnCheckStatus != null && objViewModel.cmdbtnCheckStatus.CanExecute(txtRCNo))
+                {
+                    objViewModel.cmdbtnCheckStatus.Execute(txtRCNo);
+                }
                 keyDown.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
             }
         }
