@@ -1,28 +1,24 @@
 using System;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Controls;
-using Common.ServiceAgent.CommonWCFAgent;
 using Common.SmartePDSService;
-using Microsoft.Win32;
 
 namespace Common.CustomControls
 {
     /// <summary>
     /// The files attached to one document (DocId, a ration card) of a business process: lists them,
-    /// and while EnabledControl is true attaches a file or removes one through the server.
+    /// and while EnabledControl is true attaches a file or removes one through the server (in
+    /// ucAttachmentBase).
     /// </summary>
-    public partial class ucAttachment : UserControl
+    public partial class ucAttachment : ucAttachmentBase
     {
-        private CommonWCFAgent Agent = new CommonWCFAgent();
         private ObservableCollection<dbmlDocument> _objdbmlAttachedDocumentList;
-        private bool _EnabledControl;
 
         public ucAttachment()
         {
             InitializeComponent();
+            SetAttachmentElements(pnlAttach, txtDocumentName);
         }
 
         public int BpId { get; set; }
@@ -40,17 +36,6 @@ namespace Common.CustomControls
             {
                 _objdbmlAttachedDocumentList = value;
                 grdAttachedDocument.ItemsSource = value;
-            }
-        }
-
-        /// <summary>Attaching and removing are possible only while this is true.</summary>
-        public bool EnabledControl
-        {
-            get { return _EnabledControl; }
-            set
-            {
-                _EnabledControl = value;
-                pnlAttach.IsEnabled = value;
             }
         }
 
@@ -97,19 +82,7 @@ namespace Common.CustomControls
         {
             try
             {
-                if (!EnabledControl)
-                {
-                    return;
-                }
-                if (DocId <= 0)
-                {
-                    commonStatic.MessageBoxInformation("Save the application before attaching documents.");
-                    return;
-                }
-                OpenFileDialog dlgOpen = new OpenFileDialog();
-                dlgOpen.Title = "Attach Document";
-                dlgOpen.Filter = "Documents (*.pdf;*.jpg;*.jpeg;*.png;*.bmp;*.tif)|*.pdf;*.jpg;*.jpeg;*.png;*.bmp;*.tif|All files (*.*)|*.*";
-                if (dlgOpen.ShowDialog() != true)
+                if (!CanAttach(DocId))
                 {
                     return;
                 }
@@ -117,20 +90,10 @@ namespace Common.CustomControls
                 objdbmlDocument.BPId = BpId;
                 objdbmlDocument.DocId = DocId;
                 objdbmlDocument.DocTypeId = DocTypeId;
-                objdbmlDocument.FileName = Path.GetFileName(dlgOpen.FileName);
-                objdbmlDocument.DocumentName = string.IsNullOrWhiteSpace(txtDocumentName.Text) ? objdbmlDocument.FileName : txtDocumentName.Text.Trim();
-                objdbmlDocument.DocumentData = File.ReadAllBytes(dlgOpen.FileName);
-                objdbmlDocument.AttachDate = DateTime.Now;
-                objdbmlDocument.UserId = SecurityInfoClient.UserId;
-
-                dbmlStatus objdbmlStatus = Agent.AttachedDocumentInsert(objdbmlDocument);
-                if (objdbmlStatus == null || objdbmlStatus.StatusId != (int)clsEmumenator.enumStatusId.SUCCESS)
+                if (AttachDocument(objdbmlDocument, "Attach Document"))
                 {
-                    commonStatic.MessageBoxError(objdbmlStatus == null ? "The document was not attached." : objdbmlStatus.Status);
-                    return;
+                    GetDocumentsByBPIdDocId(BpId, DocId);
                 }
-                txtDocumentName.Text = string.Empty;
-                GetDocumentsByBPIdDocId(BpId, DocId);
             }
             catch (Exception ex)
             {
@@ -143,31 +106,15 @@ namespace Common.CustomControls
             try
             {
                 dbmlDocument objdbmlDocument = grdAttachedDocument.SelectedItem as dbmlDocument;
-                if (!EnabledControl || objdbmlDocument == null)
+                if (objdbmlDocument != null && RemoveDocument(objdbmlDocument, "Remove the document " + objdbmlDocument.DocumentName + "?"))
                 {
-                    return;
+                    GetDocumentsByBPIdDocId(BpId, DocId);
                 }
-                if (commonStatic.MessageBoxConfirmation("Remove the document " + objdbmlDocument.DocumentName + "?") != MessageBoxResult.Yes)
-                {
-                    return;
-                }
-                dbmlStatus objdbmlStatus = Agent.AttachedDocumentDelete(objdbmlDocument.AttachedDocumentId);
-                if (objdbmlStatus == null || objdbmlStatus.StatusId != (int)clsEmumenator.enumStatusId.SUCCESS)
-                {
-                    commonStatic.MessageBoxError(objdbmlStatus == null ? "The document was not removed." : objdbmlStatus.Status);
-                    return;
-                }
-                GetDocumentsByBPIdDocId(BpId, DocId);
             }
             catch (Exception ex)
             {
                 ShowException(MethodBase.GetCurrentMethod().Name, ex);
             }
-        }
-
-        private void ShowException(string strMethodName, Exception ex)
-        {
-            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, GetType().Name, strMethodName, ex.Message);
         }
     }
 }

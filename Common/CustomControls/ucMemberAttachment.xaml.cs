@@ -1,46 +1,30 @@
 using System;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Controls;
-using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.SmartePDSService;
-using Microsoft.Win32;
 
 namespace Common.CustomControls
 {
     /// <summary>
     /// The files attached for the members of one document (a ration card) of a business process:
     /// lists them, and while EnabledControl is true attaches a file for a chosen member or removes
-    /// one through the server.
+    /// one through the server (in ucAttachmentBase).
     /// </summary>
-    public partial class ucMemberAttachment : UserControl
+    public partial class ucMemberAttachment : ucAttachmentBase
     {
-        private CommonWCFAgent Agent = new CommonWCFAgent();
         private FICWCFagent AgentFIC = new FICWCFagent();
         private int intDocId;
         private int intDocTypeId;
-        private bool _EnabledControl;
 
         public ucMemberAttachment()
         {
             InitializeComponent();
+            SetAttachmentElements(pnlAttach, txtDocumentName);
         }
 
         public int BusinessProcessId { get; set; }
-
-        /// <summary>Attaching and removing are possible only while this is true.</summary>
-        public bool EnabledControl
-        {
-            get { return _EnabledControl; }
-            set
-            {
-                _EnabledControl = value;
-                pnlAttach.IsEnabled = value;
-            }
-        }
 
         /// <summary>
         /// Shows the members of the ration card intDocId and the files attached for them in the
@@ -83,13 +67,8 @@ namespace Common.CustomControls
         {
             try
             {
-                if (!EnabledControl)
+                if (!CanAttach(intDocId))
                 {
-                    return;
-                }
-                if (intDocId <= 0)
-                {
-                    commonStatic.MessageBoxInformation("Save the application before attaching documents.");
                     return;
                 }
                 dbmlMemberDetailView objMember = cmbMember.SelectedItem as dbmlMemberDetailView;
@@ -98,33 +77,16 @@ namespace Common.CustomControls
                     commonStatic.MessageBoxInformation("Select the member whose document is attached.");
                     return;
                 }
-                OpenFileDialog dlgOpen = new OpenFileDialog();
-                dlgOpen.Title = "Attach Member Document";
-                dlgOpen.Filter = "Documents (*.pdf;*.jpg;*.jpeg;*.png;*.bmp;*.tif)|*.pdf;*.jpg;*.jpeg;*.png;*.bmp;*.tif|All files (*.*)|*.*";
-                if (dlgOpen.ShowDialog() != true)
-                {
-                    return;
-                }
                 dbmlDocument objdbmlDocument = new dbmlDocument();
                 objdbmlDocument.BPId = BusinessProcessId;
                 objdbmlDocument.DocId = intDocId;
                 objdbmlDocument.DocTypeId = intDocTypeId;
                 objdbmlDocument.MemberDetailId = objMember.MemberDetailId;
                 objdbmlDocument.MemberName = objMember.NameEnglish;
-                objdbmlDocument.FileName = Path.GetFileName(dlgOpen.FileName);
-                objdbmlDocument.DocumentName = string.IsNullOrWhiteSpace(txtDocumentName.Text) ? objdbmlDocument.FileName : txtDocumentName.Text.Trim();
-                objdbmlDocument.DocumentData = File.ReadAllBytes(dlgOpen.FileName);
-                objdbmlDocument.AttachDate = DateTime.Now;
-                objdbmlDocument.UserId = SecurityInfoClient.UserId;
-
-                dbmlStatus objdbmlStatus = Agent.AttachedDocumentInsert(objdbmlDocument);
-                if (objdbmlStatus == null || objdbmlStatus.StatusId != (int)clsEmumenator.enumStatusId.SUCCESS)
+                if (AttachDocument(objdbmlDocument, "Attach Member Document"))
                 {
-                    commonStatic.MessageBoxError(objdbmlStatus == null ? "The document was not attached." : objdbmlStatus.Status);
-                    return;
+                    GetDocuments();
                 }
-                txtDocumentName.Text = string.Empty;
-                GetDocuments();
             }
             catch (Exception ex)
             {
@@ -137,31 +99,15 @@ namespace Common.CustomControls
             try
             {
                 dbmlDocument objdbmlDocument = grdAttachedDocument.SelectedItem as dbmlDocument;
-                if (!EnabledControl || objdbmlDocument == null)
+                if (objdbmlDocument != null && RemoveDocument(objdbmlDocument, "Remove the document " + objdbmlDocument.DocumentName + " of " + objdbmlDocument.MemberName + "?"))
                 {
-                    return;
+                    GetDocuments();
                 }
-                if (commonStatic.MessageBoxConfirmation("Remove the document " + objdbmlDocument.DocumentName + " of " + objdbmlDocument.MemberName + "?") != MessageBoxResult.Yes)
-                {
-                    return;
-                }
-                dbmlStatus objdbmlStatus = Agent.AttachedDocumentDelete(objdbmlDocument.AttachedDocumentId);
-                if (objdbmlStatus == null || objdbmlStatus.StatusId != (int)clsEmumenator.enumStatusId.SUCCESS)
-                {
-                    commonStatic.MessageBoxError(objdbmlStatus == null ? "The document was not removed." : objdbmlStatus.Status);
-                    return;
-                }
-                GetDocuments();
             }
             catch (Exception ex)
             {
                 ShowException(MethodBase.GetCurrentMethod().Name, ex);
             }
-        }
-
-        private void ShowException(string strMethodName, Exception ex)
-        {
-            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, GetType().Name, strMethodName, ex.Message);
         }
     }
 }

@@ -11,22 +11,23 @@ using Common.ServiceAgent.MasterWCFAgent;
 
 namespace Common.CustomControls
 {
-    /// <summary>The print preview of a named report for one card or application, with Print.</summary>
-    public partial class ucReportViewerView : UserControl
+    /// <summary>
+    /// The print preview of a named report for one card or application, with Print. Showing and
+    /// hiding are in ucChildWindowBase.
+    /// </summary>
+    public partial class ucReportViewerView : ucChildWindowBase
     {
-        private readonly ChildWindowHost _host;
         private MasterWCFagent Agent = new MasterWCFagent();
         private string strReportText = string.Empty;
 
         public ucReportViewerView()
         {
             InitializeComponent();
-            _host = new ChildWindowHost(this);
         }
 
         public void SetParent(Grid parent)
         {
-            _host.SetParent(parent);
+            SetWindowParent(parent);
         }
 
         /// <summary>Prepares the report strReportName for the card or application intId.</summary>
@@ -44,12 +45,7 @@ namespace Common.CustomControls
         /// <summary>Shows the prepared report and returns only after HideHandlerDialog (Close).</summary>
         public void ShowHandlerDialog()
         {
-            _host.Show(btnPrint);
-        }
-
-        public void HideHandlerDialog()
-        {
-            _host.Hide();
+            ShowWindow(btnPrint);
         }
 
         private void LoadReport(string strReportName, int intId, int intBPId)
@@ -97,11 +93,6 @@ namespace Common.CustomControls
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
                     MethodBase.GetCurrentMethod().ReflectedType.Name, MethodBase.GetCurrentMethod().Name, ex.Message);
             }
-        }
-
-        private void BtnClose_Click(object sender, RoutedEventArgs e)
-        {
-            HideHandlerDialog();
         }
     }
 }

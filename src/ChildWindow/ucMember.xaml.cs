@@ -1,21 +1,14 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using System.Data.Services.Client;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Threading;
 using Common;
 using Common.CustomControls;
 using Common.ServiceAgent.FICWCFAgent;
-using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
 using Common.WCFDataServiceRefrence;
 using DevExpress.Xpf.Editors;
@@ -27,11 +20,12 @@ namespace FICModule.ChildWindow
     /// member (rowMemberDetail, a copy of the focused member or a new one) and the member's photo.
     /// Members of a card loaded with MemberDetailGetByRationCardId are saved through the service
     /// as they are saved in the editor; otherwise they stay in the list for the screen to send.
+    /// The surrender place's lookups, the background loading and the change notification are in
+    /// ucPlaceLookupBase.
     /// </summary>
-    public partial class ucMember : UserControl, INotifyPropertyChanged
+    public partial class ucMember : ucPlaceLookupBase
     {
         private FICWCFagent AgentFIC = new FICWCFagent();
-        private MasterWCFagent AgentMaster = new MasterWCFagent();
 
         private ObservableCollection<dbmlMemberDetailView> _objdbmlMemberDetail;
         private dbmlMemberDetailView _rowMemberDetail = new dbmlMemberDetailView();
@@ -40,9 +34,6 @@ namespace FICModule.ChildWindow
         private ObservableCollection<dbmlMemberDetailView> _AllMember;
         private ObservableCollection<dbmlBPAddTypePropertyLinkView> _objdbmlBPAddTypePropertyLinkView;
         private List<edmxMastersCollection> _lstRelation;
-        private List<edmxDistrict> _lstDistrict;
-        private List<edmxTehsil> _lstTehsil;
-        private List<edmxVillageTown> _lstVillageTown;
         private bool _EnabledMemberHOFControl = true;
         private bool _IsEnabledEdit;
         private bool _IsEnabledHOF = true;
@@ -62,8 +53,6 @@ namespace FICModule.ChildWindow
         public bool blnIsSearchedMember { get; set; }
         public int intBusinessProcessId { get; set; }
         public int intPersistId { get; set; }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public ucMember()
         {
@@ -233,22 +222,20 @@ namespace FICModule.ChildWindow
             set { _lstRelation = value; RaisePropertyChanged("lstRelation"); }
         }
 
-        public List<edmxDistrict> lstDistrict
+        protected override int? RowDistrictId
         {
-            get { return _lstDistrict; }
-            set { _lstDistrict = value; RaisePropertyChanged("lstDistrict"); }
+            get { return _rowMemberDetail == null ? null : _rowMemberDetail.DistrictId; }
         }
 
-        public List<edmxTehsil> lstTehsil
+        protected override int? RowTehsilId
         {
-            get { return _lstTehsil; }
-            set { _lstTehsil = value; RaisePropertyChanged("lstTehsil"); }
+            get { return _rowMemberDetail == null ? null : _rowMemberDetail.TehsilId; }
         }
 
-        public List<edmxVillageTown> lstVillageTown
+        /// <summary>The surrender place's tehsils and villages are loaded only while its lookups are shown.</summary>
+        protected override bool IsPlaceLookupShown
         {
-            get { return _lstVillageTown; }
-            set { _lstVillageTown = value; RaisePropertyChanged("lstVillageTown"); }
+            get { return IsVisibleAndmanCtrl == Visibility.Visible; }
         }
 
         #endregion
@@ -267,9 +254,7 @@ namespace FICModule.ChildWindow
             worker.DoWork += delegate
             {
                 lstRelationTemp = Execute<edmxMastersCollection>(AgentMaster.DSMasterCollectionGetByBusinessProcessId(CommonHardCodeFunctions.GetRelationTypeId()));
-                lstDistrictTemp = Execute<edmxDistrict>(SecurityInfoClient.StateId != null
-                    ? AgentMaster.DSDistrictGetByStateId(SecurityInfoClient.StateId.Value)
-                    : AgentMaster.DSDistrictGetAll());
+                lstDistrictTemp = GetStateDistricts();
             };
             worker.RunWorkerCompleted += (s, e) =>
             {
@@ -456,54 +441,8 @@ namespace FICModule.ChildWindow
                 blnIsShowingRow = false;
                 RaisePropertyChanged("rowMemberDetail");
                 RaisePropertyChanged("IsEnabledMemberEditor");
-                if (_rowMemberDetail != null)
-                {
-                    LoadTehsil(_rowMemberDetail.DistrictId);
-                    LoadVillageTown(_rowMemberDetail.TehsilId);
-                }
+                LoadRowTehsilAndVillageTown();
             });
-        }
-
-        private void LoadTehsil(int? intDistrictId)
-        {
-            if (intDistrictId == null || intDistrictId == 0 || IsVisibleAndmanCtrl != Visibility.Visible)
-                return;
-            LoadAsync(() => Execute<edmxTehsil>(AgentMaster.DSTehsilGetByDistrictId(intDistrictId.Value)), list =>
-            {
-                if (rowMemberDetail != null && rowMemberDetail.DistrictId == intDistrictId && lstTehsil == null)
-                    lstTehsil = list;
-            });
-        }
-
-        private void LoadVillageTown(int? intTehsilId)
-        {
-            if (intTehsilId == null || intTehsilId == 0 || IsVisibleAndmanCtrl != Visibility.Visible)
-                return;
-            LoadAsync(() => Execute<edmxVillageTown>(AgentMaster.DSVillageTownGetByTehsilId(intTehsilId.Value)), list =>
-            {
-                if (rowMemberDetail != null && rowMemberDetail.TehsilId == intTehsilId && lstVillageTown == null)
-                    lstVillageTown = list;
-            });
-        }
-
-        private void LoadAsync<T>(Func<T> load, Action<T> assign)
-        {
-            T result = default(T);
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += delegate { result = load(); };
-            worker.RunWorkerCompleted += (s, e) =>
-            {
-                if (e.Error != null)
-                    ShowException(e.Error);
-                else
-                    assign(result);
-            };
-            worker.RunWorkerAsync();
-        }
-
-        private static List<T> Execute<T>(DataServiceQuery query)
-        {
-            return ((IEnumerable)query).Cast<T>().ToList();
         }
 
         private static bool IsSuccess(returndbmlMemberDetail objreturn)
@@ -520,29 +459,6 @@ namespace FICModule.ChildWindow
         {
             return row == null || (string.IsNullOrWhiteSpace(row.NameEnglish) && string.IsNullOrWhiteSpace(row.NameHindi)
                                    && row.Age == 0 && row.RelationHOFMCId == 0);
-        }
-
-        private void RunOnUI(Action action)
-        {
-            if (Dispatcher.CheckAccess())
-                action();
-            else
-                Dispatcher.BeginInvoke(action);
-        }
-
-        private void RaisePropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        private static void ShowException(Exception ex, [CallerMemberName] string strMethodName = null)
-        {
-            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
-                typeof(ucMember).Name,
-                strMethodName,
-                ex.Message.ToString());
         }
 
         #endregion
@@ -683,17 +599,6 @@ namespace FICModule.ChildWindow
                 return;
             edmxVillageTown objVillageTown = lstVillageTown == null ? null : lstVillageTown.FirstOrDefault(r => r.VillageTownId == rowMemberDetail.VillageTownId);
             rowMemberDetail.VillageTown = objVillageTown == null ? null : objVillageTown.VillageTown;
-        }
-
-        private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)
-        {
-            // Enter moves to the next field.
-            UIElement elem = e.OriginalSource as UIElement;
-            if (e.Key == Key.Return && elem != null)
-            {
-                e.Handled = true;
-                elem.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
-            }
         }
 
         #endregion

@@ -3,16 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.Data.Services.Client;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Common;
-using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
 using Common.WCFDataServiceRefrence;
 using DevExpress.Xpf.Editors;
@@ -22,8 +18,9 @@ namespace FICModule.ChildWindow
     /// <summary>
     /// The ration card tab: the card row (rowRationCard) with its lookups, the card's place
     /// (mirrored into objdbmlAddressRow), the FPS shop, and the details of a surrendered card.
+    /// The place lookups, the background loading and the change notification are in ucPlaceLookupBase.
     /// </summary>
-    public partial class ucRationCard : UserControl, INotifyPropertyChanged
+    public partial class ucRationCard : ucPlaceLookupBase
     {
         // Master types (the masters collection's BusinessProcessId) of the card's lookups.
         private const int RationCardTypeMasterId = 400;
@@ -31,8 +28,6 @@ namespace FICModule.ChildWindow
         private const int CasteMasterId = 460;
         private const int ReligionMasterId = 470;
         private const int ResidentialTypeMasterId = 480;
-
-        private MasterWCFagent AgentMaster = new MasterWCFagent();
 
         private dbmlRationCardSelfView _rowRationCard = new dbmlRationCardSelfView();
         private dbmlRationCardSelfView _rowRationCardView;
@@ -45,17 +40,12 @@ namespace FICModule.ChildWindow
         private Visibility _Visibilitylkpbtn = Visibility.Collapsed;
         private ObservableCollection<dbmlFPS> _objdbmlFPS = new ObservableCollection<dbmlFPS>();
         private List<edmxMastersCollection> _lstRCType, _lstCategory, _lstCaste, _lstReligion, _lstResidentialType;
-        private List<edmxDistrict> _lstDistrict;
-        private List<edmxTehsil> _lstTehsil;
-        private List<edmxVillageTown> _lstVillageTown;
         // True while a row is being put in the fields (its values are not the user's choices).
         private bool blnIsShowingRow;
 
         public bool blnIsEdit { get; set; }
         public bool blnIsSearchedRC { get; set; }
         public int intPersistId { get; set; }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public ucRationCard()
         {
@@ -85,11 +75,7 @@ namespace FICModule.ChildWindow
                     rowRationCardView = _rowRationCard;
                     blnIsShowingRow = false;
                     RaisePropertyChanged("rowRationCard");
-                    if (_rowRationCard != null)
-                    {
-                        LoadTehsil(_rowRationCard.DistrictId);
-                        LoadVillageTown(_rowRationCard.TehsilId);
-                    }
+                    LoadRowTehsilAndVillageTown();
                 });
             }
         }
@@ -191,22 +177,14 @@ namespace FICModule.ChildWindow
             set { _lstResidentialType = value; RaisePropertyChanged("lstResidentialType"); }
         }
 
-        public List<edmxDistrict> lstDistrict
+        protected override int? RowDistrictId
         {
-            get { return _lstDistrict; }
-            set { _lstDistrict = value; RaisePropertyChanged("lstDistrict"); }
+            get { return _rowRationCard == null ? null : _rowRationCard.DistrictId; }
         }
 
-        public List<edmxTehsil> lstTehsil
+        protected override int? RowTehsilId
         {
-            get { return _lstTehsil; }
-            set { _lstTehsil = value; RaisePropertyChanged("lstTehsil"); }
-        }
-
-        public List<edmxVillageTown> lstVillageTown
-        {
-            get { return _lstVillageTown; }
-            set { _lstVillageTown = value; RaisePropertyChanged("lstVillageTown"); }
+            get { return _rowRationCard == null ? null : _rowRationCard.TehsilId; }
         }
 
         #endregion
@@ -227,9 +205,7 @@ namespace FICModule.ChildWindow
             {
                 int[] intMasterIds = { RationCardTypeMasterId, CategoryMasterId, CasteMasterId, ReligionMasterId, ResidentialTypeMasterId };
                 lstMasters = intMasterIds.SelectMany(id => Execute<edmxMastersCollection>(AgentMaster.DSMasterCollectionGetByBusinessProcessId(id))).ToList();
-                lstDistrictTemp = Execute<edmxDistrict>(SecurityInfoClient.StateId != null
-                    ? AgentMaster.DSDistrictGetByStateId(SecurityInfoClient.StateId.Value)
-                    : AgentMaster.DSDistrictGetAll());
+                lstDistrictTemp = GetStateDistricts();
             };
             worker.RunWorkerCompleted += (s, e) =>
             {
@@ -244,11 +220,7 @@ namespace FICModule.ChildWindow
                 lstReligion = lstMasters.Where(r => r.BusinessProcessId == ReligionMasterId).ToList();
                 lstResidentialType = lstMasters.Where(r => r.BusinessProcessId == ResidentialTypeMasterId).ToList();
                 lstDistrict = lstDistrictTemp;
-                if (rowRationCard != null)
-                {
-                    LoadTehsil(rowRationCard.DistrictId);
-                    LoadVillageTown(rowRationCard.TehsilId);
-                }
+                LoadRowTehsilAndVillageTown();
             };
             worker.RunWorkerAsync();
         }
@@ -399,49 +371,6 @@ namespace FICModule.ChildWindow
             pnlSurrenderDetail.Visibility = Visibility.Visible;
         }
 
-        private void LoadTehsil(int? intDistrictId)
-        {
-            if (intDistrictId == null || intDistrictId == 0)
-                return;
-            // A list that arrives after the row moved to another district is dropped.
-            LoadAsync(() => Execute<edmxTehsil>(AgentMaster.DSTehsilGetByDistrictId(intDistrictId.Value)), list =>
-            {
-                if (rowRationCard != null && rowRationCard.DistrictId == intDistrictId && lstTehsil == null)
-                    lstTehsil = list;
-            });
-        }
-
-        private void LoadVillageTown(int? intTehsilId)
-        {
-            if (intTehsilId == null || intTehsilId == 0)
-                return;
-            LoadAsync(() => Execute<edmxVillageTown>(AgentMaster.DSVillageTownGetByTehsilId(intTehsilId.Value)), list =>
-            {
-                if (rowRationCard != null && rowRationCard.TehsilId == intTehsilId && lstVillageTown == null)
-                    lstVillageTown = list;
-            });
-        }
-
-        private void LoadAsync<T>(Func<T> load, Action<T> assign)
-        {
-            T result = default(T);
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += delegate { result = load(); };
-            worker.RunWorkerCompleted += (s, e) =>
-            {
-                if (e.Error != null)
-                    ShowException(e.Error);
-                else
-                    assign(result);
-            };
-            worker.RunWorkerAsync();
-        }
-
-        private static List<T> Execute<T>(DataServiceQuery query)
-        {
-            return ((IEnumerable)query).Cast<T>().ToList();
-        }
-
         private void SetFPS(returndbmlFPS objreturndbmlFPS)
         {
             if (objreturndbmlFPS != null && objreturndbmlFPS.objdbmlStatus != null && objreturndbmlFPS.objdbmlStatus.StatusId == 1 && objreturndbmlFPS.objdbmlFPS != null)
@@ -465,29 +394,6 @@ namespace FICModule.ChildWindow
             rowRationCard.ZZShopName = objShop == null ? null : objShop.ShopName;
             if (objShop != null)
                 rowRationCard.ZZShopNo = objShop.ShopNo;
-        }
-
-        private void RunOnUI(Action action)
-        {
-            if (Dispatcher.CheckAccess())
-                action();
-            else
-                Dispatcher.BeginInvoke(action);
-        }
-
-        private void RaisePropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        private static void ShowException(Exception ex, [CallerMemberName] string strMethodName = null)
-        {
-            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
-                typeof(ucRationCard).Name,
-                strMethodName,
-                ex.Message.ToString());
         }
 
         #endregion
@@ -562,17 +468,6 @@ namespace FICModule.ChildWindow
             {
                 SetShop(objShop);
                 popShop.IsOpen = false;
-            }
-        }
-
-        private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)
-        {
-            // Enter moves to the next field.
-            UIElement elem = e.OriginalSource as UIElement;
-            if (e.Key == Key.Return && elem != null)
-            {
-                e.Handled = true;
-                elem.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
             }
         }
 
