@@ -14,22 +14,19 @@ using System.Xml;
 namespace RationCardServer.DataService
 {
     /// <summary>
-    /// A read-only OData (v1/v2, Atom) data service on HttpListener, in place of the server's WCF
-    /// Data Service, for System.Data.Services.Client. It answers GET on the prefix (service
-    /// document), prefix$metadata, and prefix + Set, Set(key) and Set/$count, with $filter,
-    /// $orderby, $top, $skip and $inlinecount ($select, $expand and the rest are ignored: whole
+    /// A read-only OData (v1, Atom) data service on HttpListener, in place of the server's WCF
+    /// Data Service, for System.Data.Services.Client. It answers GET on prefix + Set (or Set()),
+    /// with $filter, $orderby, $top and $skip ($select, $expand and the rest are ignored: whole
     /// entries are sent). The rows come from entitySet(name); the set name is the entity's CLR
-    /// class name, and its key is from the class's DataServiceKey attribute.
+    /// class name, and its key is from the class's DataServiceKey attribute. Strings compare
+    /// ignoring case, like SQL Server's usual collation.
     /// </summary>
     public class ODataFeedServer
     {
         private const string NsAtom = "http://www.w3.org/2005/Atom";
-        private const string NsApp = "http://www.w3.org/2007/app";
         private const string NsD = "http://schemas.microsoft.com/ado/2007/08/dataservices";
         private const string NsM = "http://schemas.microsoft.com/ado/2007/08/dataservices/metadata";
         private const string NsScheme = "http://schemas.microsoft.com/ado/2007/08/dataservices/scheme";
-        private const string NsEdmx = "http://schemas.microsoft.com/ado/2007/06/edmx";
-        private const string NsEdm = "http://schemas.microsoft.com/ado/2006/04/edm";
         private const string AtomType = "application/atom+xml;charset=utf-8";
         private const string XmlType = "application/xml;charset=utf-8";
         private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -51,7 +48,6 @@ namespace RationCardServer.DataService
         private readonly string _basePath;
         private readonly Func<string, IEnumerable<object>> _entitySet;
         private readonly object _gate = new object();
-        private List<Type> _entityTypes;
         private HttpListener _listener;
 
         /// <param name="prefix">The listener prefix, e.g. "http://localhost:8733/RationCard/DataService.svc/".</param>
@@ -65,11 +61,7 @@ namespace RationCardServer.DataService
             int scheme = _prefix.IndexOf("://", StringComparison.Ordinal);
             int slash = _prefix.IndexOf('/', scheme < 0 ? 0 : scheme + 3);
             _basePath = slash < 0 ? "/" : _prefix.Substring(slash);
-            StringComparison = StringComparison.OrdinalIgnoreCase;
         }
-
-        /// <summary>How $filter and $orderby compare strings; by default ignoring case, like SQL Server's usual collation.</summary>
-        public StringComparison StringComparison { get; set; }
 
         /// <summary>Starts listening; each request is answered on a thread-pool thread.</summary>
         public void Start()
@@ -120,7 +112,7 @@ namespace RationCardServer.DataService
                 catch (Exception ex) { reply = ErrorReply(500, ex.GetType().Name + ": " + ex.Message); }
                 response.StatusCode = reply.Status;
                 response.ContentType = reply.ContentType;
-                response.AddHeader("DataServiceVersion", reply.Version);
+                response.AddHeader("DataServiceVersion", "1.0;");
                 response.AddHeader("Cache-Control", "no-cache");
                 response.ContentLength64 = reply.Body.Length;
                 response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
@@ -141,45 +133,30 @@ namespace RationCardServer.DataService
             string path = Uri.UnescapeDataString(q < 0 ? raw : raw.Substring(0, q));
             Dictionary<string, string> query = ParseQuery(q < 0 ? "" : raw.Substring(q + 1));
             string root = request.Url.GetLeftPart(UriPartial.Authority) + _basePath;
-            string rel;
+            string rel, text;
             if (path.StartsWith(_basePath, StringComparison.OrdinalIgnoreCase)) rel = path.Substring(_basePath.Length).Trim('/');
             else if (string.Equals(path + "/", _basePath, StringComparison.OrdinalIgnoreCase)) rel = "";
             else throw new ODataException(404, "Resource not found: '" + path + "'.");
-            if (rel.Length == 0) return new Reply(200, "application/atomsvc+xml;charset=utf-8", ServiceDocument(root));
-            if (rel == "$metadata") return new Reply(200, XmlType, Metadata());
 
-            bool countOnly = rel.EndsWith("/$count", StringComparison.Ordinal);
-            if (countOnly) rel = rel.Substring(0, rel.Length - "/$count".Length);
-            string key = null, text;
             int paren = rel.IndexOf('(');
-            if (paren >= 0) // Set(key); the client asks for Set() too
+            if (paren >= 0) // the client asks for Set()
             {
-                if (!rel.EndsWith(")", StringComparison.Ordinal)) throw new ODataException(400, "Bad segment '" + rel + "'.");
-                key = rel.Substring(paren + 1, rel.Length - paren - 2).Trim();
+                if (rel.Substring(paren) != "()") throw new ODataException(400, "Bad segment '" + rel + "'.");
                 rel = rel.Substring(0, paren);
             }
             IEnumerable<object> source = rel.Length == 0 || rel.IndexOf('/') >= 0 || rel[0] == '$' ? null : _entitySet(rel);
             if (source == null) throw new ODataException(404, "Resource not found for the segment '" + rel + "'.");
             List<object> rows = source.Where(r => r != null).ToList();
-            if (!string.IsNullOrEmpty(key))
-            {
-                List<KeyValuePair<string, object>> keyValues = new Parser(key, StringComparison).ParseKey();
-                rows = rows.Where(r => MatchesKey(r, keyValues)).ToList();
-                if (rows.Count == 0) throw new ODataException(404, "Resource not found for the segment '" + rel + "(" + key + ")'.");
-                if (!countOnly) return new Reply(200, AtomType, WriteXml(w => WriteEntry(w, root, rel, rows[0], true)));
-            }
             if (query.TryGetValue("$filter", out text) && text.Trim().Length > 0)
             {
-                Func<object, object> predicate = new Parser(text, StringComparison).ParseFilter();
+                Func<object, object> predicate = new Parser(text).ParseFilter();
                 rows = rows.Where(r => IsTrue(predicate(r))).ToList();
             }
-            int total = rows.Count;
             if (query.TryGetValue("$orderby", out text) && text.Trim().Length > 0)
             {
                 IOrderedEnumerable<object> sorted = null;
-                StringComparison cmp = StringComparison;
-                IComparer<object> comparer = Comparer<object>.Create((x, y) => SortCompare(x, y, cmp));
-                foreach (Tuple<Func<object, object>, bool> k in new Parser(text, cmp).ParseOrderBy())
+                IComparer<object> comparer = Comparer<object>.Create(SortCompare);
+                foreach (Tuple<Func<object, object>, bool> k in new Parser(text).ParseOrderBy())
                 {
                     if (sorted == null) sorted = k.Item2 ? rows.OrderByDescending(k.Item1, comparer) : rows.OrderBy(k.Item1, comparer);
                     else sorted = k.Item2 ? sorted.ThenByDescending(k.Item1, comparer) : sorted.ThenBy(k.Item1, comparer);
@@ -189,11 +166,7 @@ namespace RationCardServer.DataService
             int skip = QueryInt(query, "$skip"), top = QueryInt(query, "$top");
             if (skip > 0) rows = rows.Skip(skip).ToList();
             if (top >= 0) rows = rows.Take(top).ToList();
-            if (countOnly) return new Reply(200, "text/plain;charset=utf-8", Encoding.UTF8.GetBytes(rows.Count.ToString(Inv)));
-            bool inline = query.TryGetValue("$inlinecount", out text) && text == "allpages";
-            Reply feed = new Reply(200, AtomType, WriteXml(w => WriteFeed(w, root, rel, rows, inline ? total : (int?)null)));
-            if (inline) feed.Version = "2.0;"; // m:count is OData v2
-            return feed;
+            return new Reply(200, AtomType, WriteXml(w => WriteFeed(w, root, rel, rows)));
         }
 
         private static Dictionary<string, string> ParseQuery(string query)
@@ -259,24 +232,22 @@ namespace RationCardServer.DataService
 
         private static string Now() => DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", Inv);
 
-        private static void WriteFeed(XmlWriter w, string root, string set, List<object> rows, int? count)
+        private static void WriteFeed(XmlWriter w, string root, string set, List<object> rows)
         {
             Open(w, "feed", NsAtom, "xml:base", root, "xmlns:d", NsD, "xmlns:m", NsM);
             Leaf(w, "title", NsAtom, set, "type", "text");
             Leaf(w, "id", NsAtom, root + set);
             Leaf(w, "updated", NsAtom, Now());
             Leaf(w, "link", NsAtom, null, "rel", "self", "title", set, "href", set);
-            if (count.HasValue) Leaf(w, "count", NsM, count.Value.ToString(Inv));
-            foreach (object row in rows) WriteEntry(w, root, set, row, false);
+            foreach (object row in rows) WriteEntry(w, root, set, row);
             Close(w, 1);
         }
 
-        private static void WriteEntry(XmlWriter w, string root, string set, object row, bool top)
+        private static void WriteEntry(XmlWriter w, string root, string set, object row)
         {
             Type type = row.GetType();
             string href = set + "(" + KeyString(row) + ")";
-            if (top) Open(w, "entry", NsAtom, "xml:base", root, "xmlns:d", NsD, "xmlns:m", NsM);
-            else Open(w, "entry", NsAtom);
+            Open(w, "entry", NsAtom);
             Leaf(w, "id", NsAtom, root + href);
             Leaf(w, "title", NsAtom, null, "type", "text");
             Leaf(w, "updated", NsAtom, Now());
@@ -397,107 +368,7 @@ namespace RationCardServer.DataService
             return FormatValue(v);
         }
 
-        private static bool MatchesKey(object row, List<KeyValuePair<string, object>> keyValues)
-        {
-            string[] names = KeyNames(row.GetType());
-            if (names.Length != keyValues.Count) return false;
-            for (int i = 0; i < names.Length; i++)
-            {
-                object value = MemberValue(row, keyValues[i].Key ?? names[i]);
-                if (value == null || keyValues[i].Value == null || CompareValues(value, keyValues[i].Value, StringComparison.Ordinal) != 0) return false;
-            }
-            return true;
-        }
-
-        // ---- service document and $metadata ----
-
-        /// <summary>The entity sets: the classes with a DataServiceKey attribute, in the loaded assemblies, whose set entitySet knows.</summary>
-        private SortedDictionary<string, Type> KnownSets()
-        {
-            lock (_gate)
-            {
-                if (_entityTypes == null)
-                {
-                    _entityTypes = new List<Type>();
-                    foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-                    {
-                        string name = assembly.GetName().Name;
-                        if (assembly.IsDynamic || name == "mscorlib" || new[] { "System", "Microsoft", "Mono" }.Any(n => name.StartsWith(n, StringComparison.Ordinal))) continue;
-                        Type[] types;
-                        try { types = assembly.GetTypes(); }
-                        catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
-                        catch (Exception) { continue; }
-                        foreach (Type t in types)
-                        {
-                            try
-                            {
-                                if (t.IsClass && !t.IsAbstract && t.GetCustomAttributesData().Any(a => a.AttributeType.Name == "DataServiceKeyAttribute")) _entityTypes.Add(t);
-                            }
-                            catch (Exception) { }
-                        }
-                    }
-                }
-            }
-            SortedDictionary<string, Type> sets = new SortedDictionary<string, Type>(StringComparer.Ordinal);
-            foreach (Type t in _entityTypes.Where(t => _entitySet(t.Name) != null))
-            {
-                if (!sets.ContainsKey(t.Name)) sets.Add(t.Name, t);
-            }
-            return sets;
-        }
-
-        private byte[] ServiceDocument(string root)
-        {
-            SortedDictionary<string, Type> sets = KnownSets();
-            return WriteXml(w =>
-            {
-                Open(w, "service", NsApp, "xml:base", root, "xmlns:atom", NsAtom, "xmlns:app", NsApp);
-                Open(w, "workspace", NsApp);
-                Leaf(w, "title", NsAtom, "Default");
-                foreach (string set in sets.Keys)
-                {
-                    Open(w, "collection", NsApp, "href", set);
-                    Leaf(w, "title", NsAtom, set);
-                    Close(w, 1);
-                }
-                Close(w, 2);
-            });
-        }
-
-        private byte[] Metadata()
-        {
-            SortedDictionary<string, Type> sets = KnownSets();
-            return WriteXml(w =>
-            {
-                Open(w, "Edmx", NsEdmx, "Version", "1.0");
-                Open(w, "DataServices", NsEdmx, "xmlns:m", NsM, "m:DataServiceVersion", "1.0");
-                foreach (IGrouping<string, Type> schema in sets.Values.Distinct().GroupBy(t => t.Namespace ?? "Default"))
-                {
-                    Open(w, "Schema", NsEdm, "Namespace", schema.Key);
-                    foreach (Type type in schema)
-                    {
-                        string[] keys = KeyNames(type);
-                        Open(w, "EntityType", NsEdm, "Name", type.Name);
-                        Open(w, "Key", NsEdm);
-                        foreach (string key in keys) Leaf(w, "PropertyRef", NsEdm, null, "Name", key);
-                        Close(w, 1);
-                        foreach (PropertyInfo p in Properties(type))
-                        {
-                            bool nullable = !keys.Contains(p.Name) && (!p.PropertyType.IsValueType || Nullable.GetUnderlyingType(p.PropertyType) != null);
-                            Leaf(w, "Property", NsEdm, null, "Name", p.Name, "Type", EdmType(p.PropertyType), "Nullable", nullable ? "true" : "false");
-                        }
-                        Close(w, 1);
-                    }
-                    Close(w, 1);
-                }
-                Open(w, "Schema", NsEdm, "Namespace", "RationCardServer");
-                Open(w, "EntityContainer", NsEdm, "Name", "DataServiceEntities", "m:IsDefaultEntityContainer", "true");
-                foreach (KeyValuePair<string, Type> set in sets) Leaf(w, "EntitySet", NsEdm, null, "Name", set.Key, "EntityType", set.Value.FullName);
-                Close(w, 4);
-            });
-        }
-
-        // ---- value semantics, shared by $filter, $orderby and keys ----
+        // ---- value semantics, shared by $filter and $orderby ----
 
         private static bool IsTrue(object value) => value is bool && (bool)value;
 
@@ -507,7 +378,7 @@ namespace RationCardServer.DataService
                                                    || v is sbyte || v is ushort || v is uint || v is ulong;
 
         /// <summary>Compares two non-null values (numbers across types, dates by their wall-clock time); null when they don't compare.</summary>
-        private static int? CompareValues(object a, object b, StringComparison cmp)
+        private static int? CompareValues(object a, object b)
         {
             if (a is Enum) a = Convert.ToInt64(a, Inv);
             if (b is Enum) b = Convert.ToInt64(b, Inv);
@@ -520,7 +391,7 @@ namespace RationCardServer.DataService
                 if (IsFloating(a) || IsFloating(b)) return Convert.ToDouble(a, Inv).CompareTo(Convert.ToDouble(b, Inv));
                 return Convert.ToDecimal(a, Inv).CompareTo(Convert.ToDecimal(b, Inv));
             }
-            if (a is string && b is string) return string.Compare((string)a, (string)b, cmp);
+            if (a is string && b is string) return string.Compare((string)a, (string)b, StringComparison.OrdinalIgnoreCase);
             if (a is DateTime && b is DateTime) return ((DateTime)a).Ticks.CompareTo(((DateTime)b).Ticks);
             if (a is byte[] && b is byte[]) return StructuralComparisons.StructuralComparer.Compare(a, b);
             if (a.GetType() == b.GetType() && a is IComparable) return ((IComparable)a).CompareTo(b);
@@ -528,10 +399,10 @@ namespace RationCardServer.DataService
         }
 
         /// <summary>Orders nulls first.</summary>
-        private static int SortCompare(object a, object b, StringComparison cmp)
+        private static int SortCompare(object a, object b)
         {
             if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
-            return CompareValues(a, b, cmp) ?? string.CompareOrdinal(a.ToString(), b.ToString());
+            return CompareValues(a, b) ?? string.CompareOrdinal(a.ToString(), b.ToString());
         }
 
         private sealed class Reply
@@ -539,7 +410,6 @@ namespace RationCardServer.DataService
             public readonly int Status;
             public readonly string ContentType;
             public readonly byte[] Body;
-            public string Version = "1.0;";
 
             public Reply(int status, string contentType, byte[] body)
             {
@@ -559,9 +429,9 @@ namespace RationCardServer.DataService
             }
         }
 
-        // ---- the $filter, $orderby and key parser: recursive descent to closures over a row ----
+        // ---- the $filter and $orderby parser: recursive descent to closures over a row ----
 
-        private enum Tk { Word, Literal, Open, Close, Comma, Assign, End }
+        private enum Tk { Word, Literal, Open, Close, Comma, End }
 
         private sealed class Token
         {
@@ -575,17 +445,15 @@ namespace RationCardServer.DataService
             /// <summary>The binary operators, loosest first.</summary>
             private static readonly string[][] Levels =
             {
-                new[] { "or" }, new[] { "and" }, new[] { "eq", "ne", "gt", "ge", "lt", "le" }, new[] { "add", "sub" }, new[] { "mul", "div", "mod" }
+                new[] { "or" }, new[] { "and" }, new[] { "eq", "ne", "gt", "ge", "lt", "le" }
             };
             private readonly string _text;
             private readonly List<Token> _tokens = new List<Token>();
-            private readonly StringComparison _cmp;
             private int _pos;
 
-            public Parser(string text, StringComparison cmp)
+            public Parser(string text)
             {
                 _text = text;
-                _cmp = cmp;
                 Lex();
             }
 
@@ -601,7 +469,7 @@ namespace RationCardServer.DataService
                 {
                     char c = s[i];
                     int start = i;
-                    int single = "(),=".IndexOf(c);
+                    int single = "(),".IndexOf(c);
                     if (char.IsWhiteSpace(c)) i++;
                     else if (single >= 0) { Add((Tk)(single + (int)Tk.Open), c.ToString(), null); i++; }
                     else if (c == '\'') Add(Tk.Literal, "'", ReadQuoted(s, ref i));
@@ -623,7 +491,6 @@ namespace RationCardServer.DataService
                         if (i < s.Length && s[i] == '\'') Add(Tk.Literal, word, TypedLiteral(word, ReadQuoted(s, ref i)));
                         else Add(Tk.Word, word, null);
                     }
-                    else if (c == '-') { Add(Tk.Word, "-", null); i++; }
                     else throw Error("unexpected '" + c + "' at position " + i);
                 }
                 Add(Tk.End, "", null);
@@ -667,11 +534,6 @@ namespace RationCardServer.DataService
                     switch (type.ToLowerInvariant())
                     {
                         case "datetime": return XmlConvert.ToDateTimeOffset(body).DateTime; // the wall-clock time as written, whatever its offset
-                        case "datetimeoffset": return XmlConvert.ToDateTimeOffset(body);
-                        case "guid": return new Guid(body);
-                        case "time": return XmlConvert.ToTimeSpan(body);
-                        case "x":
-                        case "binary": return Enumerable.Range(0, body.Length / 2).Select(k => Convert.ToByte(body.Substring(k * 2, 2), 16)).ToArray();
                     }
                 }
                 catch (Exception ex) when (ex is FormatException || ex is OverflowException) { }
@@ -713,22 +575,6 @@ namespace RationCardServer.DataService
                 return keys;
             }
 
-            /// <summary>A key in parentheses: a literal, or Name=literal pairs (name null when not given).</summary>
-            public List<KeyValuePair<string, object>> ParseKey()
-            {
-                List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>>();
-                do
-                {
-                    string name = null;
-                    if (Peek.Kind == Tk.Word && _tokens[_pos + 1].Kind == Tk.Assign) { name = Peek.Text; _pos += 2; }
-                    if (Peek.Kind != Tk.Literal && !IsWord("true", "false")) throw Error("expected a key value");
-                    Token t = _tokens[_pos++];
-                    values.Add(new KeyValuePair<string, object>(name, t.Kind == Tk.Literal ? t.Value : (object)(t.Text == "true")));
-                } while (Accept(Tk.Comma));
-                Expect(Tk.End);
-                return values;
-            }
-
             private Func<object, object> ParseBinary(int level)
             {
                 if (level == Levels.Length) return ParseUnary();
@@ -737,11 +583,9 @@ namespace RationCardServer.DataService
                 {
                     string op = _tokens[_pos++].Text;
                     Func<object, object> a = left, b = ParseBinary(level + 1);
-                    StringComparison cmp = _cmp;
                     if (op == "or") left = r => IsTrue(a(r)) || IsTrue(b(r));
                     else if (op == "and") left = r => IsTrue(a(r)) && IsTrue(b(r));
-                    else if (level == 2) left = r => Compare(op, a(r), b(r), cmp);
-                    else left = r => Arithmetic(op, a(r), b(r));
+                    else left = r => Compare(op, a(r), b(r));
                 }
                 return left;
             }
@@ -752,11 +596,6 @@ namespace RationCardServer.DataService
                 {
                     Func<object, object> a = ParseUnary();
                     return r => !IsTrue(a(r));
-                }
-                if (Accept("-"))
-                {
-                    Func<object, object> a = ParseUnary();
-                    return r => Arithmetic("sub", 0, a(r));
                 }
                 return ParsePrimary();
             }
@@ -771,7 +610,7 @@ namespace RationCardServer.DataService
                     Expect(Tk.Close);
                     return inner;
                 }
-                if (t.Kind != Tk.Word || t.Text == "-") throw Error(t.Kind == Tk.End ? "unexpected end" : "unexpected '" + t.Text + "'");
+                if (t.Kind != Tk.Word) throw Error(t.Kind == Tk.End ? "unexpected end" : "unexpected '" + t.Text + "'");
                 if (t.Text == "true" || t.Text == "false") return r => t.Text == "true";
                 if (t.Text == "null") return r => null;
                 if (Accept(Tk.Open)) // a function call
@@ -796,60 +635,22 @@ namespace RationCardServer.DataService
 
             private Func<object[], object> Function(string name, int count)
             {
-                StringComparison cmp = _cmp;
+                StringComparison cmp = StringComparison.OrdinalIgnoreCase;
                 Func<object, string> s = v => v == null ? null : v as string ?? Convert.ToString(v, Inv);
-                Func<object, int> n = v => Convert.ToInt32(v, Inv);
                 switch (name + "/" + count)
                 {
                     case "substringof/2": return v => v[0] != null && v[1] != null && s(v[1]).IndexOf(s(v[0]), cmp) >= 0;
                     case "startswith/2": return v => v[0] != null && v[1] != null && s(v[0]).StartsWith(s(v[1]), cmp);
                     case "endswith/2": return v => v[0] != null && v[1] != null && s(v[0]).EndsWith(s(v[1]), cmp);
-                    case "indexof/2": return v => v[0] == null || v[1] == null ? null : (object)s(v[0]).IndexOf(s(v[1]), cmp);
-                    case "length/1": return v => v[0] == null ? null : (object)s(v[0]).Length;
-                    case "tolower/1": return v => v[0] == null ? null : s(v[0]).ToLowerInvariant();
-                    case "toupper/1": return v => v[0] == null ? null : s(v[0]).ToUpperInvariant();
-                    case "trim/1": return v => v[0] == null ? null : s(v[0]).Trim();
-                    case "concat/2": return v => s(v[0]) + s(v[1]);
-                    case "replace/3": return v => v[0] == null || string.IsNullOrEmpty(s(v[1])) ? s(v[0]) : s(v[0]).Replace(s(v[1]), s(v[2]) ?? "");
-                    case "substring/2":
-                    case "substring/3":
-                        return v =>
-                        {
-                            if (v.Any(x => x == null)) return null;
-                            string text = s(v[0]);
-                            int start = Math.Min(Math.Max(n(v[1]), 0), text.Length);
-                            return count == 2 ? text.Substring(start) : text.Substring(start, Math.Min(Math.Max(n(v[2]), 0), text.Length - start));
-                        };
-                    case "year/1": return v => DatePart(v[0], d => d.Year);
-                    case "month/1": return v => DatePart(v[0], d => d.Month);
-                    case "day/1": return v => DatePart(v[0], d => d.Day);
-                    case "hour/1": return v => DatePart(v[0], d => d.Hour);
-                    case "minute/1": return v => DatePart(v[0], d => d.Minute);
-                    case "second/1": return v => DatePart(v[0], d => d.Second);
-                    case "round/1": return v => Rounded(v[0], x => Math.Round(x, MidpointRounding.AwayFromZero), x => Math.Round(x, MidpointRounding.AwayFromZero));
-                    case "floor/1": return v => Rounded(v[0], Math.Floor, Math.Floor);
-                    case "ceiling/1": return v => Rounded(v[0], Math.Ceiling, Math.Ceiling);
                 }
                 throw Error("unknown function " + name + " with " + count + " argument(s)");
             }
 
-            private static object DatePart(object v, Func<DateTime, int> part)
-            {
-                if (v is DateTimeOffset) v = ((DateTimeOffset)v).DateTime;
-                return v is DateTime ? (object)part((DateTime)v) : null;
-            }
-
-            private static object Rounded(object v, Func<decimal, decimal> m, Func<double, double> d)
-            {
-                if (v is decimal) return m((decimal)v);
-                return IsFloating(v) ? d(Convert.ToDouble(v, Inv)) : v;
-            }
-
             /// <summary>eq and ne are true for null against null; gt, ge, lt and le are false against null.</summary>
-            private static object Compare(string op, object a, object b, StringComparison cmp)
+            private static object Compare(string op, object a, object b)
             {
                 if (a == null || b == null) return op == "eq" ? a == b : op == "ne" && a != b;
-                int? c = CompareValues(a, b, cmp);
+                int? c = CompareValues(a, b);
                 if (c == null)
                 {
                     if (op == "eq" || op == "ne") return (op == "eq") == Equals(a, b);
@@ -863,31 +664,6 @@ namespace RationCardServer.DataService
                     case "ge": return c >= 0;
                     case "lt": return c < 0;
                     default: return c <= 0;
-                }
-            }
-
-            private static object Arithmetic(string op, object a, object b)
-            {
-                if (a == null || b == null) return null;
-                if (!IsNumeric(a) || !IsNumeric(b)) throw new ODataException(400, "Operator '" + op + "' needs numbers.");
-                try
-                {
-                    if (IsFloating(a) || IsFloating(b))
-                    {
-                        double x = Convert.ToDouble(a, Inv), y = Convert.ToDouble(b, Inv);
-                        return op == "add" ? x + y : op == "sub" ? x - y : op == "mul" ? x * y : op == "div" ? x / y : x % y;
-                    }
-                    if (a is decimal || b is decimal || a is ulong || b is ulong)
-                    {
-                        decimal x = Convert.ToDecimal(a, Inv), y = Convert.ToDecimal(b, Inv);
-                        return op == "add" ? x + y : op == "sub" ? x - y : op == "mul" ? x * y : op == "div" ? x / y : x % y;
-                    }
-                    long p = Convert.ToInt64(a, Inv), q = Convert.ToInt64(b, Inv);
-                    return op == "add" ? p + q : op == "sub" ? p - q : op == "mul" ? p * q : op == "div" ? p / q : p % q;
-                }
-                catch (Exception ex) when (ex is DivideByZeroException || ex is OverflowException)
-                {
-                    throw new ODataException(400, "Arithmetic error: " + ex.Message);
                 }
             }
         }

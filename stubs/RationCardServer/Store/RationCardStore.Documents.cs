@@ -1,0 +1,533 @@
+// Stand-in for the ration-card server (its WCF services and data service; not available here): the applications, cards, deactivations and workflow moves on its tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+
+namespace RationCardServer.Store
+{
+    // The documents: applications (a header, the card it makes, its addresses, members and
+    // modification types), deactivations, and the workflow activities that move them. Each
+    // method that can refuse returns the message why (null when it went through) and changes
+    // nothing when it refuses.
+    public partial class RationCardStore
+    {
+        // Header columns that only the server sets; an edit keeps the stored values.
+        private static readonly string[] ServerHeaderColumns = { "AcknowledgementNo", "AcknowledgementId", "AppId", "BPId", "Set1RCId", "Set2RCId", "RationCardId", "WorkFlowId", "RCHeaderStatusId" };
+
+        // Card columns that only the server sets, or that only the workflow moves.
+        private static readonly string[] ServerCardColumns = { "RationCardId", "AcknowledgementId", "BPId", "LinkId", "StatusPropertyId" };
+
+        private static readonly int ApproveStatus = CommonHardCodeFunctions.GetApproveStatus().Value;
+        private static readonly int CloseStatus = CommonHardCodeFunctions.GetCloseRCHeaderStatusId();
+
+        #region Business processes and workflow
+
+        public Row FindBusinessProcess(int intBPId)
+        {
+            return Find(BusinessProcess, "BusinessProcessId", intBPId);
+        }
+
+        /// <summary>True when the documents of the business process are deactivations, not cards.</summary>
+        public bool IsDeactivationProcess(int intBPId)
+        {
+            Row process = FindBusinessProcess(intBPId);
+            return process != null && process.Is("DocTable", RCDeactivation);
+        }
+
+        /// <summary>The stages of a business process in their order.</summary>
+        public List<Row> Stages(int intBPId)
+        {
+            return Where(WorkFlow, "BPId", intBPId).OrderBy(s => s.Int("Sequence")).ToList();
+        }
+
+        public List<Row> ActiveActivities(int intBPId, int intDocId)
+        {
+            return Table(WorkFlowActivity).Where(a => a.Int("BPId") == intBPId && a.Int("DocId") == intDocId && a.Bool("Active")).ToList();
+        }
+
+        /// <summary>Opens a new document on the first stage of its business process, owned by its creator.</summary>
+        public void AddStartActivity(Row stage, int intDocId, int intAcknowledgementNo, int intUserId, int intOfficeId)
+        {
+            DateTime now = DateTime.Now;
+            Row activity = new Row();
+            activity["BPId"] = stage.Int("BPId");
+            activity["DocId"] = intDocId;
+            activity["DocumentNo"] = intAcknowledgementNo.ToString();
+            activity["WorkFlowId"] = stage.Int("WorkFlowId");
+            activity["StatusPropertyId"] = CommonHardCodeFunctions.GetOpenStatus();
+            activity["ActivityPropId"] = CommonHardCodeFunctions.GetAddActivityId();
+            activity["Active"] = true;
+            activity["UserId"] = intUserId;
+            activity["OfficeId"] = intOfficeId;
+            activity["StartDate"] = now;
+            activity["StartTime"] = now.ToString("HH:mm:ss");
+            activity["UpdateDate"] = now;
+            activity["UpdateTime"] = now.ToString("HH:mm:ss");
+            Insert(WorkFlowActivity, "WorkFlowActivityId", activity);
+            activity["AuditId"] = activity["WorkFlowActivityId"];
+        }
+
+        /// <summary>
+        /// Records workflow activities. An insert closes the current activities of each document
+        /// named and adds the rows under new ids; an edit replaces the stored rows of the same ids.
+        /// Each document then takes the status of its current activity.
+        /// </summary>
+        public string RecordActivities(List<Row> activities, bool blnEdit)
+        {
+            if (activities.Count == 0)
+            {
+                return "No workflow activity was given.";
+            }
+            foreach (Row activity in activities)
+            {
+                int intBPId = activity.Int("BPId");
+                int intDocId = activity.Int("DocId");
+                if (!DocumentExists(intBPId, intDocId))
+                {
+                    return "Document " + intDocId + " of business process " + intBPId + " not found.";
+                }
+                int intWorkFlowId = activity.Int("WorkFlowId");
+                if (intWorkFlowId != 0 && !Stages(intBPId).Any(s => s.Int("WorkFlowId") == intWorkFlowId))
+                {
+                    return "Workflow stage " + intWorkFlowId + " is not a stage of business process " + intBPId + ".";
+                }
+                if (blnEdit && Find(WorkFlowActivity, "WorkFlowActivityId", activity.Int("WorkFlowActivityId")) == null)
+                {
+                    return "Workflow activity " + activity.Int("WorkFlowActivityId") + " not found.";
+                }
+            }
+
+            var documents = activities.Select(a => new { BPId = a.Int("BPId"), DocId = a.Int("DocId") }).Distinct().ToList();
+            if (blnEdit)
+            {
+                foreach (Row activity in activities)
+                {
+                    Row stored = Find(WorkFlowActivity, "WorkFlowActivityId", activity.Int("WorkFlowActivityId"));
+                    foreach (KeyValuePair<string, object> column in activity)
+                    {
+                        stored[column.Key] = column.Value;
+                    }
+                    stored["UpdateDate"] = DateTime.Now;
+                }
+            }
+            else
+            {
+                foreach (var document in documents)
+                {
+                    foreach (Row current in ActiveActivities(document.BPId, document.DocId))
+                    {
+                        current["Active"] = false;
+                    }
+                }
+                foreach (Row activity in activities)
+                {
+                    Row stored = Insert(WorkFlowActivity, "WorkFlowActivityId", activity.Copy());
+                    stored["AuditId"] = stored["WorkFlowActivityId"];
+                    stored["UpdateDate"] = DateTime.Now;
+                }
+            }
+            foreach (var document in documents)
+            {
+                MoveStatus(document.BPId, document.DocId);
+            }
+            return null;
+        }
+
+        private bool DocumentExists(int intBPId, int intDocId)
+        {
+            return IsDeactivationProcess(intBPId)
+                ? Find(RCDeactivation, "DeactivationId", intDocId) != null
+                : FindCard(intDocId) != null;
+        }
+
+        /// <summary>
+        /// The document made by a business process takes the status of its current activity. An
+        /// approved card is the active card: its application is closed, and so is the card it was
+        /// made from. An approved deactivation closes its cards.
+        /// </summary>
+        private void MoveStatus(int intBPId, int intDocId)
+        {
+            Row current = ActiveActivities(intBPId, intDocId).LastOrDefault();
+            if (current == null)
+            {
+                return;
+            }
+            int intStatusId = current.Int("StatusPropertyId");
+            if (IsDeactivationProcess(intBPId))
+            {
+                Row deactivation = Find(RCDeactivation, "DeactivationId", intDocId);
+                deactivation["StatusPropertyId"] = intStatusId;
+                if (intStatusId == ApproveStatus)
+                {
+                    foreach (Row detail in Where(RCDeactivationDetail, "DeactivationId", intDocId))
+                    {
+                        Row card = FindCard(detail.Int("RationCardId"));
+                        if (card != null)
+                        {
+                            card["StatusPropertyId"] = CloseStatus;
+                        }
+                    }
+                }
+                return;
+            }
+            Row document = FindCard(intDocId);
+            if (document.Int("BPId") != intBPId)
+            {
+                return;
+            }
+            document["StatusPropertyId"] = intStatusId;
+            if (intStatusId != ApproveStatus)
+            {
+                return;
+            }
+            foreach (Row header in HeadersOfCard(intDocId).Where(h => h.Int("BPId") == intBPId))
+            {
+                header["RCHeaderStatusId"] = CloseStatus;
+            }
+            Row linked = document.Int("LinkId") == intDocId ? null : FindCard(document.Int("LinkId"));
+            if (linked != null)
+            {
+                linked["StatusPropertyId"] = CloseStatus;
+            }
+        }
+
+        #endregion
+
+        #region Cards
+
+        public Row FindCard(int intRationCardId)
+        {
+            return Find(RationCard, "RationCardId", intRationCardId);
+        }
+
+        /// <summary>An active card is one whose application was approved and that is not closed since.</summary>
+        public static bool IsActive(Row card)
+        {
+            return card.Int("StatusPropertyId") == ApproveStatus;
+        }
+
+        public static bool IsClosed(Row card)
+        {
+            return card.Int("StatusPropertyId") == CloseStatus;
+        }
+
+        /// <summary>The card with this number in the column: the active one if any, else the latest.</summary>
+        public Row FindCardByNo(string strColumn, string strNumber)
+        {
+            List<Row> cards = Table(RationCard).Where(c => c.Is(strColumn, strNumber)).ToList();
+            return cards.FirstOrDefault(IsActive) ?? cards.LastOrDefault();
+        }
+
+        /// <summary>Why the card cannot be used as an active card, or null when it can.</summary>
+        public static string CheckActive(Row card, string strWhat)
+        {
+            if (card == null)
+            {
+                return "Ration card " + strWhat + " not found.";
+            }
+            return IsActive(card) ? null : "Ration card " + strWhat + " is not active.";
+        }
+
+        public List<Row> Members(int intRationCardId)
+        {
+            return Where(Member, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList();
+        }
+
+        public List<Row> Addresses(int intRationCardId)
+        {
+            return Where(Address, "DocId", intRationCardId);
+        }
+
+        /// <summary>The application headers that made or split the card.</summary>
+        public List<Row> HeadersOfCard(int intRationCardId)
+        {
+            return Table(RCHeader)
+                .Where(h => h.Int("Set1RCId") == intRationCardId || h.Int("Set2RCId") == intRationCardId || h.Int("Set3RCId") == intRationCardId)
+                .OrderBy(h => h.Int("AcknowledgementNo")).ToList();
+        }
+
+        public List<Row> ModificationTypes(int intAcknowledgementNo)
+        {
+            return Where(RCModiTypeLink, "AcknowledgementNo", intAcknowledgementNo);
+        }
+
+        /// <summary>
+        /// Stores a new application: its card under a new id, open until its workflow approves
+        /// it, with the number of the card it is made from or else a new one (a split's new card
+        /// is its second card); its header under a new acknowledgement number; its addresses,
+        /// members and modification types; and its workflow: the activities it brings, or else
+        /// the first stage of its business process, open for its creator. Returns the card id.
+        /// </summary>
+        public int InsertApplication(Row header, Row card, List<Row> addresses, List<Row> members, List<Row> activities, List<Row> modiTypes, bool blnSplit, out string error)
+        {
+            error = null;
+            if (header == null)
+            {
+                error = "The application has no header.";
+                return 0;
+            }
+            int intBPId = header.Int("BPId") != 0 ? header.Int("BPId") : (card == null ? 0 : card.Int("BPId"));
+            Row stage = Stages(intBPId).FirstOrDefault();
+            if (stage == null && activities.Count == 0)
+            {
+                error = "No workflow is defined for business process " + intBPId + ".";
+                return 0;
+            }
+            Row strange = activities.FirstOrDefault(a => a.Int("WorkFlowId") != 0 && !Stages(intBPId).Any(s => s.Int("WorkFlowId") == a.Int("WorkFlowId")));
+            if (strange != null)
+            {
+                error = "Workflow stage " + strange.Int("WorkFlowId") + " is not a stage of business process " + intBPId + ".";
+                return 0;
+            }
+            if (card == null && FindCard(header.Int("Set1RCId")) == null)
+            {
+                error = "The application names no ration card.";
+                return 0;
+            }
+            if (blnSplit && FindCard(header.Int("Set1RCId")) == null)
+            {
+                error = "Ration card " + header.Int("Set1RCId") + " to split not found.";
+                return 0;
+            }
+
+            DateTime now = DateTime.Now;
+            int intAckNo = NextAcknowledgementNo();
+            int intUserId = header.Int("CreateId") != 0 ? header.Int("CreateId") : header.Int("UpdateId");
+            int intRationCardId = header.Int("Set1RCId");
+            if (card != null)
+            {
+                card = card.Copy();
+                Row linked = FindCard(card.Int("LinkId"));
+                if (linked != null)
+                {
+                    foreach (string column in new[] { "ManualRCNo", "OldRCNo", "ApplicantName", "ApplicantNameHindi", "RCTypeMCId", "DistrictId", "TehsilId", "VillageTownId" })
+                    {
+                        if (string.IsNullOrEmpty(card.Str(column)) || card.Str(column) == "0")
+                        {
+                            card[column] = linked.Get(column);
+                        }
+                    }
+                }
+                card["BPId"] = intBPId;
+                card["AcknowledgementId"] = intAckNo;
+                card["StatusPropertyId"] = CommonHardCodeFunctions.GetOpenStatus();
+                if (card.Date("ApplicationDate") == null || card.Date("ApplicationDate") == DateTime.MinValue)
+                {
+                    card["ApplicationDate"] = now;
+                }
+                intRationCardId = Insert(RationCard, "RationCardId", card).Int("RationCardId");
+                if (card.Int("RCId") == 0)
+                {
+                    card["RCId"] = intRationCardId;
+                }
+                if (string.IsNullOrEmpty(card.Str("ManualRCNo")))
+                {
+                    card["ManualRCNo"] = "RC" + intRationCardId.ToString("0000000000");
+                }
+            }
+
+            header = header.Copy();
+            header["BPId"] = intBPId;
+            header["AcknowledgementNo"] = intAckNo;
+            header["AcknowledgementId"] = intAckNo;
+            header["AppId"] = intAckNo.ToString();
+            header[blnSplit ? "Set2RCId" : "Set1RCId"] = intRationCardId;
+            header["RationCardId"] = intRationCardId;
+            header["WorkFlowId"] = stage == null ? null : stage.Str("WorkFlowId");
+            header["RCHeaderStatusId"] = CommonHardCodeFunctions.GetOpenStatus();
+            if (header.Date("CreateDate") == null || header.Date("CreateDate") == DateTime.MinValue)
+            {
+                header["CreateDate"] = now;
+            }
+            Table(RCHeader).Add(header);
+
+            AddAddresses(addresses, intRationCardId, intBPId);
+            AddMembers(members, intRationCardId);
+            AddModificationTypes(modiTypes, intAckNo, intBPId);
+            if (activities.Count > 0)
+            {
+                foreach (Row activity in activities)
+                {
+                    activity["BPId"] = intBPId;
+                    activity["DocId"] = intRationCardId;
+                }
+                error = RecordActivities(activities, false);
+            }
+            else
+            {
+                AddStartActivity(stage, intRationCardId, intAckNo, intUserId, header.Int("OfficeId"));
+            }
+            return intRationCardId;
+        }
+
+        /// <summary>
+        /// Replaces the stored rows of an application with the ones given (the header always; the
+        /// card, addresses, members and modification types when given), and records the workflow
+        /// activities it brings. Returns the card id.
+        /// </summary>
+        public int EditApplication(Row header, Row card, List<Row> addresses, List<Row> members, List<Row> activities, List<Row> modiTypes, bool blnSplit, out string error)
+        {
+            error = null;
+            Row stored = header == null ? null : Find(RCHeader, "AcknowledgementNo", header.Int("AcknowledgementNo"));
+            if (stored == null)
+            {
+                error = header == null ? "The application has no header." : "Application with acknowledgement no. " + header.Int("AcknowledgementNo") + " not found.";
+                return 0;
+            }
+            int intAckNo = stored.Int("AcknowledgementNo");
+            int intBPId = stored.Int("BPId");
+            int intRationCardId = stored.Int(blnSplit ? "Set2RCId" : "Set1RCId");
+            Row storedCard = card == null ? null : FindCard(card.Int("RationCardId")) ?? FindCard(intRationCardId);
+            if (card != null && storedCard == null)
+            {
+                error = "Ration card " + card.Int("RationCardId") + " not found.";
+                return 0;
+            }
+            foreach (Row activity in activities)
+            {
+                activity["BPId"] = intBPId;
+                activity["DocId"] = intRationCardId;
+            }
+            if (activities.Count > 0)
+            {
+                error = RecordActivities(activities, false);
+                if (error != null)
+                {
+                    return 0;
+                }
+            }
+
+            foreach (KeyValuePair<string, object> column in header)
+            {
+                if (!ServerHeaderColumns.Contains(column.Key))
+                {
+                    stored[column.Key] = column.Value;
+                }
+            }
+            stored["UpdateDate"] = DateTime.Now;
+            if (storedCard != null)
+            {
+                foreach (KeyValuePair<string, object> column in card)
+                {
+                    if (!ServerCardColumns.Contains(column.Key))
+                    {
+                        storedCard[column.Key] = column.Value;
+                    }
+                }
+            }
+            if (addresses.Count > 0)
+            {
+                Table(Address).RemoveAll(a => a.Int("DocId") == intRationCardId);
+                AddAddresses(addresses, intRationCardId, intBPId);
+            }
+            if (members.Count > 0)
+            {
+                Table(Member).RemoveAll(m => m.Int("RationCardId") == intRationCardId);
+                AddMembers(members, intRationCardId);
+            }
+            if (modiTypes.Count > 0)
+            {
+                Table(RCModiTypeLink).RemoveAll(l => l.Int("AcknowledgementNo") == intAckNo);
+                AddModificationTypes(modiTypes, intAckNo, intBPId);
+            }
+            return intRationCardId;
+        }
+
+        /// <summary>
+        /// Deletes an application with the card it made and that card's rows, or a deactivation
+        /// with its cards list, by business process and acknowledgement number.
+        /// </summary>
+        public string DeleteApplication(int intBPId, int intAcknowledgementNo)
+        {
+            if (IsDeactivationProcess(intBPId))
+            {
+                Row deactivation = Table(RCDeactivation).FirstOrDefault(d => d.Int("AcknowledgementId") == intAcknowledgementNo && d.Int("BPId") == intBPId);
+                if (deactivation == null)
+                {
+                    return "Deactivation with acknowledgement no. " + intAcknowledgementNo + " not found.";
+                }
+                int intDeactivationId = deactivation.Int("DeactivationId");
+                Table(RCDeactivation).Remove(deactivation);
+                Table(RCDeactivationDetail).RemoveAll(d => d.Int("DeactivationId") == intDeactivationId);
+                Table(WorkFlowActivity).RemoveAll(a => a.Int("BPId") == intBPId && a.Int("DocId") == intDeactivationId);
+                return null;
+            }
+
+            Row header = Table(RCHeader).FirstOrDefault(h => h.Int("AcknowledgementNo") == intAcknowledgementNo && (intBPId == 0 || h.Int("BPId") == intBPId));
+            if (header == null)
+            {
+                return "Application with acknowledgement no. " + intAcknowledgementNo + " not found.";
+            }
+            Table(RCHeader).Remove(header);
+            Table(RCModiTypeLink).RemoveAll(l => l.Int("AcknowledgementNo") == intAcknowledgementNo);
+            Row card = Table(RationCard).FirstOrDefault(c => c.Int("AcknowledgementId") == intAcknowledgementNo);
+            if (card != null)
+            {
+                int intRationCardId = card.Int("RationCardId");
+                Table(RationCard).Remove(card);
+                Table(Member).RemoveAll(m => m.Int("RationCardId") == intRationCardId);
+                Table(Address).RemoveAll(a => a.Int("DocId") == intRationCardId);
+                Table(WorkFlowActivity).RemoveAll(a => a.Int("DocId") == intRationCardId && a.Int("BPId") == header.Int("BPId"));
+            }
+            return null;
+        }
+
+        private void AddAddresses(List<Row> addresses, int intRationCardId, int intBPId)
+        {
+            foreach (Row address in addresses)
+            {
+                Row row = address.Copy();
+                row["DocId"] = intRationCardId;
+                row["BPId"] = intBPId;
+                InsertKeepingId(Address, "AddressId", row);
+            }
+        }
+
+        private void AddMembers(List<Row> members, int intRationCardId)
+        {
+            int intSrNo = 0;
+            foreach (Row member in members)
+            {
+                Row row = member.Copy();
+                row["RationCardId"] = intRationCardId;
+                row["SrNo"] = row.Int("SrNo") != 0 ? row.Int("SrNo") : ++intSrNo;
+                if (row.Date("CreateDate") == null || row.Date("CreateDate") == DateTime.MinValue)
+                {
+                    row["CreateDate"] = DateTime.Now;
+                }
+                InsertKeepingId(Member, "MemberDetailId", row);
+                if (row.Int("MemberId") == 0)
+                {
+                    row["MemberId"] = row["MemberDetailId"];
+                }
+            }
+        }
+
+        /// <summary>Stores the row under its own id when that id is free, else under a new one.</summary>
+        private void InsertKeepingId(string table, string keyColumn, Row row)
+        {
+            if (row.Int(keyColumn) != 0 && Find(table, keyColumn, row.Int(keyColumn)) == null)
+            {
+                Table(table).Add(row);
+            }
+            else
+            {
+                Insert(table, keyColumn, row);
+            }
+        }
+
+        private void AddModificationTypes(List<Row> modiTypes, int intAcknowledgementNo, int intBPId)
+        {
+            foreach (Row modiType in modiTypes)
+            {
+                Row row = modiType.Copy();
+                row["AcknowledgementNo"] = intAcknowledgementNo;
+                row["BPId"] = intBPId;
+                Table(RCModiTypeLink).Add(row);
+            }
+        }
+
+        #endregion
+    }
+}
