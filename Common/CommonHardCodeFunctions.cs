@@ -10,12 +10,12 @@ namespace Common
     {
         public static int GetAcceptActivityId()
         {
-            return 21;
+            return 22;
         }
 
         public static int GetAddActivityId()
         {
-            return 22;
+            return 21;
         }
 
         public static int GetAddNewMemberModiId()

@@ -13,10 +13,10 @@ namespace Common
 
     public class FICEnum
     {
+        /// <summary>The operations on a form, by the id of their activity right.</summary>
         public enum FormOperation
         {
-            Add = 1,
-            Edit = 2
+            Edit = 24
         }
     }
 

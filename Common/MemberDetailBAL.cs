@@ -19,7 +19,10 @@ namespace Common
             return AgentFIC.MemberDetailEdit(objdbmlMemberDetailView);
         }
 
-        /// <summary>The card's members as the server at serverHost now holds them, for the saved result.</summary>
+        /// <summary>
+        /// The card's members as the server now holds them, for the saved result; serverHost is the
+        /// server that the agents call (CommonServerHost.ServerHost()).
+        /// </summary>
         public returndbmlMemberDetail dbmlMemberDetailUpdateRowBALCache(returndbmlMemberDetail objreturndbmlMemberDetail, object serverHost)
         {
             if (objreturndbmlMemberDetail == null || objreturndbmlMemberDetail.objdbmlStatus == null || objreturndbmlMemberDetail.objdbmlStatus.StatusId != 1
@@ -27,7 +30,6 @@ namespace Common
             {
                 return objreturndbmlMemberDetail;
             }
-            ServiceAgent.ServiceSettings.BaseAddress = (string)serverHost;
             returndbmlMemberDetail objStored = AgentFIC.MemberDetailGetByRationCardId(objreturndbmlMemberDetail.objdbmlMemberDetailView[0].RationCardId);
             objStored.BusinessProcessId = objreturndbmlMemberDetail.BusinessProcessId;
             return objStored;

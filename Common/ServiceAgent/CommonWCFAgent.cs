@@ -1,9 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Data.Services.Client;
-using System.Linq;
 using Common.SmartePDSService;
-using Common.WCFDataServiceRefrence;
 
 namespace Common.ServiceAgent.CommonWCFAgent
 {
