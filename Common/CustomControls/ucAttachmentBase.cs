@@ -36,6 +36,11 @@ namespace Common.CustomControls
             get { return _EnabledControl; }
             set
             {
+                if (!Dispatcher.CheckAccess())
+                {
+                    Dispatcher.Invoke(new Action(() => EnabledControl = value));
+                    return;
+                }
                 _EnabledControl = value;
                 pnlAttach.IsEnabled = value;
             }

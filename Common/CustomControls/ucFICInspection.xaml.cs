@@ -88,6 +88,11 @@ namespace Common.CustomControls
             get { return _EnabledControlInspectBy; }
             set
             {
+                if (!Dispatcher.CheckAccess())
+                {
+                    Dispatcher.Invoke(new Action(() => EnabledControlInspectBy = value));
+                    return;
+                }
                 _EnabledControlInspectBy = value;
                 if (value)
                 {
@@ -103,6 +108,11 @@ namespace Common.CustomControls
             get { return _IsEnabledEdit; }
             set
             {
+                if (!Dispatcher.CheckAccess())
+                {
+                    Dispatcher.Invoke(new Action(() => IsEnabledEdit = value));
+                    return;
+                }
                 _IsEnabledEdit = value;
                 pnlInspection.IsEnabled = value;
                 SetGridButtonVisibility();
@@ -115,6 +125,11 @@ namespace Common.CustomControls
             get { return _IsEnabledSMSEdit; }
             set
             {
+                if (!Dispatcher.CheckAccess())
+                {
+                    Dispatcher.Invoke(new Action(() => IsEnabledSMSEdit = value));
+                    return;
+                }
                 _IsEnabledSMSEdit = value;
                 pnlSMS.IsEnabled = value;
                 SetGridButtonVisibility();
@@ -148,6 +163,11 @@ namespace Common.CustomControls
         /// </summary>
         public void LoadInspectionData(int intDocId, int intBPId, int intAcknowledgementId)
         {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.Invoke(new Action(() => LoadInspectionData(intDocId, intBPId, intAcknowledgementId)));
+                return;
+            }
             try
             {
                 LoadInspectors();
@@ -211,6 +231,11 @@ namespace Common.CustomControls
         /// <summary>Shows the save and send buttons only where editing is allowed.</summary>
         public void SetGridButtonVisibility()
         {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.Invoke(new Action(SetGridButtonVisibility));
+                return;
+            }
             btnSave.Visibility = IsEnabledEdit ? Visibility.Visible : Visibility.Collapsed;
             btnSendSMS.Visibility = IsEnabledSMSEdit ? Visibility.Visible : Visibility.Collapsed;
         }

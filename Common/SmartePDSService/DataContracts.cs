@@ -320,6 +320,21 @@ namespace Common.SmartePDSService
     [DataContract]
     public partial class dbmlMastersCollection : ServiceRow
     {
+        private int _MastersCollectionId;
+        [DataMember]
+        public int MastersCollectionId
+        {
+            get { return _MastersCollectionId; }
+            set { _MastersCollectionId = value; RaisePropertyChanged("MastersCollectionId"); }
+        }
+
+        private string _Name;
+        [DataMember]
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; RaisePropertyChanged("Name"); }
+        }
     }
 
     [DataContract]

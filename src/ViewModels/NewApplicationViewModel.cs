@@ -30,7 +30,8 @@ namespace FICModule.ViewModels
         #region Constructor
         /// <summary>
         /// Only the navigation confirmation request is created here, as in the sibling view
-        /// models. Commands come from InitializeCommands in OnNavigatedTo, and the child controls
+        /// models, and the header collection that a loaded card's headers are copied into.
+        /// Commands come from InitializeCommands in OnNavigatedTo, and the child controls
         /// hand themselves in through their capture commands when they load. The injected services
         /// are not used.
         /// </summary>
@@ -39,6 +40,7 @@ namespace FICModule.ViewModels
             try
             {
                 this.navigationInteractionRequest = new InteractionRequest<Confirmation>();
+                objdbmlRCHeader = new ObservableCollection<dbmlRCHeader>();
             }
             catch (Exception ex)
             {
@@ -394,10 +396,6 @@ namespace FICModule.ViewModels
             if (objdbmlRCHeaderList == null || objdbmlRCHeaderList.Count == 0)
             {
                 return;
-            }
-            if (objdbmlRCHeader == null)
-            {
-                objdbmlRCHeader = new ObservableCollection<dbmlRCHeader>();
             }
             GeneralColl<dbmlRCHeader>.CopyCollection(objdbmlRCHeaderList, objdbmlRCHeader);
             objdbmlRCHeader = objdbmlRCHeader;

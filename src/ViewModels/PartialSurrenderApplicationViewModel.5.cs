@@ -352,6 +352,7 @@ namespace FICModule.ViewModels
             DSClient = Agent.GetDataServiceClient();
             RefreshDistrict();
             RefreshState();
+            Agent.PropertiesGetByPropertyTypeId(430, PropertiesGetByPropertyTypeIdCompleted); // the surrender types
         }
 
         /// <summary>

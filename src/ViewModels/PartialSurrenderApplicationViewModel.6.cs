@@ -78,6 +78,7 @@ namespace FICModule.ViewModels
             }
         }
 
+        public RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> cmdEditValueChangedState { get; private set; }
 
         #endregion State
 

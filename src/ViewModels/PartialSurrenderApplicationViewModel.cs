@@ -492,40 +492,6 @@ namespace FICModule.ViewModels
         }
 
         /// <summary>
-        /// The two Ralritor visibilities start opposite, this one Visible and the outside one
-        /// Collapsed.
-        /// </summary>
-        private Visibility _IsvisibleRalritor = Visibility.Visible;
-        public Visibility IsvisibleRalritor
-        {
-            get
-            {
-                return _IsvisibleRalritor;
-            }
-            set
-            {
-                _IsvisibleRalritor = value;
-                this.RaisePropertyChanged("IsvisibleRalritor");
-            }
-        }
-
-        /// <summary>
-        /// Collapsed takes no layout space, unlike Hidden used for the lookup button.
-        /// </summary>
-        private Visibility _IsvisibleOutsideRalritor = Visibility.Collapsed;
-        public Visibility IsvisibleOutsideRalritor
-        {
-            get
-            {
-                return _IsvisibleOutsideRalritor;
-            }
-            set
-            {
-                _IsvisibleOutsideRalritor = value;
-                this.RaisePropertyChanged("IsvisibleOutsideRalritor");
-            }
-        }
-        /// <summary>
         /// Starts Hidden to match the false default of _EnabledControl. Setting this property
         /// directly can leave it out of step with EnabledControl, which is the only place shown
         /// that keeps the two together.
@@ -705,7 +671,7 @@ namespace FICModule.ViewModels
         /// Backing fields of the command properties declared in the other parts of this class
         /// (cmducButtonControl, cmdLostFocus, cmducWorkFlow, cmducAttachment, cmducTrack,
         /// cmdMouseDoubleClickMainMember, cmdMouseDoubleClickSurrenderMember, cmdRCTabItemChanged,
-        /// the four EditValueChanged commands and ucRationCardDetail). They stay null until
+        /// four of the EditValueChanged commands and ucRationCardDetail). They stay null until
         /// InitializeCommands runs from OnNavigatedTo.
         /// </summary>
         private RelayCommand<RoutedEventArgs> aih;
@@ -789,8 +755,8 @@ namespace FICModule.ViewModels
         #region Transfer Detail Visibility
         /// <summary>
         /// The home state (GetStateId) shows the district, tehsil and village lookups; any other
-        /// state shows the outside-state fields. They start opposite, like IsvisibleRalritor and
-        /// IsvisibleOutsideRalritor.
+        /// state shows the outside-state fields. They start opposite, this one Visible and the
+        /// outside one Collapsed.
         /// </summary>
         private Visibility _IsvisibleAndman = Visibility.Visible;
         public Visibility IsvisibleAndman
@@ -968,6 +934,7 @@ namespace FICModule.ViewModels
                 #endregion
 
                 #region Transfer Detail Lookups
+                cmdEditValueChangedState = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedState);
                 cmdEditValueChangedDistrict = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedDistrict);
                 cmdEditValueChangedTehsil = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedTehsil);
                 cmdEditValueChangedVillageTown = new RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs>(oncmdEditValueChangedVillageTown);

@@ -187,11 +187,11 @@ namespace FICModule.ViewModels
             //Check for save operation
             if (_ActionId != null && objdbmlWorkFlow != null && objdbmlWorkFlow.Count > 0)
             {
-                // Forward or approve while the current activity is not yet on the highest-sequence
-                // step keeps the list to that activity's own step; only when it is already on the
-                // last step does the else branch below choose from the sequence table.
+                // Forward or approve while the current activity is already on the highest-sequence
+                // step keeps the list to that activity's own step; otherwise the else branch below
+                // chooses the next step from the sequence table.
                 if ((_ActionId == CommonHardCodeFunctions.GetForwardStatus() || _ActionId == CommonHardCodeFunctions.GetApproveStatus()) && //Forward
-                    (objdbmlWorkFlowActivityView != null && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId != objdbmlWorkFlow.Where(itm => itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence)).FirstOrDefault().WorkFlowId))
+                    (objdbmlWorkFlowActivityView != null && objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId == objdbmlWorkFlow.Where(itm => itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence)).FirstOrDefault().WorkFlowId))
                 {
                     dbmlLstWorkFlow = new ObservableCollection<dbmlWorkFlow>(objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId));
                     WorkFlowId = objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId;

@@ -54,6 +54,7 @@ namespace FICModule.ViewModels
                             if (objreturndbmlRationCard2Temp != null && objreturndbmlRationCard2Temp.objdbmlStatus.StatusId == 1)
                             {
                                 objucRationCard2.rowRationCard = objreturndbmlRationCard2Temp.objdbmlRationCard[0];
+                                objdbmlWorkFlowActivityView = objreturndbmlRationCard2Temp.objdbmlWorkFlowActivityView;
                             }
 
                             if (objreturndbmlMemberDetailCard2 != null && objreturndbmlMemberDetailCard2.objdbmlStatus.StatusId == 1)
