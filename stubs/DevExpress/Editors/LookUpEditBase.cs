@@ -1,4 +1,5 @@
 // Stand-in for DevExpress WPF 13.1 (not served by any registry): only the members FICModule uses.
+using System.ComponentModel;
 using System.Windows;
 
 namespace DevExpress.Xpf.Editors
@@ -46,6 +47,12 @@ namespace DevExpress.Xpf.Editors
         public object SelectedItemValue
         {
             get { return EditValue; }
+        }
+
+        /// <summary>The item's property named member (DisplayMember, ValueMember), or the item itself when member is not set.</summary>
+        internal static object GetMember(object item, string member)
+        {
+            return string.IsNullOrEmpty(member) ? item : TypeDescriptor.GetProperties(item)[member]?.GetValue(item);
         }
     }
 }

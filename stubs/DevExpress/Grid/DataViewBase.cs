@@ -1,17 +1,21 @@
 // Stand-in for DevExpress WPF 13.1 (not served by any registry): only the members FICModule uses.
 using System.Collections;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using DevExpress.Data.Async.Helpers;
 
 namespace DevExpress.Xpf.Grid
 {
     /// <summary>
     /// Draws the rows of its <see cref="GridControl"/> in the DataGrid of its template
     /// (PART_DataGrid), and keeps the row focused there (the selected one) in <see cref="FocusedRow"/>.
-    /// Row handles are positions in the grid's ItemsSource.
+    /// Row handles are positions in the grid's ItemsSource. Rows handed out wrapped in a
+    /// <see cref="ReadonlyThreadSafeProxyForObjectFromAnotherThread"/> show the fields of the rows they wrap.
     /// </summary>
     [TemplatePart(Name = "PART_DataGrid", Type = typeof(DataGrid))]
     public abstract class DataViewBase : Control
@@ -49,13 +53,15 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
+        /// <summary>Raised when a cell editor closes (the DataGrid ends a cell's edit), with the cell's declared column and row.</summary>
+        public event EditorEventHandler HiddenEditor;
+
         internal GridControl DataControl
         {
             get { return dataControl; }
             set
             {
                 dataControl = value;
-                ShowColumns();
                 ShowRows();
             }
         }
@@ -83,7 +89,8 @@ namespace DevExpress.Xpf.Grid
         {
             base.OnApplyTemplate();
             dataGrid = GetTemplateChild("PART_DataGrid") as DataGrid;
-            ShowColumns();
+            if (dataGrid != null)
+                dataGrid.CellEditEnding += OnCellEditEnding;
             ShowRows();
         }
 
@@ -91,26 +98,47 @@ namespace DevExpress.Xpf.Grid
         {
             if (dataGrid != null)
                 dataGrid.ItemsSource = dataControl?.ItemsSource as IEnumerable;
+            ShowColumns();
         }
 
+        // The declared columns; with none, or with AutoPopulateColumns, one per property of the
+        // rows (of the rows they wrap, for wrapped rows, which are read only).
         private void ShowColumns()
         {
             if (dataGrid == null || dataControl == null)
                 return;
 
+            var wrapper = (dataControl.ItemsSource as IEnumerable)?.Cast<object>().FirstOrDefault() as ReadonlyThreadSafeProxyForObjectFromAnotherThread;
+            string rowPath = wrapper == null ? string.Empty : "OriginalRow.";
+            dataGrid.IsReadOnly = wrapper != null;
+            dataGrid.AutoGenerateColumns = false;
             dataGrid.Columns.Clear();
-            dataGrid.AutoGenerateColumns = dataControl.AutoPopulateColumns || dataControl.Columns.Count == 0;
-            if (dataGrid.AutoGenerateColumns)
-                return;
-
-            foreach (GridColumn column in dataControl.Columns)
+            if (!dataControl.AutoPopulateColumns && dataControl.Columns.Count > 0)
             {
-                dataGrid.Columns.Add(new DataGridTextColumn
+                foreach (GridColumn column in dataControl.Columns)
                 {
-                    Header = column.Header ?? column.FieldName,
-                    Binding = string.IsNullOrEmpty(column.FieldName) ? null : new Binding(column.FieldName)
-                });
+                    // The edit settings bind to the grid's DataContext.
+                    if (column.EditSettings != null)
+                        BindingOperations.SetBinding(column.EditSettings, FrameworkContentElement.DataContextProperty, new Binding("DataContext") { Source = dataControl });
+                    dataGrid.Columns.Add(column.CreateDataGridColumn(rowPath));
+                }
             }
+            else if (wrapper != null)
+            {
+                foreach (PropertyDescriptor field in TypeDescriptor.GetProperties(wrapper.OriginalRow))
+                    dataGrid.Columns.Add(new GridColumn { FieldName = field.Name }.CreateDataGridColumn(rowPath));
+            }
+            else
+            {
+                dataGrid.AutoGenerateColumns = true;
+            }
+        }
+
+        private void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            int index = dataGrid.Columns.IndexOf(e.Column);
+            if (HiddenEditor != null && !dataControl.AutoPopulateColumns && index < dataControl.Columns.Count)
+                HiddenEditor(this, new EditorEventArgs(dataControl.Columns[index], e.Row.Item));
         }
     }
 }

@@ -3,7 +3,9 @@ using System;
 
 namespace DevExpress.Xpf.Grid
 {
-    /// <summary>A cell editor's event: the cell's row and column.</summary>
+    public delegate void EditorEventHandler(object sender, EditorEventArgs e);
+
+    /// <summary>A cell editor's event (DataViewBase.HiddenEditor): the cell's row and column.</summary>
     public class EditorEventArgs : EventArgs
     {
         public EditorEventArgs(GridColumn column, object row)

@@ -3,8 +3,8 @@ using System.Windows;
 
 namespace DevExpress.Xpf.Editors.Settings
 {
-    /// <summary>The editor a grid column uses for its cells.</summary>
-    public abstract class BaseEditSettings : DependencyObject
+    /// <summary>The editor a grid column uses for its cells; it reads its bindings from the grid's DataContext.</summary>
+    public abstract class BaseEditSettings : FrameworkContentElement
     {
     }
 }
