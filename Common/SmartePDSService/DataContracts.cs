@@ -298,6 +298,14 @@ namespace Common.SmartePDSService
             set { _GasAgencyId = value; RaisePropertyChanged("GasAgencyId"); }
         }
 
+        private string _GasAgencyName;
+        [DataMember]
+        public string GasAgencyName
+        {
+            get { return _GasAgencyName; }
+            set { _GasAgencyName = value; RaisePropertyChanged("GasAgencyName"); }
+        }
+
         private int _GasCompanyId;
         [DataMember]
         public int GasCompanyId
@@ -310,6 +318,21 @@ namespace Common.SmartePDSService
     [DataContract]
     public partial class dbmlGasCompany : ServiceRow
     {
+        private int _GasCompanyId;
+        [DataMember]
+        public int GasCompanyId
+        {
+            get { return _GasCompanyId; }
+            set { _GasCompanyId = value; RaisePropertyChanged("GasCompanyId"); }
+        }
+
+        private string _GasCompanyName;
+        [DataMember]
+        public string GasCompanyName
+        {
+            get { return _GasCompanyName; }
+            set { _GasCompanyName = value; RaisePropertyChanged("GasCompanyName"); }
+        }
     }
 
     [DataContract]
@@ -598,6 +621,14 @@ namespace Common.SmartePDSService
         {
             get { return _PropertyId; }
             set { _PropertyId = value; RaisePropertyChanged("PropertyId"); }
+        }
+
+        private string _PropertyName;
+        [DataMember]
+        public string PropertyName
+        {
+            get { return _PropertyName; }
+            set { _PropertyName = value; RaisePropertyChanged("PropertyName"); }
         }
     }
 
