@@ -1,6 +1,8 @@
 using System;
 using System.Data.Services.Client;
 using System.ServiceModel;
+using System.Threading;
+using System.Windows.Threading;
 
 namespace Common.ServiceAgent
 {
@@ -70,9 +72,14 @@ namespace Common.ServiceAgent
             }
         }
 
-        /// <summary>Makes the call, then hands its result, or its error, to completed.</summary>
+        /// <summary>
+        /// Makes the call, then hands its result, or its error, to completed: as a generated
+        /// client's ...Completed, after the caller has returned (and after the Loaded pass), on the
+        /// caller's dispatcher; at once where the calling thread runs none.
+        /// </summary>
         protected void Call<T>(Func<TService, T> operation, Action<T, Exception> completed)
         {
+            Dispatcher dispatcher = Dispatcher.FromThread(Thread.CurrentThread);
             T result = default(T);
             Exception error = null;
             try
@@ -83,7 +90,10 @@ namespace Common.ServiceAgent
             {
                 error = ex;
             }
-            completed(result, error);
+            if (dispatcher == null)
+                completed(result, error);
+            else
+                dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => completed(result, error)));
         }
     }
 }

@@ -1462,6 +1462,30 @@ namespace Common.SmartePDSService
             get { return _Set1RCId; }
             set { _Set1RCId = value; RaisePropertyChanged("Set1RCId"); }
         }
+
+        private string _HOFName;
+        [DataMember]
+        public string HOFName
+        {
+            get { return _HOFName; }
+            set { _HOFName = value; RaisePropertyChanged("HOFName"); }
+        }
+
+        private string _ManualRCNo;
+        [DataMember]
+        public string ManualRCNo
+        {
+            get { return _ManualRCNo; }
+            set { _ManualRCNo = value; RaisePropertyChanged("ManualRCNo"); }
+        }
+
+        private DateTime? _ApplicationDate;
+        [DataMember]
+        public DateTime? ApplicationDate
+        {
+            get { return _ApplicationDate; }
+            set { _ApplicationDate = value; RaisePropertyChanged("ApplicationDate"); }
+        }
     }
 
     [DataContract]

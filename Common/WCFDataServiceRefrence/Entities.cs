@@ -17,15 +17,12 @@ namespace Common.WCFDataServiceRefrence
         public int OfficeId { get; set; }
     }
 
+    // The three header views are one row with more or fewer columns, so a search row
+    // (edmxRCHeaderSearchView) is also the narrower view that each host of the search window reads.
     [DataServiceKey("AcknowledgementId")]
-    public class edmxRCHeaderSearchView
+    public class edmxRCHeaderSearchView : edmxRCHeaderOnlySearchBPView
     {
-        public int AcknowledgementId { get; set; }
-        public int BPId { get; set; }
-        public string HOFName { get; set; }
         public DateTime? ApplicationDate { get; set; }
-        public string ManualRCNo { get; set; }
-        public int? Set1RCId { get; set; }
         public int OfficeId { get; set; }
     }
 
@@ -39,12 +36,9 @@ namespace Common.WCFDataServiceRefrence
     }
 
     [DataServiceKey("AcknowledgementId")]
-    public class edmxRCHeaderOnlySearchBPView
+    public class edmxRCHeaderOnlySearchBPView : edmxRCHeaderView
     {
-        public int AcknowledgementId { get; set; }
-        public int BPId { get; set; }
         public string RationCardId { get; set; }
-        public string Set1RCId { get; set; }
     }
 
     [DataServiceKey("AcknowledgementId")]

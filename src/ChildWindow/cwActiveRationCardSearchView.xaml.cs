@@ -59,8 +59,8 @@ namespace FICModule.ChildWindow
 
         /// <summary>
         /// Blocks the caller until HideHandlerDialog sets _hideRequest, so the dialog behaves as
-        /// modal. SetParent must be called first, because _parent is disabled here and re-enabled
-        /// on hide.
+        /// modal. SetParent must be called first, because the parent's other children are disabled
+        /// here and re-enabled on hide (the parent holds this dialog, so it stays enabled).
         /// </summary>
         public Boolean ShowHandlerDialog()
         {
@@ -75,7 +75,8 @@ namespace FICModule.ChildWindow
             // ConnectSmartCardPrinter passes on.
             GetSmartCardReaderList();
             Visibility = Visibility.Visible;
-            _parent.IsEnabled = false;
+            foreach (UIElement child in ((Panel)_parent).Children)
+                if (child != this) child.IsEnabled = false;
             _hideRequest = false;
 
           
@@ -104,7 +105,8 @@ namespace FICModule.ChildWindow
         {
             _hideRequest = true;
             Visibility = Visibility.Collapsed;
-            _parent.IsEnabled = true;
+            foreach (UIElement child in ((Panel)_parent).Children)
+                child.IsEnabled = true;
           
         }
 

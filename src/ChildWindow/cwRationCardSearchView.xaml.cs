@@ -199,10 +199,12 @@ namespace FICModule.ChildWindow
 
             // The control is declared Collapsed in XAML and becomes visible only here.
             this.Visibility = Visibility.Visible;
-            // The parent is disabled for the whole time the dialog is open and enabled again only
-            // in HideHandlerDialog. SetParent must be called before this method, because _parent
-            // is dereferenced here.
-            _parent.IsEnabled = false;
+            // The parent's other children are disabled for the whole time the dialog is open and
+            // enabled again only in HideHandlerDialog; the parent itself holds the dialog, so it
+            // stays enabled. SetParent must be called before this method, because _parent is
+            // dereferenced here.
+            foreach (UIElement child in ((Panel)_parent).Children)
+                if (child != this) child.IsEnabled = false;
             _hideRequest = false;
             // Block the caller until HideHandlerDialog sets _hideRequest. The empty delegate is
             // invoked at Background priority, so the dispatcher first processes pending input,
@@ -237,7 +239,8 @@ namespace FICModule.ChildWindow
             // control without setting it would leave the caller blocked.
             _hideRequest = true;
             this.Visibility = Visibility.Collapsed;
-            _parent.IsEnabled = true;
+            foreach (UIElement child in ((Panel)_parent).Children)
+                child.IsEnabled = true;
         }
 
         #endregion

@@ -640,10 +640,10 @@ namespace FICModule.ViewModels
                     int.TryParse(id, out n);
                     intBusinessProcessId = n;
 
-                    // An AckNo that is absent or empty means a new application (0). A present but
+                    // A DocId that is absent or empty means a new application (0). A present but
                     // non-numeric value throws from Convert.ToInt32.
-                    intNavAckNo = string.IsNullOrEmpty(navigationContext.Parameters["AckNo"]) ? 0 :
-                        Convert.ToInt32(navigationContext.Parameters["AckNo"]);
+                    intNavAckNo = string.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 :
+                        Convert.ToInt32(navigationContext.Parameters["DocId"]);
 
                     CurrentItem = commonStatic.dbmlBusinessProcessList.Where(o => o.BusinessProcessId == n).FirstOrDefault();
                     strSMSTitle = commonStatic.dbmlBusinessProcessList.Where(o => o.BusinessProcessId == n).FirstOrDefault().SMSTitle;

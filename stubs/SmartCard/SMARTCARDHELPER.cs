@@ -1,7 +1,7 @@
 // Stand-in for the smart-card reader (a device these machines lack): one reader, whose card's
-// files come from a card image file named in the appSettings key "SmartCardImageFile". Each line
-// of the image is "<file id>=<file contents in hex>", e.g. "6004=3132...". The hex conversions
-// are real.
+// files come from a card image file named in the appSettings key "SmartCardImageFile" (a relative
+// path is taken from the program's folder). Each line of the image is "<file id>=<file contents in
+// hex>", e.g. "6004=3132..."; lines without "=" are ignored. The hex conversions are real.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -39,6 +39,7 @@ namespace Common.SmartCard
             uintHandle = 0;
             uintProtocol = 0;
             string path = ConfigurationManager.AppSettings["SmartCardImageFile"];
+            path = string.IsNullOrEmpty(path) ? path : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
             if (intReaderContext == 0 || strReader != ReaderName || string.IsNullOrEmpty(path) || !File.Exists(path))
             {
                 strErrorMsg = "No card in the reader";

@@ -90,8 +90,8 @@ namespace FICModule.Tests
         [Fact]
         public void PartialSurrender_TakesAMemberOffTheCardAndBack()
         {
-            Assert.Equal(1, AgentFIC.ActiveFICGetBySmartCardNo("SC0000000002").objdbmlStatus.StatusId);
-            returndbmlRationCardComponent component = AgentFIC.RationCardComponentGetBySmartCardNo("SC0000000002");
+            Assert.Equal(1, AgentFIC.ActiveFICGetBySmartCardNo("5C0000000002").objdbmlStatus.StatusId);
+            returndbmlRationCardComponent component = AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002");
             dbmlMemberDetailView member = component.objdbmlMemberDetailView.Single(m => m.NameEnglish == "Geeta Devi");
             member.SurrenderRefNo = "PS-1";
 
@@ -198,12 +198,18 @@ namespace FICModule.Tests
         [Fact]
         public void SearchDialog_ByHeadOfFamilyAndByAcknowledgement()
         {
-            var rows = Applications.Rows<edmxRCHeaderSearchView>(AgentFIC.DSRCHeaderSearchViewGetByHOFNameNew("Lakshmi"));
-            Assert.Contains(rows, r => r.AcknowledgementId == 3);
-            Assert.All(rows, r => Assert.Contains("Lakshmi", r.HOFName));
+            // cwRationCardSearchView's queries; its hosts read the chosen row as the view they name:
+            // NewAnnapurnaCardViewModel as edmxRCHeaderView, NewApplicationViewModel (search
+            // process) as edmxRCHeaderOnlySearchBPView.
+            var rows = Applications.Rows<object>(AgentFIC.DSRCHeaderSearchViewGetByHOFNameNew("Lakshmi"));
+            Assert.All(rows, r => Assert.Contains("Lakshmi", ((edmxRCHeaderSearchView)r).HOFName));
+            object row = rows.Single(r => ((edmxRCHeaderSearchView)r).AcknowledgementId == 3);
+            Assert.Equal(3, (row as edmxRCHeaderView).Set1RCId);
+            Assert.Equal(3, System.Convert.ToInt32((row as edmxRCHeaderOnlySearchBPView).Set1RCId));
 
             returndbmlRCHeaderSearchView byAck = AgentFIC.RCHeaderSearchViewGetByBPIdAcknowledgementIdOfficeId(CommonHardCodeFunctions.GetFreshRCBPId(), 2, 1);
             Assert.Equal("2", System.Convert.ToString(byAck.objdbmlRCHeaderView.Single().Set1RCId));
+            Assert.Equal("Mohan Lal", byAck.objdbmlRCHeaderView.Single().HOFName);
         }
 
         [Fact]

@@ -1,10 +1,9 @@
-using Common.CustomControls;
-
-namespace FICModule.ChildWindow
+namespace Common.CustomControls
 {
     /// <summary>
     /// The attachments of a document of a given kind (the reactivation screen's card header):
-    /// the Common attachment control with the document type chosen by the caller.
+    /// the attachment control with the document type chosen by the caller. It lives beside
+    /// ucAttachment because WPF loads a control's XAML only into a type of the XAML's own assembly.
     /// </summary>
     public class ucMiscAttachments : ucAttachment
     {
