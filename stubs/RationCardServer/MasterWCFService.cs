@@ -46,18 +46,11 @@ namespace RationCardServer
             }
         }
 
-        /// <summary>The elements the user may use on the stage in the office; refused for a stage of another process.</summary>
+        /// <summary>The elements the user may use on the stage in the office (none on a stage of another process).</summary>
         public returndbmlBPWFElementLinkView ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(int intBPId, int intWorkFlowId, int intOfficeId, int intUserId)
         {
             lock (store.SyncRoot)
             {
-                if (!store.Stages(intBPId).Any(s => s.Int("WorkFlowId") == intWorkFlowId))
-                {
-                    return new returndbmlBPWFElementLinkView
-                    {
-                        objdbmlStatus = Results.Failure("Workflow stage " + intWorkFlowId + " is not a stage of business process " + intBPId + ".")
-                    };
-                }
                 IEnumerable<Row> rights = store.Table(RationCardStore.ElementRights).Where(r => r.Int("BPId") == intBPId
                     && r.Int("WorkFlowId") == intWorkFlowId && r.Int("OfficeId") == intOfficeId && r.Int("UserId") == intUserId);
                 return new returndbmlBPWFElementLinkView
