@@ -120,7 +120,7 @@ namespace Common
 
         public static int GetCreateBatchRCBPId()
         {
-            return 3;
+            return 1203;
         }
 
         public static int GetCreateWorkFlowTypeId()
@@ -210,7 +210,7 @@ namespace Common
 
         public static int GetFreshInterIslandBPId()
         {
-            return 5;
+            return 1537;
         }
 
         public static int GetFreshMemberTabId()
@@ -315,7 +315,7 @@ namespace Common
 
         public static int GetModifyHOFBPId()
         {
-            return 8;
+            return 1137;
         }
 
         public static int GetModifyHOFMemberTabId()
@@ -335,7 +335,7 @@ namespace Common
 
         public static int GetModifyRCBPId()
         {
-            return 9;
+            return 1011;
         }
 
         public static int GetNameCorrectionModiId()
@@ -400,7 +400,7 @@ namespace Common
 
         public static int GetRCCorrectionBPId()
         {
-            return 11;
+            return 1007;
         }
 
         public static int GetRCDetailTabId()
@@ -415,7 +415,7 @@ namespace Common
 
         public static int GetRCUpdateBPId()
         {
-            return 12;
+            return 1258;
         }
 
         public static int GetReactivateRCBPId()
@@ -435,7 +435,7 @@ namespace Common
 
         public static int GetRelationTypeHOFSelfId()
         {
-            return 422;
+            return -2;
         }
 
         public static int GetRelationTypeId()
@@ -560,12 +560,12 @@ namespace Common
 
         public static int GetSurrenderPartialTypeId()
         {
-            return 432;
+            return 196;
         }
 
         public static int GetSurrenderPartialWithHOFTypeId()
         {
-            return 433;
+            return 197;
         }
 
         public static int GetSuspentionDeactivationTabId()

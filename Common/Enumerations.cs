@@ -7,7 +7,7 @@ namespace Common
         {
             FAILURE = 0,
             SUCCESS = 1,
-            INFORMATION = 2
+            INFORMATION = 5
         }
     }
 

@@ -44,7 +44,7 @@ namespace RationCardServer
 
         private returndbmlStatus ActiveFIC(Row card, string strWhat)
         {
-            returndbmlStatus result = Results.Status(RationCardStore.CheckActive(card, strWhat));
+            returndbmlStatus result = Results.Status(RationCardStore.CheckActive(card, strWhat), true);
             if (result.StatusId == (int)clsEmumenator.enumStatusId.SUCCESS)
             {
                 result.objdbmlMemberDetail = Row.ToList<dbmlMemberDetailView>(store.Members(card.Int("RationCardId")));
@@ -173,7 +173,7 @@ namespace RationCardServer
             string error = blnActiveOnly ? RationCardStore.CheckActive(card, strWhat) : (card == null ? "Ration card " + strWhat + " not found." : null);
             if (error != null)
             {
-                return new returndbmlRationCardComponent { objdbmlStatus = Results.Failure(error) };
+                return new returndbmlRationCardComponent { objdbmlStatus = Results.Information(error) };
             }
             int intRationCardId = card.Int("RationCardId");
             List<Row> headers = store.HeadersOfCard(intRationCardId);

@@ -27,9 +27,15 @@ namespace RationCardServer
             return strError == null ? Success() : Failure(strError);
         }
 
-        public static returndbmlStatus Status(string strError)
+        /// <summary>Success when there is no message, else the message as information: a card looked up is not found or not active.</summary>
+        public static dbmlStatus Information(string strMessage)
         {
-            dbmlStatus status = Of(strError);
+            return strMessage == null ? Success() : new dbmlStatus { StatusId = (int)clsEmumenator.enumStatusId.INFORMATION, Status = strMessage };
+        }
+
+        public static returndbmlStatus Status(string strError, bool blnInformation = false)
+        {
+            dbmlStatus status = blnInformation ? Information(strError) : Of(strError);
             return new returndbmlStatus { objdbmlStatus = status, StatusId = status.StatusId };
         }
 
@@ -57,11 +63,11 @@ namespace RationCardServer
             return new returndbmlRationCard { objdbmlStatus = Failure(strError) };
         }
 
-        /// <summary>The card, or the failure when it is missing or, if it must be, not active.</summary>
+        /// <summary>The card, or the information that it is missing or, if it must be, not active.</summary>
         public static returndbmlRationCard RationCard(RationCardStore store, Row card, string strWhat, bool blnActiveOnly)
         {
             string error = blnActiveOnly ? RationCardStore.CheckActive(card, strWhat) : (card == null ? "Ration card " + strWhat + " not found." : null);
-            return error == null ? RationCard(store, card) : RationCardFailure(error);
+            return error == null ? RationCard(store, card) : new returndbmlRationCard { objdbmlStatus = Information(error) };
         }
 
         public static returndbmlMemberDetail MemberDetail(RationCardStore store, int intRationCardId)

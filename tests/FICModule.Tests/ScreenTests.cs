@@ -45,7 +45,7 @@ namespace FICModule.Tests
             returndbmlStatus deleted = null;
             AgentFIC.RationCardDelete(CommonHardCodeFunctions.GetFreshRCBPId(), card.AcknowledgementId.Value, (s, e) => deleted = e.Result);
             Assert.Equal(1, deleted.objdbmlStatus.StatusId);
-            Assert.Equal(0, AgentFIC.RationCardGetByRationCardId(card.RationCardId).objdbmlStatus.StatusId);
+            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.RationCardGetByRationCardId(card.RationCardId).objdbmlStatus.StatusId);
         }
 
         [Fact]
@@ -181,7 +181,7 @@ namespace FICModule.Tests
             Agent.PropertiesGetByPropertyTypeId(CommonHardCodeFunctions.GetHOFChangReasonPropertiesTypeId(), (s, e) => reasons = e.Result);
 
             Assert.Equal(7, relations.objdbmlMastersCollection.Count);
-            Assert.Equal(new[] { 451, 452, 453 }, reasons.objdbmlProperties.Select(p => p.PropertyId));
+            Assert.Equal(new[] { 198, 199 }, reasons.objdbmlProperties.Select(p => p.PropertyId));
         }
 
         [Fact]
@@ -218,7 +218,7 @@ namespace FICModule.Tests
         {
             returndbmlWorkFlow workflow = null;
             Agent.WorkFlowGetByBPId(CommonHardCodeFunctions.GetDuplicateRCBPId(), (s, e) => workflow = e.Result);
-            Assert.Equal(new int?[] { 1, 2, 3 }, workflow.objdbmlWorkFlow.Select(w => w.Sequence));
+            Assert.Equal(new int?[] { 1, 2, 3, 4 }, workflow.objdbmlWorkFlow.Select(w => w.Sequence));
             dbmlWorkFlow first = workflow.objdbmlWorkFlow[0];
             Assert.Equal((int?)CommonHardCodeFunctions.GetCreateWorkFlowTypeId(), first.PropertyId);
 

@@ -69,9 +69,11 @@ namespace RationCardServer.Store
         }
 
         /// <summary>
-        /// Records workflow activities. An insert closes the current activities of each document
-        /// named and adds the rows under new ids; an edit replaces the stored rows of the same ids.
-        /// Each document then takes the status of its current activity.
+        /// Records workflow activities as the screens send them: an insert (a hand-over pair, a
+        /// submit that ends the workflow with the row it queues into the create batch or the card
+        /// update, a status change) closes the current activities of each document named and adds
+        /// the rows under new ids; an edit (an accept) replaces the stored rows of the same ids.
+        /// Each document's status then moves (MoveStatus).
         /// </summary>
         public string RecordActivities(List<Row> activities, bool blnEdit)
         {
@@ -129,9 +131,26 @@ namespace RationCardServer.Store
             }
             foreach (var document in documents)
             {
-                MoveStatus(document.BPId, document.DocId);
+                MoveStatus(document.BPId, document.DocId, activities.FirstOrDefault(a => a.Int("BPId") == document.BPId && a.Int("DocId") == document.DocId && EndsWorkFlow(a)));
             }
             return null;
+        }
+
+        /// <summary>
+        /// True for a submit that ends its document's workflow: the single row that stays active (a
+        /// reject, or the stage where the screen ends the workflow), or the closed row whose
+        /// pending row waits on its own stage when that stage is the last (the screens that hand
+        /// over even there keep the document on it).
+        /// </summary>
+        private bool EndsWorkFlow(Row activity)
+        {
+            if (activity.Int("ActivityPropId") != CommonHardCodeFunctions.GetSubmitActivityId())
+            {
+                return false;
+            }
+            List<Row> stages = Stages(activity.Int("BPId"));
+            return activity.Bool("Active") || (activity.Int("StatusWorkflowId") == activity.Int("WorkFlowId")
+                && stages.Any(s => s.Int("WorkFlowId") == activity.Int("WorkFlowId") && s.Int("Sequence") == stages.Last().Int("Sequence")));
         }
 
         private bool DocumentExists(int intBPId, int intDocId)
@@ -142,23 +161,33 @@ namespace RationCardServer.Store
         }
 
         /// <summary>
-        /// The document made by a business process takes the status of its current activity. An
-        /// approved card is the active card: its application is closed, and so is the card it was
-        /// made from. An approved deactivation closes its cards.
+        /// The document made by a business process takes the status of its current activity while
+        /// its workflow runs. The submit that ends the workflow (ending) rejects the document, or
+        /// approves it: its current activity then stands submitted (status 22, on which the
+        /// screens print the card), an approved deactivation closes its cards, and the cards of an
+        /// approved application (those under its acknowledgement, so both cards of a split) are
+        /// the active cards: the application is closed, and so are the cards they were made from
+        /// (LinkId).
         /// </summary>
-        private void MoveStatus(int intBPId, int intDocId)
+        private void MoveStatus(int intBPId, int intDocId, Row ending)
         {
             Row current = ActiveActivities(intBPId, intDocId).LastOrDefault();
             if (current == null)
             {
                 return;
             }
-            int intStatusId = current.Int("StatusPropertyId");
+            int intRejectStatus = CommonHardCodeFunctions.GetRejectStatus().Value;
+            bool blnApproved = ending != null && ending.Int("StatusPropertyId") != intRejectStatus;
+            if (ending != null)
+            {
+                current["StatusPropertyId"] = blnApproved ? CommonHardCodeFunctions.GetSubmitStatus() : intRejectStatus;
+            }
+            int intStatusId = ending == null ? current.Int("StatusPropertyId") : blnApproved ? ApproveStatus : intRejectStatus;
             if (IsDeactivationProcess(intBPId))
             {
                 Row deactivation = Find(RCDeactivation, "DeactivationId", intDocId);
                 deactivation["StatusPropertyId"] = intStatusId;
-                if (intStatusId == ApproveStatus)
+                if (blnApproved)
                 {
                     foreach (Row detail in Where(RCDeactivationDetail, "DeactivationId", intDocId))
                     {
@@ -171,24 +200,34 @@ namespace RationCardServer.Store
                 }
                 return;
             }
+            // The rows that queue a card into the create batch or the card update name a card that
+            // another process made.
             Row document = FindCard(intDocId);
             if (document.Int("BPId") != intBPId)
             {
                 return;
             }
-            document["StatusPropertyId"] = intStatusId;
-            if (intStatusId != ApproveStatus)
+            int intAckNo = document.Int("AcknowledgementId");
+            List<Row> cards = Table(RationCard).Where(c => c.Int("BPId") == intBPId && c.Int("AcknowledgementId") == intAckNo).ToList();
+            foreach (Row card in cards)
+            {
+                card["StatusPropertyId"] = intStatusId;
+            }
+            if (!blnApproved)
             {
                 return;
             }
-            foreach (Row header in HeadersOfCard(intDocId).Where(h => h.Int("BPId") == intBPId))
+            foreach (Row header in Where(RCHeader, "AcknowledgementNo", intAckNo))
             {
                 header["RCHeaderStatusId"] = CloseStatus;
             }
-            Row linked = document.Int("LinkId") == intDocId ? null : FindCard(document.Int("LinkId"));
-            if (linked != null)
+            foreach (Row card in cards)
             {
-                linked["StatusPropertyId"] = CloseStatus;
+                Row linked = FindCard(card.Int("LinkId"));
+                if (linked != null && !cards.Contains(linked))
+                {
+                    linked["StatusPropertyId"] = CloseStatus;
+                }
             }
         }
 
