@@ -270,7 +270,7 @@ namespace Common.ServiceAgent.FICWCFAgent
         {
             objreturndbmlRationCard = ActiveRationCardGetByManualRCNo(strManualRCNo);
             objreturndbmlRationCardComponent = RationCardComponentGetByManualRCNo(strManualRCNo);
-            objreturndbmlStatus = new returndbmlStatus { objdbmlStatus = objreturndbmlRationCard.objdbmlStatus };
+            objreturndbmlStatus = new returndbmlStatus { objdbmlStatus = objreturndbmlRationCard.objdbmlStatus, StatusId = objreturndbmlRationCard.objdbmlStatus.StatusId };
         }
 
         /// <summary>The card, its status and its components by the card's old number.</summary>
@@ -278,7 +278,7 @@ namespace Common.ServiceAgent.FICWCFAgent
         {
             objreturndbmlRationCard = ActiveRationCardGetByOldRCNo(strOldRCNo);
             objreturndbmlRationCardComponent = RationCardComponentGetByOldRCNo(strOldRCNo);
-            objreturndbmlStatus = new returndbmlStatus { objdbmlStatus = objreturndbmlRationCard.objdbmlStatus };
+            objreturndbmlStatus = new returndbmlStatus { objdbmlStatus = objreturndbmlRationCard.objdbmlStatus, StatusId = objreturndbmlRationCard.objdbmlStatus.StatusId };
         }
 
         public DataServiceQuery DSActiveRationCardViewGetbyOfficeIdForFurtherProcess(int intOfficeId)

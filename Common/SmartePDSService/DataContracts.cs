@@ -2025,9 +2025,9 @@ namespace Common.SmartePDSService
     [DataContract]
     public partial class returndbmlAddressDetails : ServiceRow
     {
-        private object _objdbmlAddressDetail;
+        private ObservableCollection<dbmlAddress> _objdbmlAddressDetail;
         [DataMember]
-        public object objdbmlAddressDetail
+        public ObservableCollection<dbmlAddress> objdbmlAddressDetail
         {
             get { return _objdbmlAddressDetail; }
             set { _objdbmlAddressDetail = value; RaisePropertyChanged("objdbmlAddressDetail"); }
@@ -2037,9 +2037,9 @@ namespace Common.SmartePDSService
     [DataContract]
     public partial class returndbmlApplicationSummary : ServiceRow
     {
-        private object _objdbmlApplicationSummary;
+        private ObservableCollection<dbmlRCHeader> _objdbmlApplicationSummary;
         [DataMember]
-        public object objdbmlApplicationSummary
+        public ObservableCollection<dbmlRCHeader> objdbmlApplicationSummary
         {
             get { return _objdbmlApplicationSummary; }
             set { _objdbmlApplicationSummary = value; RaisePropertyChanged("objdbmlApplicationSummary"); }
@@ -2298,9 +2298,9 @@ namespace Common.SmartePDSService
             set { _objdbmlRationCardComponentView = value; RaisePropertyChanged("objdbmlRationCardComponentView"); }
         }
 
-        private object _objdbmlRationCardPersonView;
+        private ObservableCollection<dbmlMemberDetailView> _objdbmlRationCardPersonView;
         [DataMember]
-        public object objdbmlRationCardPersonView
+        public ObservableCollection<dbmlMemberDetailView> objdbmlRationCardPersonView
         {
             get { return _objdbmlRationCardPersonView; }
             set { _objdbmlRationCardPersonView = value; RaisePropertyChanged("objdbmlRationCardPersonView"); }

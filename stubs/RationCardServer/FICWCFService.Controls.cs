@@ -110,8 +110,7 @@ namespace RationCardServer
                 {
                     return new returndbmlMemberDetail { objdbmlStatus = Results.Failure("Ration card " + intRationCardId + " not found.") };
                 }
-                ObservableCollection<dbmlMemberDetailView> members = Row.ToList<dbmlMemberDetailView>(
-                    store.Where(RationCardStore.TransferMember, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")));
+                ObservableCollection<dbmlMemberDetailView> members = Row.ToList<dbmlMemberDetailView>(store.TransferMembers(intRationCardId));
                 return new returndbmlMemberDetail
                 {
                     objdbmlStatus = Results.Success(),

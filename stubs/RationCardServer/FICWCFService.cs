@@ -1,6 +1,7 @@
 // Stand-in for the ration-card server (its WCF services and data service; not available here): the ration-card operations (IFICWCFService).
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.ServiceModel;
 using Common;
@@ -186,11 +187,13 @@ namespace RationCardServer
             result.objdbmlRationCardSelfView = Row.ToList<dbmlRationCardSelfView>(new[] { card });
             result.objdbmlRCHeader = Row.ToList<dbmlRCHeader>(headers);
             result.objdbmlMemberDetailView = Row.ToList<dbmlMemberDetailView>(store.Members(intRationCardId));
+            result.objdbmlRationCardPersonView = new ObservableCollection<dbmlMemberDetailView>(result.objdbmlMemberDetailView);
+            result.objdbmlTransferMemberDetailView = Row.ToList<dbmlMemberDetailView>(store.TransferMembers(intRationCardId));
             result.objdbmlWorkFlowActivityView = Row.ToList<dbmlWorkFlowActivityView>(store.ActiveActivities(card.Int("BPId"), intRationCardId));
             result.objdbmldbmlTransactionView = Row.ToList<dbmldbmlTransactionView>(new[] { transaction });
             result.objreturndbmlRCHeader = new returndbmlRCHeader { objdbmlStatus = Results.Success(), objdbmlRCHeader = Row.ToList<dbmlRCHeader>(headers) };
-            result.objreturndbmlAddressDetails = new returndbmlAddressDetails();
-            result.objreturndbmlApplicationSummary = new returndbmlApplicationSummary();
+            result.objreturndbmlAddressDetails = new returndbmlAddressDetails { objdbmlAddressDetail = Row.ToList<dbmlAddress>(store.Addresses(intRationCardId)) };
+            result.objreturndbmlApplicationSummary = new returndbmlApplicationSummary { objdbmlApplicationSummary = Row.ToList<dbmlRCHeader>(headers) };
             return result;
         }
 
@@ -218,7 +221,7 @@ namespace RationCardServer
             return SaveApplication(objreturndbmlRationCard, false, false);
         }
 
-        /// <summary>Saves a split: the new card is the second card of the header, split from its first.</summary>
+        /// <summary>Saves a split: the card split (Set1RCId), its copy (-1, Set2RCId) and the new card (-2, Set3RCId).</summary>
         public returndbmlRationCard RationCardSplitInsert(returndbmlRationCard objreturndbmlRationCard)
         {
             return SaveApplication(objreturndbmlRationCard, true, true);
@@ -231,8 +234,8 @@ namespace RationCardServer
 
         /// <summary>
         /// Inserts or edits an application from what the screen sends: the header (the last one
-        /// of the list, the screens append to it), the card, addresses, members, modification
-        /// types and workflow activities.
+        /// of the list, the screens append to it), the cards (a split's two; an edit's one),
+        /// addresses, members, modification types and workflow activities.
         /// </summary>
         private returndbmlRationCard SaveApplication(returndbmlRationCard objreturndbmlRationCard, bool blnInsert, bool blnSplit)
         {
@@ -243,15 +246,15 @@ namespace RationCardServer
             lock (store.SyncRoot)
             {
                 Row header = objreturndbmlRationCard.objdbmlRCHeader == null ? null : Row.From(objreturndbmlRationCard.objdbmlRCHeader.LastOrDefault());
-                Row card = objreturndbmlRationCard.objdbmlRationCardSelfView == null ? null : Row.From(objreturndbmlRationCard.objdbmlRationCardSelfView.FirstOrDefault());
+                List<Row> cards = Row.FromAll(objreturndbmlRationCard.objdbmlRationCardSelfView);
                 List<Row> addresses = Row.FromAll(objreturndbmlRationCard.objdbmlAddress);
                 List<Row> members = Row.FromAll(objreturndbmlRationCard.objdbmlMemberDetailView);
                 List<Row> activities = Row.FromAll(objreturndbmlRationCard.objdbmlWorkFlowActivityView);
                 List<Row> modiTypes = Row.FromAll(objreturndbmlRationCard.objdbmlRCModiTypeLink);
                 string error;
                 int intRationCardId = blnInsert
-                    ? store.InsertApplication(header, card, addresses, members, activities, modiTypes, blnSplit, out error)
-                    : store.EditApplication(header, card, addresses, members, activities, modiTypes, blnSplit, out error);
+                    ? store.InsertApplication(header, cards, addresses, members, activities, modiTypes, blnSplit, out error)
+                    : store.EditApplication(header, cards.FirstOrDefault(), addresses, members, activities, modiTypes, blnSplit, out error);
                 return error != null ? Results.RationCardFailure(error) : Results.RationCard(store, store.FindCard(intRationCardId));
             }
         }
@@ -276,6 +279,10 @@ namespace RationCardServer
             }
         }
 
+        /// <summary>The status NewApplicationViewModel's batch commands read as "Already Created.".</summary>
+        private const int AlreadyCreatedStatusId = 9;
+
+        /// <summary>Links the application to a batch; a link made before is reported as already created.</summary>
         public returndbmlStatus BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(int intDocId, int intBPId, int intAcknowledgementNo, int intUserId)
         {
             lock (store.SyncRoot)
@@ -283,6 +290,11 @@ namespace RationCardServer
                 if (store.Find(RationCardStore.RCHeader, "AcknowledgementNo", intAcknowledgementNo) == null)
                 {
                     return Results.Status("Application with acknowledgement no. " + intAcknowledgementNo + " not found.");
+                }
+                if (store.Table(RationCardStore.BatchDocLink).Any(l => l.Int("DocId") == intDocId && l.Int("BPId") == intBPId && l.Int("AcknowledgementNo") == intAcknowledgementNo))
+                {
+                    dbmlStatus created = new dbmlStatus { StatusId = AlreadyCreatedStatusId, Status = "Already created." };
+                    return new returndbmlStatus { objdbmlStatus = created, StatusId = created.StatusId };
                 }
                 Row link = new Row();
                 link["DocId"] = intDocId;
@@ -295,12 +307,15 @@ namespace RationCardServer
             }
         }
 
-        /// <summary>True when the user has rights on the workflow stage in the office.</summary>
-        public bool CheckRecordIsToBeEditbyUserOnWorkFlow(int intWorkFlowId, int intOfficeId, int intUserId)
+        /// <summary>True when the user has rights in the office on the stage the card's workflow stands at.</summary>
+        public bool CheckRecordIsToBeEditbyUserOnWorkFlow(int intRationCardId, int intOfficeId, int intUserId)
         {
             lock (store.SyncRoot)
             {
-                return store.Table(RationCardStore.ElementRights).Any(r => r.Int("WorkFlowId") == intWorkFlowId && r.Int("OfficeId") == intOfficeId && r.Int("UserId") == intUserId);
+                Row card = store.FindCard(intRationCardId);
+                Row current = card == null ? null : store.ActiveActivities(card.Int("BPId"), intRationCardId).LastOrDefault();
+                return current != null && store.Table(RationCardStore.ElementRights).Any(r => r.Int("WorkFlowId") == current.Int("WorkFlowId")
+                    && r.Int("OfficeId") == intOfficeId && r.Int("UserId") == intUserId);
             }
         }
 

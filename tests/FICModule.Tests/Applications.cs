@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Data.Services.Client;
 using System.Linq;
 using Common;
+using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
 
 namespace FICModule.Tests
@@ -12,6 +13,10 @@ namespace FICModule.Tests
     /// <summary>Requests built the way the screens build them, and reading a data-service query.</summary>
     internal static class Applications
     {
+        /// <summary>The split and partial-surrender processes (CommonHardCodeFunctions has no getter for them).</summary>
+        public const int SplitBPId = 16;
+        public const int PartialSurrenderBPId = 17;
+
         /// <summary>A new application: its card row (linked to an existing card, or new) and its header.</summary>
         public static returndbmlRationCard New(int intBPId, string strApplicantName, int intLinkId = 0)
         {
@@ -30,6 +35,76 @@ namespace FICModule.Tests
                     new dbmlRCHeader { BPId = intBPId, OfficeId = 1, DistrictId = 1, CreateId = 1, CreateDate = DateTime.Now, UpdateId = 1, UpdateDate = DateTime.Now }
                 }
             };
+        }
+
+        /// <summary>
+        /// A split as SplitFICApplicationViewModel.oncmdSave sends it in add mode: the header naming
+        /// the card split (SetValueRCHeader); a copy of that card (-1, SetRCId 2) and the new card
+        /// (-2, SetRCId 3, SetValueRationCard) headed by the member moved to it; the card's present
+        /// address copied for -1 and the new card's for -2; the members left as new rows of -1 and
+        /// the member moved on -2.
+        /// </summary>
+        public static returndbmlRationCard Split(returndbmlRationCard source, dbmlMemberDetailView moved)
+        {
+            dbmlRationCardSelfView card = source.objdbmlRationCardSelfView.Single();
+            dbmlRationCardSelfView card1 = new dbmlRationCardSelfView();
+            GeneralColl<dbmlRationCardSelfView>.CopyObject(card, card1);
+            card1.RationCardId = -1;
+            card1.SetRCId = 2;
+            card1.BPId = SplitBPId;
+            card1.StatusPropertyId = CommonHardCodeFunctions.GetOpenStatus();
+            card1.LinkId = card.RationCardId;
+            card1.SurrenderFrom = "Update";
+            returndbmlRationCard request = New(SplitBPId, moved.NameEnglish, card.RationCardId);
+            dbmlRationCardSelfView card2 = request.objdbmlRationCardSelfView[0];
+            card2.RationCardId = -2;
+            card2.SetRCId = 3;
+            card2.CategoryMCId = card.CategoryMCId;
+            request.objdbmlRationCardSelfView.Insert(0, card1);
+            request.objdbmlRCHeader[0].Set1RCId = card.RationCardId;
+
+            dbmlAddress address1 = new dbmlAddress();
+            GeneralColl<dbmlAddress>.CopyObject(source.objdbmlAddress.Single(a => a.AddressTypePropId == CommonHardCodeFunctions.GetPresentAddressTypeId()), address1);
+            address1.DocId = -1;
+            address1.AddressId = 0;
+            request.objdbmlAddress = new ObservableCollection<dbmlAddress>
+            {
+                address1,
+                new dbmlAddress { DocId = -2, BPId = SplitBPId, AddressTypePropId = CommonHardCodeFunctions.GetPresentAddressTypeId(), HouseNo = "8", DistrictId = 1 }
+            };
+            request.objdbmlMemberDetailView = new ObservableCollection<dbmlMemberDetailView>(source.objdbmlMemberDetailView.Where(m => m != moved));
+            foreach (dbmlMemberDetailView member in request.objdbmlMemberDetailView)
+            {
+                member.RationCardId = -1;
+                member.MemberDetailId = 0;
+            }
+            moved.RationCardId = -2;
+            moved.SrNo = 1;
+            moved.RelationHOFMCId = CommonHardCodeFunctions.GetRelationTypeHOFSelfId();
+            request.objdbmlMemberDetailView.Add(moved);
+            return request;
+        }
+
+        /// <summary>
+        /// The single row of a view model's oncmdSubmitDoc that approves the document where its
+        /// workflow ends: a copy of the current activity as a new, active submit row with the
+        /// approve status, on the last stage of its process.
+        /// </summary>
+        public static ObservableCollection<dbmlWorkFlowActivityView> Approval(dbmlWorkFlowActivityView current)
+        {
+            returndbmlWorkFlow workflow = null;
+            new MasterWCFagent().WorkFlowGetByBPId(current.BPId, (s, e) => workflow = e.Result);
+            dbmlWorkFlowActivityView row = new dbmlWorkFlowActivityView();
+            GeneralColl<dbmlWorkFlowActivityView>.CopyObject(current, row);
+            row.WorkFlowActivityId = 0;
+            row.AuditId = 0;
+            row.WorkFlowId = workflow.objdbmlWorkFlow.OrderBy(w => w.Sequence).Last().WorkFlowId;
+            row.OfficeId = SecurityInfoClient.OfficeId;
+            row.ActivityPropId = CommonHardCodeFunctions.GetSubmitActivityId();
+            row.StatusPropertyId = CommonHardCodeFunctions.GetApproveStatus().Value;
+            row.Active = true;
+            row.UserId = SecurityInfoClient.UserId;
+            return Activities(row);
         }
 
         public static ObservableCollection<dbmlWorkFlowActivityView> Activities(params dbmlWorkFlowActivityView[] activities)

@@ -16,6 +16,7 @@ namespace FICModule.Tests
     {
         private readonly FICWCFagent AgentFIC = new FICWCFagent();
         private readonly MasterWCFagent Agent = new MasterWCFagent();
+        private readonly CommonWCFAgent AgentCommon = new CommonWCFAgent();
 
         [Fact]
         public void NewApplication_InsertEditAndDelete()
@@ -67,41 +68,64 @@ namespace FICModule.Tests
             Assert.Equal(CommonHardCodeFunctions.GetChangeAddressModiId(), loaded.objdbmlRCModiTypeLink.Single().ModificationTypeId);
         }
 
+        /// <summary>
+        /// SplitFICApplicationViewModel: oncmdSave in add mode (Applications.Split), the reloads of
+        /// GetRCDeatilByAckId (by the header's RationCardId) and RationCardGetbyAcknowledgementNo
+        /// (card 1 by Set2RCId), and the approval on the last stage.
+        /// </summary>
         [Fact]
-        public void Split_SavesTheSecondCardAndReloadsItByAcknowledgement()
+        public void Split_StoresBothCardsAndApprovalActivatesThemAndClosesTheCardSplit()
         {
-            returndbmlRationCard request = Applications.New(16, "Ravi Lal");
-            request.objdbmlRCHeader[0].Set1RCId = 2;
-            request.objdbmlMemberDetailView = new ObservableCollection<dbmlMemberDetailView>
-            {
-                new dbmlMemberDetailView { NameEnglish = "Ravi Lal", RelationHOFMCId = CommonHardCodeFunctions.GetRelationTypeHOFSelfId() }
-            };
+            returndbmlRationCard source = AgentFIC.ActiveRationCardGetByManualRCNo("RC0000000002");
+            int intSourceId = source.objdbmlRationCardSelfView.Single().RationCardId;
+            dbmlMemberDetailView moved = source.objdbmlMemberDetailView.Last();
+            string[] left = source.objdbmlMemberDetailView.Where(m => m != moved).Select(m => m.NameEnglish).ToArray();
             returndbmlRationCard saved = null;
-            AgentFIC.RationCardSplitInsert(request, (s, e) => saved = e.Result);
+            AgentFIC.RationCardSplitInsert(Applications.Split(source, moved), (s, e) => saved = e.Result);
 
-            dbmlRCHeader header = Agent.RCHeaderGetByAckId(saved.objdbmlRCHeader.Single().AcknowledgementNo).objdbmlRCHeader.Single();
-            Assert.Equal(2, header.Set1RCId);
-            int intNewCardId = System.Convert.ToInt32(header.RationCardId);
-            Assert.Equal(intNewCardId, header.Set2RCId);
-            Assert.Equal("Ravi Lal", Agent.RationCard2GetByRationCardId(intNewCardId).objdbmlRationCardSelfView.Single().ApplicantName);
-            Assert.Equal("Ravi Lal", Agent.MemberDetailGetByRationCardId(intNewCardId).objdbmlMemberDetail.Single().NameEnglish);
+            dbmlRCHeader header = Agent.RCHeaderGetByAckId(saved.objdbmlRCHeader.First().AcknowledgementNo).objdbmlRCHeader.Single();
+            returndbmlRationCard card2 = Agent.RationCard2GetByRationCardId(header.RationCardId);
+            Assert.Equal(header.Set3RCId, card2.objdbmlRationCard[0].RationCardId);
+            Assert.Equal(moved.NameEnglish, Agent.MemberDetailGetByRationCardId(header.RationCardId).objdbmlMemberDetail.Single().NameEnglish);
+            Assert.Equal(left, AgentFIC.RationCardComponentGetByRationCardId(header.Set2RCId.Value).objdbmlMemberDetailView.Select(m => m.NameEnglish));
+
+            AgentCommon.WorkFlowActivityInsert(Applications.Approval(card2.objdbmlWorkFlowActivityView.Single()), (s, e) => { });
+            Assert.Equal(0, AgentFIC.ActiveRationCardGetByRCId(intSourceId).objdbmlStatus.StatusId);
+            Assert.Equal(left, AgentFIC.ActiveRationCardGetByRCId(header.Set2RCId.Value).objdbmlMemberDetailView.Select(m => m.NameEnglish));
+            Assert.Equal(moved.NameEnglish, AgentFIC.ActiveRationCardGetByRCId(header.Set3RCId.Value).objdbmlMemberDetailView.Single().NameEnglish);
         }
 
+        /// <summary>
+        /// PartialSurrenderApplicationViewModel: oncmdSave in add mode (SetValueRCHeader,
+        /// SetValueRationCard, the members staying with Num 1 and the surrendered with Num 2), the
+        /// reload by RationCardComponentGetByRationCardId and the approval on the last stage.
+        /// </summary>
         [Fact]
-        public void PartialSurrender_TakesAMemberOffTheCardAndBack()
+        public void PartialSurrender_StoresTheSurrenderedAsTransferMembersAndApprovalTakesThemOffTheCard()
         {
-            Assert.Equal(1, AgentFIC.ActiveFICGetBySmartCardNo("5C0000000002").objdbmlStatus.StatusId);
-            returndbmlRationCardComponent component = AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002");
-            dbmlMemberDetailView member = component.objdbmlMemberDetailView.Single(m => m.NameEnglish == "Geeta Devi");
-            member.SurrenderRefNo = "PS-1";
+            returndbmlRationCardComponent active = AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002");
+            dbmlRationCardComponentView card = active.objdbmlRationCardComponentView.Single();
+            dbmlMemberDetailView surrendered = active.objdbmlMemberDetailView.Last();
+            foreach (dbmlMemberDetailView member in active.objdbmlMemberDetailView)
+            {
+                member.Num = member == surrendered ? 2 : 1;
+            }
+            string[] staying = active.objdbmlMemberDetailView.Where(m => m.Num == 1).Select(m => m.NameEnglish).ToArray();
+            returndbmlRationCard request = Applications.New(Applications.PartialSurrenderBPId, null, card.RationCardId);
+            request.objdbmlRationCardSelfView[0].SurrenderFrom = "Update";
+            request.objdbmlRationCardSelfView[0].SmartCardNo = card.SmartCardNo;
+            request.objdbmlRCHeader[0].OptionMCId = CommonHardCodeFunctions.GetSurrenderPartialTypeId();
+            request.objdbmlMemberDetailView = active.objdbmlMemberDetailView;
+            int intRationCardId = AgentFIC.DuplicateRationCardInsert(request).objdbmlPKTable.PKTableId;
 
-            Assert.Equal(1, AgentFIC.MemberDetailToTransferMemberDetail(member).objdbmlStatus.StatusId);
-            AgentFIC.UpdateMemberSrNoByRationCardId(member.RationCardId);
-            Assert.Equal(new[] { 1, 2, 3 }, AgentFIC.MemberDetailGetByRationCardId(member.RationCardId).objdbmlMemberDetail.Select(m => m.SrNo));
+            returndbmlRationCardComponent loaded = null;
+            AgentFIC.RationCardComponentGetByRationCardId(intRationCardId, (s, e) => loaded = e.Result);
+            Assert.Equal(staying, loaded.objdbmlMemberDetailView.Select(m => m.NameEnglish));
+            Assert.Equal(surrendered.NameEnglish, loaded.objdbmlTransferMemberDetailView.Single().NameEnglish);
 
-            returndbmlMemberDetail back = AgentFIC.TransferMemberDetailToMemberDetail(member);
-            Assert.Equal(1, back.objdbmlStatus.StatusId);
-            Assert.Equal(4, AgentFIC.MemberDetailGetByRationCardId(member.RationCardId).objdbmlMemberDetail.Count);
+            AgentCommon.WorkFlowActivityInsert(Applications.Approval(loaded.objdbmlWorkFlowActivityView.Single()), (s, e) => { });
+            Assert.Equal(staying, AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002").objdbmlMemberDetailView.Select(m => m.NameEnglish));
+            Assert.DoesNotContain(surrendered.MemberId, AgentFIC.MemberDetailGetByRationCardId(card.RationCardId).objdbmlMemberDetail.Select(m => m.MemberId));
         }
 
         /// <summary>Also the insert and edit of the LPG, change-of-head and reactivation screens.</summary>
@@ -110,6 +134,7 @@ namespace FICModule.Tests
         {
             returndbmlRationCardComponent active = AgentFIC.RationCardComponentGetByManualRCNo("RC0000000001");
             returndbmlRationCard request = Applications.New(CommonHardCodeFunctions.GetDuplicateRCBPId(), null, active.objdbmlRationCardComponentView.Single().RationCardId);
+            request.objdbmlRationCardSelfView[0].SmartCardNo = string.Empty; // DuplicateViewModel.SetValueRationCard
             request.objdbmlMemberDetailView = active.objdbmlMemberDetailView;
 
             returndbmlRationCard saved = AgentFIC.DuplicateRationCardInsert(request);
@@ -117,7 +142,9 @@ namespace FICModule.Tests
 
             returndbmlRationCardComponent loaded = null;
             AgentFIC.RationCardComponentGetByRationCardId(saved.objdbmlPKTable.PKTableId, (s, e) => loaded = e.Result);
-            Assert.Equal("RC0000000001", loaded.objdbmlRationCardComponentView.Single().ManualRCNo);
+            dbmlRationCardSelfView card = loaded.objdbmlRationCardSelfView.Single();
+            Assert.Equal(new object[] { "RC0000000001", "5C0000000001", "9800000001", 611 }, new object[] { card.ManualRCNo, card.SmartCardNo, card.ZZMobileNo, card.CategoryMCId });
+            Assert.Equal("12", loaded.objreturndbmlAddressDetails.objdbmlAddressDetail.Single().HouseNo);
             Assert.Equal(saved.objdbmlRCHeader.Single().AcknowledgementNo, loaded.objdbmlRCHeader.Single().AcknowledgementNo);
             Assert.Equal(3, loaded.objdbmlMemberDetailView.Count);
             Assert.Equal(41, loaded.objdbmlWorkFlowActivityView.Single().WorkFlowId);
@@ -128,6 +155,37 @@ namespace FICModule.Tests
             returndbmlRationCard edit = new returndbmlRationCard { objdbmlRCHeader = loaded.objdbmlRCHeader, objdbmlWorkFlowActivityView = loaded.objdbmlWorkFlowActivityView };
             Assert.Equal(1, AgentFIC.DuplicateRationCardEdit(edit).objdbmlStatus.StatusId);
             Assert.Equal("R-77", AgentFIC.RationCardComponentGetByRationCardId(saved.objdbmlPKTable.PKTableId).objdbmlRCHeader.Single().ReceiptNo);
+        }
+
+        /// <summary>
+        /// NewApplicationViewModel under the correction process: RationCardGetbyManualRCNo finds
+        /// the card with the grids it shows, and checks that the user may edit the card's closed
+        /// application.
+        /// </summary>
+        [Fact]
+        public void Correction_FindsTheCardWithItsGridsAndTheUserMayEditIt()
+        {
+            returndbmlRationCard card = null;
+            returndbmlStatus status = null;
+            returndbmlRationCardComponent component = null;
+            AgentFIC.RationCardGetbyRationCardManualNo("RC0000000003", ref card, ref status, ref component);
+
+            Assert.Equal(1, status.StatusId);
+            Assert.Equal(new[] { "Lakshmi Devi", "Suresh Kumar" }, component.objdbmlRationCardPersonView.Select(m => m.NameEnglish));
+            Assert.Equal("41", component.objreturndbmlAddressDetails.objdbmlAddressDetail.Single().HouseNo);
+            dbmlRCHeader header = component.objreturndbmlRCHeader.objdbmlRCHeader.First();
+            Assert.Equal(header.AcknowledgementNo, component.objreturndbmlApplicationSummary.objdbmlApplicationSummary.First().AcknowledgementNo);
+            Assert.Equal(CommonHardCodeFunctions.GetCloseRCHeaderStatusId(), header.RCHeaderStatusId);
+            Assert.True(AgentFIC.CheckRecordIsToBeEditbyUserOnWorkFlow(header.RationCardId));
+        }
+
+        /// <summary>NewApplicationViewModel.oncmdCreateBatch: a link made before reads as "Already Created." (status 9).</summary>
+        [Fact]
+        public void CreateBatch_TheSameLinkTwiceIsAlreadyCreated()
+        {
+            int intBPId = CommonHardCodeFunctions.GetCreateBatchRCBPId();
+            Assert.Equal(1, AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(4, intBPId, 4, 1).objdbmlStatus.StatusId);
+            Assert.Equal(9, AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(4, intBPId, 4, 1).objdbmlStatus.StatusId);
         }
 
         /// <summary>Also the suspension screen, which has the same view model.</summary>

@@ -13,7 +13,7 @@ namespace RationCardServer.Store
     public partial class RationCardStore
     {
         // Header columns that only the server sets; an edit keeps the stored values.
-        private static readonly string[] ServerHeaderColumns = { "AcknowledgementNo", "AcknowledgementId", "AppId", "BPId", "Set1RCId", "Set2RCId", "RationCardId", "WorkFlowId", "RCHeaderStatusId" };
+        private static readonly string[] ServerHeaderColumns = { "AcknowledgementNo", "AcknowledgementId", "AppId", "BPId", "Set1RCId", "Set2RCId", "Set3RCId", "RationCardId", "WorkFlowId", "RCHeaderStatusId" };
 
         // Card columns that only the server sets, or that only the workflow moves.
         private static readonly string[] ServerCardColumns = { "RationCardId", "AcknowledgementId", "BPId", "LinkId", "StatusPropertyId" };
@@ -190,6 +190,7 @@ namespace RationCardServer.Store
             {
                 linked["StatusPropertyId"] = CloseStatus;
             }
+            ApplyApproval(document);
         }
 
         #endregion
@@ -252,14 +253,23 @@ namespace RationCardServer.Store
             return Where(RCModiTypeLink, "AcknowledgementNo", intAcknowledgementNo);
         }
 
+        public List<Row> TransferMembers(int intRationCardId)
+        {
+            return Where(TransferMember, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList();
+        }
+
         /// <summary>
-        /// Stores a new application: its card under a new id, open until its workflow approves
-        /// it, with the number of the card it is made from or else a new one (a split's new card
-        /// is its second card); its header under a new acknowledgement number; its addresses,
-        /// members and modification types; and its workflow: the activities it brings, or else
-        /// the first stage of its business process, open for its creator. Returns the card id.
+        /// Stores a new application: its cards under new ids, open until its workflow approves
+        /// them, each with what the card it is linked to has and the request leaves unset (its
+        /// addresses too, when the request sends none), or else a new number; its header under a
+        /// new acknowledgement number, naming its card in Set1RCId (a split: the card split in
+        /// Set1RCId, its two cards in the Set2RCId/Set3RCId their SetRCId names); the addresses
+        /// and members of each card (a split's marked with the card's -1/-2, a member with Num 2
+        /// as a member surrendered out of the card); its modification types; and its workflow,
+        /// on its last card: the activities it brings, or else the first stage of its business
+        /// process, open for its creator. Returns the id of that last card.
         /// </summary>
-        public int InsertApplication(Row header, Row card, List<Row> addresses, List<Row> members, List<Row> activities, List<Row> modiTypes, bool blnSplit, out string error)
+        public int InsertApplication(Row header, List<Row> cards, List<Row> addresses, List<Row> members, List<Row> activities, List<Row> modiTypes, bool blnSplit, out string error)
         {
             error = null;
             if (header == null)
@@ -267,7 +277,7 @@ namespace RationCardServer.Store
                 error = "The application has no header.";
                 return 0;
             }
-            int intBPId = header.Int("BPId") != 0 ? header.Int("BPId") : (card == null ? 0 : card.Int("BPId"));
+            int intBPId = header.Int("BPId") != 0 ? header.Int("BPId") : (cards.Count == 0 ? 0 : cards[0].Int("BPId"));
             Row stage = Stages(intBPId).FirstOrDefault();
             if (stage == null && activities.Count == 0)
             {
@@ -280,7 +290,7 @@ namespace RationCardServer.Store
                 error = "Workflow stage " + strange.Int("WorkFlowId") + " is not a stage of business process " + intBPId + ".";
                 return 0;
             }
-            if (card == null && FindCard(header.Int("Set1RCId")) == null)
+            if (cards.Count == 0 && FindCard(header.Int("Set1RCId")) == null)
             {
                 error = "The application names no ration card.";
                 return 0;
@@ -295,19 +305,22 @@ namespace RationCardServer.Store
             int intAckNo = NextAcknowledgementNo();
             int intUserId = header.Int("CreateId") != 0 ? header.Int("CreateId") : header.Int("UpdateId");
             int intRationCardId = header.Int("Set1RCId");
-            if (card != null)
+            header = header.Copy();
+            Dictionary<int, int> cardIds = new Dictionary<int, int>();
+            foreach (Row sent in cards)
             {
-                card = card.Copy();
-                Row linked = FindCard(card.Int("LinkId"));
+                Row card = sent.Copy();
+                Row linked = blnSplit ? null : FindCard(card.Int("LinkId"));
                 if (linked != null)
                 {
-                    foreach (string column in new[] { "ManualRCNo", "OldRCNo", "ApplicantName", "ApplicantNameHindi", "RCTypeMCId", "DistrictId", "TehsilId", "VillageTownId" })
+                    foreach (KeyValuePair<string, object> column in linked)
                     {
-                        if (string.IsNullOrEmpty(card.Str(column)) || card.Str(column) == "0")
+                        if ((string.IsNullOrEmpty(card.Str(column.Key)) || card.Str(column.Key) == "0") && column.Key != "ApplicationDate")
                         {
-                            card[column] = linked.Get(column);
+                            card[column.Key] = column.Value;
                         }
                     }
+                    addresses = addresses.Count > 0 ? addresses : Addresses(linked.Int("RationCardId"));
                 }
                 card["BPId"] = intBPId;
                 card["AcknowledgementId"] = intAckNo;
@@ -325,14 +338,14 @@ namespace RationCardServer.Store
                 {
                     card["ManualRCNo"] = "RC" + intRationCardId.ToString("0000000000");
                 }
+                cardIds[sent.Int("RationCardId")] = intRationCardId;
+                header[blnSplit ? "Set" + card.Int("SetRCId") + "RCId" : "Set1RCId"] = intRationCardId;
             }
 
-            header = header.Copy();
             header["BPId"] = intBPId;
             header["AcknowledgementNo"] = intAckNo;
             header["AcknowledgementId"] = intAckNo;
             header["AppId"] = intAckNo.ToString();
-            header[blnSplit ? "Set2RCId" : "Set1RCId"] = intRationCardId;
             header["RationCardId"] = intRationCardId;
             header["WorkFlowId"] = stage == null ? null : stage.Str("WorkFlowId");
             header["RCHeaderStatusId"] = CommonHardCodeFunctions.GetOpenStatus();
@@ -342,8 +355,15 @@ namespace RationCardServer.Store
             }
             Table(RCHeader).Add(header);
 
-            AddAddresses(addresses, intRationCardId, intBPId);
-            AddMembers(members, intRationCardId);
+            Func<int, int> cardOf = intSentId => cardIds.ContainsKey(intSentId) ? cardIds[intSentId] : intRationCardId;
+            foreach (IGrouping<int, Row> ofCard in addresses.GroupBy(a => cardOf(a.Int("DocId"))))
+            {
+                AddAddresses(ofCard.ToList(), ofCard.Key, intBPId);
+            }
+            foreach (IGrouping<int, Row> ofCard in members.GroupBy(m => cardOf(m.Int("RationCardId"))))
+            {
+                AddMembers(ofCard.ToList(), ofCard.Key);
+            }
             AddModificationTypes(modiTypes, intAckNo, intBPId);
             if (activities.Count > 0)
             {
@@ -377,7 +397,7 @@ namespace RationCardServer.Store
             }
             int intAckNo = stored.Int("AcknowledgementNo");
             int intBPId = stored.Int("BPId");
-            int intRationCardId = stored.Int(blnSplit ? "Set2RCId" : "Set1RCId");
+            int intRationCardId = stored.Int(blnSplit ? "Set3RCId" : "Set1RCId");
             Row storedCard = card == null ? null : FindCard(card.Int("RationCardId")) ?? FindCard(intRationCardId);
             if (card != null && storedCard == null)
             {
@@ -435,7 +455,7 @@ namespace RationCardServer.Store
         }
 
         /// <summary>
-        /// Deletes an application with the card it made and that card's rows, or a deactivation
+        /// Deletes an application with the cards it made and their rows, or a deactivation
         /// with its cards list, by business process and acknowledgement number.
         /// </summary>
         public string DeleteApplication(int intBPId, int intAcknowledgementNo)
@@ -461,12 +481,12 @@ namespace RationCardServer.Store
             }
             Table(RCHeader).Remove(header);
             Table(RCModiTypeLink).RemoveAll(l => l.Int("AcknowledgementNo") == intAcknowledgementNo);
-            Row card = Table(RationCard).FirstOrDefault(c => c.Int("AcknowledgementId") == intAcknowledgementNo);
-            if (card != null)
+            foreach (Row card in Table(RationCard).Where(c => c.Int("AcknowledgementId") == intAcknowledgementNo).ToList())
             {
                 int intRationCardId = card.Int("RationCardId");
                 Table(RationCard).Remove(card);
                 Table(Member).RemoveAll(m => m.Int("RationCardId") == intRationCardId);
+                Table(TransferMember).RemoveAll(m => m.Int("RationCardId") == intRationCardId);
                 Table(Address).RemoveAll(a => a.Int("DocId") == intRationCardId);
                 Table(WorkFlowActivity).RemoveAll(a => a.Int("DocId") == intRationCardId && a.Int("BPId") == header.Int("BPId"));
             }
@@ -496,7 +516,16 @@ namespace RationCardServer.Store
                 {
                     row["CreateDate"] = DateTime.Now;
                 }
-                InsertKeepingId(Member, "MemberDetailId", row);
+                if (row.Int("Num") == 2)
+                {
+                    // Surrendered out of the card (PartialSurrenderApplicationViewModel marks them so).
+                    row["MemberDetailId"] = NextMemberNumber("MemberDetailId");
+                    Table(TransferMember).Add(row);
+                }
+                else
+                {
+                    InsertKeepingId(Member, "MemberDetailId", row);
+                }
                 if (row.Int("MemberId") == 0)
                 {
                     row["MemberId"] = row["MemberDetailId"];
