@@ -5,8 +5,10 @@ using System.Collections.ObjectModel;
 using System.Data.Services.Client;
 using System.Linq;
 using Common;
+using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
+using Xunit;
 
 namespace FICModule.Tests
 {
@@ -85,28 +87,6 @@ namespace FICModule.Tests
             return request;
         }
 
-        /// <summary>
-        /// The single row of a view model's oncmdSubmitDoc that approves the document where its
-        /// workflow ends: a copy of the current activity as a new, active submit row with the
-        /// approve status, on the last stage of its process.
-        /// </summary>
-        public static ObservableCollection<dbmlWorkFlowActivityView> Approval(dbmlWorkFlowActivityView current)
-        {
-            returndbmlWorkFlow workflow = null;
-            new MasterWCFagent().WorkFlowGetByBPId(current.BPId, (s, e) => workflow = e.Result);
-            dbmlWorkFlowActivityView row = new dbmlWorkFlowActivityView();
-            GeneralColl<dbmlWorkFlowActivityView>.CopyObject(current, row);
-            row.WorkFlowActivityId = 0;
-            row.AuditId = 0;
-            row.WorkFlowId = workflow.objdbmlWorkFlow.OrderBy(w => w.Sequence).Last().WorkFlowId;
-            row.OfficeId = SecurityInfoClient.OfficeId;
-            row.ActivityPropId = CommonHardCodeFunctions.GetSubmitActivityId();
-            row.StatusPropertyId = CommonHardCodeFunctions.GetApproveStatus().Value;
-            row.Active = true;
-            row.UserId = SecurityInfoClient.UserId;
-            return Activities(row);
-        }
-
         public static ObservableCollection<dbmlWorkFlowActivityView> Activities(params dbmlWorkFlowActivityView[] activities)
         {
             return new ObservableCollection<dbmlWorkFlowActivityView>(activities);
@@ -171,6 +151,51 @@ namespace FICModule.Tests
             row.AuditId = 0;
             row.OfficeId = 1;
             return row;
+        }
+
+        public static ObservableCollection<dbmlWorkFlow> Stages(int intBPId)
+        {
+            returndbmlWorkFlow workflow = null;
+            new MasterWCFagent().WorkFlowGetByBPId(intBPId, (s, e) => workflow = e.Result);
+            return workflow.objdbmlWorkFlow;
+        }
+
+        /// <summary>
+        /// Takes the document from its current activity to the first stage that ends it, as the
+        /// screens do: oncmdAccept takes a pending activity, and oncmdSubmitDoc forwards it to the
+        /// stage BindWorkFlow picks, the first of the next sequence. Returns the activity there.
+        /// </summary>
+        public static dbmlWorkFlowActivityView Walk(ObservableCollection<dbmlWorkFlow> stages, dbmlWorkFlowActivityView current, Func<dbmlWorkFlow, bool> ends)
+        {
+            while (true)
+            {
+                if (current.UserId == 0)
+                {
+                    current = Send(Activities(Accept(current)), true);
+                }
+                dbmlWorkFlow stage = stages.Single(w => w.WorkFlowId == current.WorkFlowId);
+                if (ends(stage))
+                {
+                    return current;
+                }
+                current = Send(HandOver(current, CommonHardCodeFunctions.GetForwardStatus(), stages.First(w => w.Sequence == stage.Sequence + 1).WorkFlowId));
+            }
+        }
+
+        /// <summary>Sends the rows as the screens do and returns the document's current activity.</summary>
+        public static dbmlWorkFlowActivityView Send(ObservableCollection<dbmlWorkFlowActivityView> rows, bool blnEdit = false)
+        {
+            returndbmlWorkFlowActivity moved = null;
+            if (blnEdit)
+            {
+                new CommonWCFAgent().WorkFlowActivityEdit(rows, (s, e) => moved = e.Result);
+            }
+            else
+            {
+                new CommonWCFAgent().WorkFlowActivityInsert(rows, (s, e) => moved = e.Result);
+            }
+            Assert.True(moved.objdbmlStatus.StatusId == 1, moved.objdbmlStatus.Status);
+            return moved.objdbmlWorkFlowActivity.Single();
         }
 
         public static List<T> Rows<T>(DataServiceQuery query)

@@ -49,12 +49,12 @@ namespace FICModule.Tests
         public void WorkFlow_NewApplicationFromCreateThroughEveryStageToApproval()
         {
             int intBPId = CommonHardCodeFunctions.GetFreshRCBPId();
-            ObservableCollection<dbmlWorkFlow> stages = Stages(intBPId);
+            ObservableCollection<dbmlWorkFlow> stages = Applications.Stages(intBPId);
             int intTransferId = stages.First(w => w.PropertyId == CommonHardCodeFunctions.GetTransferWorkFlowTypeId()).WorkFlowId;
             returndbmlRationCard saved = null;
             AgentFIC.RationCardInsert(Applications.New(intBPId, "Neha Verma"), (s, e) => saved = e.Result);
 
-            dbmlWorkFlowActivityView approved = Approve(Walk(stages, saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
+            dbmlWorkFlowActivityView approved = Approve(Applications.Walk(stages, saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
 
             Assert.Equal(CommonHardCodeFunctions.GetSubmitStatus(), approved.StatusPropertyId);
             Assert.Equal(1, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlStatus.StatusId);
@@ -74,10 +74,10 @@ namespace FICModule.Tests
             int intBPId = CommonHardCodeFunctions.GetModifyRCBPId();
             returndbmlRationCard saved = null;
             AgentFIC.RationCardInsert(Applications.New(intBPId, null, 3), (s, e) => saved = e.Result);
-            dbmlWorkFlowActivityView current = Walk(Stages(intBPId), saved.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == 416);
+            dbmlWorkFlowActivityView current = Applications.Walk(Applications.Stages(intBPId), saved.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == 416);
 
             dbmlWorkFlowActivityView approve = Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
-            Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetRCUpdateBPId(), 410)));
+            Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetRCUpdateBPId(), 410)));
 
             Assert.Equal(saved.objdbmlPKTable.PKTableId, AgentFIC.ActiveRationCardGetByManualRCNo("RC0000000003").objdbmlRationCardSelfView.Single().RationCardId);
             Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(3).objdbmlStatus.StatusId);
@@ -91,17 +91,17 @@ namespace FICModule.Tests
         [Fact]
         public void WorkFlow_RenewalApprovedByHandOverToItsLastStageOrRejected()
         {
-            ObservableCollection<dbmlWorkFlow> stages = Stages(19);
+            ObservableCollection<dbmlWorkFlow> stages = Applications.Stages(19);
             int intLastId = stages.Last().WorkFlowId;
             dbmlWorkFlowActivityView[] last = new[] { "Anita Rao", "Sunil Rao" }.Select(name =>
             {
                 returndbmlRationCard saved = null;
                 AgentFIC.RationCardInsert(Applications.New(19, name), (s, e) => saved = e.Result);
-                return Walk(stages, saved.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == intLastId);
+                return Applications.Walk(stages, saved.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == intLastId);
             }).ToArray();
 
-            Send(Applications.HandOver(last[0], CommonHardCodeFunctions.GetForwardStatus(), intLastId));
-            Assert.Equal(CommonHardCodeFunctions.GetRejectStatus(), Send(Applications.Activities(Applications.Submit(last[1], CommonHardCodeFunctions.GetRejectStatus(), true))).StatusPropertyId);
+            Applications.Send(Applications.HandOver(last[0], CommonHardCodeFunctions.GetForwardStatus(), intLastId));
+            Assert.Equal(CommonHardCodeFunctions.GetRejectStatus(), Applications.Send(Applications.Activities(Applications.Submit(last[1], CommonHardCodeFunctions.GetRejectStatus(), true))).StatusPropertyId);
 
             Assert.Equal(1, AgentFIC.ActiveRationCardGetByRCId(last[0].DocId).objdbmlStatus.StatusId);
             Assert.Equal(CommonHardCodeFunctions.GetRejectStatus(), AgentFIC.RationCardGetByRationCardId(last[1].DocId).objdbmlRationCardSelfView.Single().StatusPropertyId);
@@ -116,7 +116,7 @@ namespace FICModule.Tests
         {
             returndbmlRationCard saved = null;
             AgentFIC.RationCardInsert(Applications.New(CommonHardCodeFunctions.GetFreshRCBPId(), "Kiran Das"), (s, e) => saved = e.Result);
-            Approve(Walk(Stages(CommonHardCodeFunctions.GetFreshRCBPId()), saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
+            Approve(Applications.Walk(Applications.Stages(CommonHardCodeFunctions.GetFreshRCBPId()), saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
             int intBPId = CommonHardCodeFunctions.GetRationCardDeActivationReasonBPId();
             returndbmlRationCardDeactivation request = new returndbmlRationCardDeactivation
             {
@@ -125,8 +125,8 @@ namespace FICModule.Tests
             };
             returndbmlRationCardDeactivation deactivation = AgentFIC.RCDeactivationInsert(request);
 
-            dbmlWorkFlowActivityView current = Walk(Stages(intBPId), deactivation.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
-            Send(Applications.Activities(Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true)));
+            dbmlWorkFlowActivityView current = Applications.Walk(Applications.Stages(intBPId), deactivation.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
+            Applications.Send(Applications.Activities(Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true)));
 
             Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlStatus.StatusId);
         }
@@ -148,56 +148,11 @@ namespace FICModule.Tests
             Assert.Empty(AgentCommon.AttachedDocumentGetByBPIdDocIdDocTypeId(intBPId, 2, intDocTypeId));
         }
 
-        private ObservableCollection<dbmlWorkFlow> Stages(int intBPId)
-        {
-            returndbmlWorkFlow workflow = null;
-            Agent.WorkFlowGetByBPId(intBPId, (s, e) => workflow = e.Result);
-            return workflow.objdbmlWorkFlow;
-        }
-
-        /// <summary>
-        /// Takes the document from its current activity to the first stage that ends it, as the
-        /// screens do: oncmdAccept takes a pending activity, and oncmdSubmitDoc forwards it to the
-        /// stage BindWorkFlow picks, the first of the next sequence. Returns the activity there.
-        /// </summary>
-        private dbmlWorkFlowActivityView Walk(ObservableCollection<dbmlWorkFlow> stages, dbmlWorkFlowActivityView current, Func<dbmlWorkFlow, bool> ends)
-        {
-            while (true)
-            {
-                if (current.UserId == 0)
-                {
-                    current = Send(Applications.Activities(Applications.Accept(current)), true);
-                }
-                dbmlWorkFlow stage = stages.Single(w => w.WorkFlowId == current.WorkFlowId);
-                if (ends(stage))
-                {
-                    return current;
-                }
-                current = Send(Applications.HandOver(current, CommonHardCodeFunctions.GetForwardStatus(), stages.First(w => w.Sequence == stage.Sequence + 1).WorkFlowId));
-            }
-        }
-
         /// <summary>NewApplicationViewModel's approving rows: the submit row and the create-batch row 277.</summary>
         private dbmlWorkFlowActivityView Approve(dbmlWorkFlowActivityView current)
         {
             dbmlWorkFlowActivityView approve = Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
-            return Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277)));
-        }
-
-        /// <summary>Sends the rows as the screens do and returns the document's current activity.</summary>
-        private dbmlWorkFlowActivityView Send(ObservableCollection<dbmlWorkFlowActivityView> rows, bool blnEdit = false)
-        {
-            returndbmlWorkFlowActivity moved = null;
-            if (blnEdit)
-            {
-                AgentCommon.WorkFlowActivityEdit(rows, (s, e) => moved = e.Result);
-            }
-            else
-            {
-                AgentCommon.WorkFlowActivityInsert(rows, (s, e) => moved = e.Result);
-            }
-            Assert.True(moved.objdbmlStatus.StatusId == 1, moved.objdbmlStatus.Status);
-            return moved.objdbmlWorkFlowActivity.Single();
+            return Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277)));
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Common;
-using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
@@ -16,7 +15,6 @@ namespace FICModule.Tests
     {
         private readonly FICWCFagent AgentFIC = new FICWCFagent();
         private readonly MasterWCFagent Agent = new MasterWCFagent();
-        private readonly CommonWCFAgent AgentCommon = new CommonWCFAgent();
 
         [Fact]
         public void NewApplication_InsertEditAndDelete()
@@ -71,7 +69,8 @@ namespace FICModule.Tests
         /// <summary>
         /// SplitFICApplicationViewModel: oncmdSave in add mode (Applications.Split), the reloads of
         /// GetRCDeatilByAckId (by the header's RationCardId) and RationCardGetbyAcknowledgementNo
-        /// (card 1 by Set2RCId), and the approval on the last stage.
+        /// (card 1 by Set2RCId), and the approval on the last stage, where oncmdSubmitDoc hands
+        /// over to that same stage (BindWorkFlow keeps it).
         /// </summary>
         [Fact]
         public void Split_StoresBothCardsAndApprovalActivatesThemAndClosesTheCardSplit()
@@ -89,8 +88,11 @@ namespace FICModule.Tests
             Assert.Equal(moved.NameEnglish, Agent.MemberDetailGetByRationCardId(header.RationCardId).objdbmlMemberDetail.Single().NameEnglish);
             Assert.Equal(left, AgentFIC.RationCardComponentGetByRationCardId(header.Set2RCId.Value).objdbmlMemberDetailView.Select(m => m.NameEnglish));
 
-            AgentCommon.WorkFlowActivityInsert(Applications.Approval(card2.objdbmlWorkFlowActivityView.Single()), (s, e) => { });
-            Assert.Equal(0, AgentFIC.ActiveRationCardGetByRCId(intSourceId).objdbmlStatus.StatusId);
+            ObservableCollection<dbmlWorkFlow> stages = Applications.Stages(Applications.SplitBPId);
+            int intLastId = stages.OrderBy(w => w.Sequence).Last().WorkFlowId;
+            dbmlWorkFlowActivityView current = Applications.Walk(stages, card2.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == intLastId);
+            Applications.Send(Applications.HandOver(current, CommonHardCodeFunctions.GetApproveStatus(), intLastId));
+            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(intSourceId).objdbmlStatus.StatusId);
             Assert.Equal(left, AgentFIC.ActiveRationCardGetByRCId(header.Set2RCId.Value).objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.Equal(moved.NameEnglish, AgentFIC.ActiveRationCardGetByRCId(header.Set3RCId.Value).objdbmlMemberDetailView.Single().NameEnglish);
         }
@@ -98,7 +100,8 @@ namespace FICModule.Tests
         /// <summary>
         /// PartialSurrenderApplicationViewModel: oncmdSave in add mode (SetValueRCHeader,
         /// SetValueRationCard, the members staying with Num 1 and the surrendered with Num 2), the
-        /// reload by RationCardComponentGetByRationCardId and the approval on the last stage.
+        /// reload by RationCardComponentGetByRationCardId and the approval on the card-instruction
+        /// stage, with the row that queues the card into the card update at stage 410.
         /// </summary>
         [Fact]
         public void PartialSurrender_StoresTheSurrenderedAsTransferMembersAndApprovalTakesThemOffTheCard()
@@ -123,7 +126,9 @@ namespace FICModule.Tests
             Assert.Equal(staying, loaded.objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.Equal(surrendered.NameEnglish, loaded.objdbmlTransferMemberDetailView.Single().NameEnglish);
 
-            AgentCommon.WorkFlowActivityInsert(Applications.Approval(loaded.objdbmlWorkFlowActivityView.Single()), (s, e) => { });
+            dbmlWorkFlowActivityView current = Applications.Walk(Applications.Stages(Applications.PartialSurrenderBPId), loaded.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
+            dbmlWorkFlowActivityView approve = Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
+            Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetRCUpdateBPId(), 410)));
             Assert.Equal(staying, AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002").objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.DoesNotContain(surrendered.MemberId, AgentFIC.MemberDetailGetByRationCardId(card.RationCardId).objdbmlMemberDetail.Select(m => m.MemberId));
         }

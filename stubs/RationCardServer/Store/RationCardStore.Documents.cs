@@ -167,7 +167,7 @@ namespace RationCardServer.Store
         /// screens print the card), an approved deactivation closes its cards, and the cards of an
         /// approved application (those under its acknowledgement, so both cards of a split) are
         /// the active cards: the application is closed, and so are the cards they were made from
-        /// (LinkId).
+        /// (LinkId), which lose the members the application surrendered.
         /// </summary>
         private void MoveStatus(int intBPId, int intDocId, Row ending)
         {
@@ -229,7 +229,9 @@ namespace RationCardServer.Store
                     linked["StatusPropertyId"] = CloseStatus;
                 }
             }
-            ApplyApproval(document);
+            // The members the application surrendered (its transfer members) leave the card it was made from.
+            List<int> surrendered = TransferMembers(intDocId).Select(m => m.Int("MemberId")).ToList();
+            Table(Member).RemoveAll(m => m.Int("RationCardId") == document.Int("LinkId") && surrendered.Contains(m.Int("MemberId")));
         }
 
         #endregion
