@@ -695,6 +695,53 @@ namespace Common.SmartePDSService
     [DataContract]
     public partial class dbmlRationCardInterIslandSurrenderView : ServiceRow
     {
+        private string _ApplicantName;
+        [DataMember]
+        public string ApplicantName
+        {
+            get { return _ApplicantName; }
+            set { _ApplicantName = value; RaisePropertyChanged("ApplicantName"); }
+        }
+
+        private DateTime? _ApplicationDate;
+        [DataMember]
+        public DateTime? ApplicationDate
+        {
+            get { return _ApplicationDate; }
+            set { _ApplicationDate = value; RaisePropertyChanged("ApplicationDate"); }
+        }
+
+        private string _ManualRCNo;
+        [DataMember]
+        public string ManualRCNo
+        {
+            get { return _ManualRCNo; }
+            set { _ManualRCNo = value; RaisePropertyChanged("ManualRCNo"); }
+        }
+
+        private string _OldRCNo;
+        [DataMember]
+        public string OldRCNo
+        {
+            get { return _OldRCNo; }
+            set { _OldRCNo = value; RaisePropertyChanged("OldRCNo"); }
+        }
+
+        private string _SmartCardNo;
+        [DataMember]
+        public string SmartCardNo
+        {
+            get { return _SmartCardNo; }
+            set { _SmartCardNo = value; RaisePropertyChanged("SmartCardNo"); }
+        }
+
+        private string _ZZShopNo;
+        [DataMember]
+        public string ZZShopNo
+        {
+            get { return _ZZShopNo; }
+            set { _ZZShopNo = value; RaisePropertyChanged("ZZShopNo"); }
+        }
     }
 
     [DataContract]

@@ -114,8 +114,9 @@ namespace RationCardServer
         /// The report renderer (a report server) is a machine these computers lack, so a report is
         /// plain text: its title (the report's name), then the stored fields, one "name: value" line
         /// each, of the ration card intId (bpId 0), or of the application header of business
-        /// process bpId for that card (or with that acknowledgement number), or of the deactivation
-        /// intId when bpId is a deactivation process.
+        /// process bpId for that card (or with that acknowledgement number; else the card's latest,
+        /// as a correction edits the card's own application), or of the deactivation intId when
+        /// bpId is a deactivation process.
         /// </summary>
         public string ReportRender(string reportName, int id, int bpId)
         {
@@ -145,7 +146,8 @@ namespace RationCardServer
                     else
                     {
                         row = store.HeadersOfCard(id).LastOrDefault(h => h.Int("BPId") == bpId)
-                            ?? store.Table(RationCardStore.RCHeader).FirstOrDefault(h => h.Int("AcknowledgementNo") == id && h.Int("BPId") == bpId);
+                            ?? store.Table(RationCardStore.RCHeader).FirstOrDefault(h => h.Int("AcknowledgementNo") == id && h.Int("BPId") == bpId)
+                            ?? store.HeadersOfCard(id).LastOrDefault();
                         strWhat = strProcess + ", application of ration card " + id;
                     }
                 }

@@ -87,6 +87,22 @@ namespace FICModule.Tests
             return request;
         }
 
+        /// <summary>
+        /// An edit as the view models' oncmdSave sends it in edit mode: the header they hold, the
+        /// card shown, and its current activities, the first made a new edit activity of the user.
+        /// </summary>
+        public static returndbmlRationCard Edit(ObservableCollection<dbmlRCHeader> header, returndbmlRationCard shown)
+        {
+            dbmlWorkFlowActivityView edit = shown.objdbmlWorkFlowActivityView.First();
+            edit.WorkFlowActivityId = 0;
+            edit.AuditId = 0;
+            edit.OfficeId = 1;
+            edit.ActivityPropId = CommonHardCodeFunctions.GetEditActivityId();
+            edit.Active = true;
+            edit.UserId = 1;
+            return new returndbmlRationCard { objdbmlRCHeader = header, objdbmlRationCardSelfView = shown.objdbmlRationCardSelfView, objdbmlWorkFlowActivityView = shown.objdbmlWorkFlowActivityView };
+        }
+
         public static ObservableCollection<dbmlWorkFlowActivityView> Activities(params dbmlWorkFlowActivityView[] activities)
         {
             return new ObservableCollection<dbmlWorkFlowActivityView>(activities);

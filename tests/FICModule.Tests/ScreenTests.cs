@@ -67,6 +67,50 @@ namespace FICModule.Tests
         }
 
         /// <summary>
+        /// NewAnnapurnaCardViewModel (and the other Annapurna screens) builds its header only in
+        /// add mode: Edit → Save sends the add's header (acknowledgement 0) after Add + Save, and
+        /// none after a reopen; either edit saves the application of the card it sends.
+        /// </summary>
+        [Fact]
+        public void AnnapurnaEdit_WithoutTheApplicationsHeaderSavesTheCardsApplication()
+        {
+            returndbmlRationCard request = Applications.New(18, "Savitri Bai");
+            returndbmlRationCard saved = null;
+            AgentFIC.RationCardInsert(request, (s, e) => saved = e.Result);
+            int intRationCardId = saved.objdbmlPKTable.PKTableId;
+
+            returndbmlRationCard edited = null;
+            AgentFIC.RationCardEdit(Applications.Edit(request.objdbmlRCHeader, saved), (s, e) => edited = e.Result);
+            Assert.True(edited.objdbmlStatus.StatusId == 1, edited.objdbmlStatus.Status);
+
+            returndbmlRationCard reopened = AgentFIC.RationCardGetByRationCardId(intRationCardId);
+            reopened.objdbmlRationCardSelfView[0].ApplicantName = "Savitri Bai Patil";
+            AgentFIC.RationCardEdit(Applications.Edit(null, reopened), (s, e) => edited = e.Result);
+            Assert.True(edited.objdbmlStatus.StatusId == 1, edited.objdbmlStatus.Status);
+            Assert.Equal("Savitri Bai Patil", AgentFIC.RationCardGetByRationCardId(intRationCardId).objdbmlRationCardSelfView.Single().ApplicantName);
+        }
+
+        /// <summary>
+        /// ModificationViewModel (1011): a reopened approved application still offers Edit; its
+        /// Save records an edit activity, and the approved card stays active.
+        /// </summary>
+        [Fact]
+        public void Modification_EditAfterApprovalKeepsTheCardActive()
+        {
+            int intBPId = CommonHardCodeFunctions.GetModifyRCBPId();
+            returndbmlRationCard saved = null;
+            AgentFIC.RationCardInsert(Applications.New(intBPId, null, 5), (s, e) => saved = e.Result);
+            dbmlWorkFlowActivityView approve = Applications.Submit(Applications.Walk(Applications.Stages(intBPId), saved.objdbmlWorkFlowActivityView.Single(), w => w.WorkFlowId == 416), CommonHardCodeFunctions.GetApproveStatus(), true);
+            Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetRCUpdateBPId(), 410)));
+
+            returndbmlRationCard reopened = AgentFIC.RationCardGetByRationCardId(saved.objdbmlPKTable.PKTableId);
+            returndbmlRationCard edited = null;
+            AgentFIC.RationCardEdit(Applications.Edit(reopened.objdbmlRCHeader, reopened), (s, e) => edited = e.Result);
+            Assert.True(edited.objdbmlStatus.StatusId == 1, edited.objdbmlStatus.Status);
+            Assert.Equal(1, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlStatus.StatusId);
+        }
+
+        /// <summary>
         /// SplitFICApplicationViewModel: oncmdSave in add mode (Applications.Split), the reloads of
         /// GetRCDeatilByAckId (by the header's RationCardId) and RationCardGetbyAcknowledgementNo
         /// (card 1 by Set2RCId), and the approval on the last stage, where oncmdSubmitDoc hands

@@ -166,8 +166,10 @@ namespace RationCardServer.Store
         /// approves it: its current activity then stands submitted (status 22, on which the
         /// screens print the card), an approved deactivation closes its cards, and the cards of an
         /// approved application (those under its acknowledgement, so both cards of a split) are
-        /// the active cards: the application is closed, and so are the cards they were made from
-        /// (LinkId), which lose the members the application surrendered.
+        /// the active cards (their requested shop becomes their shop; a complete surrender's card
+        /// is closed instead): the application is closed, and so are the cards they were made from
+        /// (LinkId), which lose the members the application surrendered. Once the application was
+        /// approved or rejected, only a submit that ends a workflow moves its cards again.
         /// </summary>
         private void MoveStatus(int intBPId, int intDocId, Row ending)
         {
@@ -201,13 +203,18 @@ namespace RationCardServer.Store
                 return;
             }
             // The rows that queue a card into the create batch or the card update name a card that
-            // another process made.
+            // another process made; the cards of an application approved or rejected (or closed
+            // since) move only at the end of a workflow.
             Row document = FindCard(intDocId);
-            if (document.Int("BPId") != intBPId)
+            if (document.Int("BPId") != intBPId || (ending == null && new[] { ApproveStatus, CloseStatus, intRejectStatus }.Contains(document.Int("StatusPropertyId"))))
             {
                 return;
             }
             int intAckNo = document.Int("AcknowledgementId");
+            if (blnApproved && Where(RCHeader, "AcknowledgementNo", intAckNo).Any(h => h.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId()))
+            {
+                intStatusId = CloseStatus;
+            }
             List<Row> cards = Table(RationCard).Where(c => c.Int("BPId") == intBPId && c.Int("AcknowledgementId") == intAckNo).ToList();
             foreach (Row card in cards)
             {
@@ -223,6 +230,10 @@ namespace RationCardServer.Store
             }
             foreach (Row card in cards)
             {
+                if (card.Int("RequestedFPSId") != 0)
+                {
+                    card["FPSId"] = card["RequestedFPSId"];
+                }
                 Row linked = FindCard(card.Int("LinkId"));
                 if (linked != null && !cards.Contains(linked))
                 {
@@ -273,7 +284,18 @@ namespace RationCardServer.Store
 
         public List<Row> Members(int intRationCardId)
         {
-            return Where(Member, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList();
+            return NameRelations(Where(Member, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList());
+        }
+
+        /// <summary>Each member names the relation of its own RelationHOFMCId, from the relation masters.</summary>
+        private List<Row> NameRelations(List<Row> members)
+        {
+            foreach (Row member in members)
+            {
+                Row relation = Table(MastersCollection).FirstOrDefault(r => r.Int("BusinessProcessId") == CommonHardCodeFunctions.GetRelationTypeId() && r.Int("MastersCollectionId") == member.Int("RelationHOFMCId"));
+                member["ZZRelation"] = relation == null ? null : relation.Get("Name");
+            }
+            return members;
         }
 
         public List<Row> Addresses(int intRationCardId)
@@ -296,7 +318,7 @@ namespace RationCardServer.Store
 
         public List<Row> TransferMembers(int intRationCardId)
         {
-            return Where(TransferMember, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList();
+            return NameRelations(Where(TransferMember, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList());
         }
 
         /// <summary>
@@ -423,20 +445,22 @@ namespace RationCardServer.Store
         }
 
         /// <summary>
-        /// Replaces the stored rows of an application with the ones given (the header always; the
-        /// card, addresses, members and modification types when given), and records the workflow
-        /// activities it brings. Returns the card id.
+        /// Replaces the stored rows of an application with the ones given (the header when given;
+        /// the card, addresses, members and modification types when given), and records the
+        /// workflow activities it brings. An edit without a header, or with acknowledgement no. 0
+        /// (the screens build a header only in add mode), is the application of the card it sends.
+        /// Returns the card id.
         /// </summary>
         public int EditApplication(Row header, Row card, List<Row> addresses, List<Row> members, List<Row> activities, List<Row> modiTypes, bool blnSplit, out string error)
         {
             error = null;
-            Row stored = header == null ? null : Find(RCHeader, "AcknowledgementNo", header.Int("AcknowledgementNo"));
+            int intAckNo = header != null && header.Int("AcknowledgementNo") != 0 ? header.Int("AcknowledgementNo") : card == null ? 0 : card.Int("AcknowledgementId");
+            Row stored = Find(RCHeader, "AcknowledgementNo", intAckNo);
             if (stored == null)
             {
-                error = header == null ? "The application has no header." : "Application with acknowledgement no. " + header.Int("AcknowledgementNo") + " not found.";
+                error = "Application with acknowledgement no. " + intAckNo + " not found.";
                 return 0;
             }
-            int intAckNo = stored.Int("AcknowledgementNo");
             int intBPId = stored.Int("BPId");
             int intRationCardId = stored.Int(blnSplit ? "Set3RCId" : "Set1RCId");
             Row storedCard = card == null ? null : FindCard(card.Int("RationCardId")) ?? FindCard(intRationCardId);
@@ -459,7 +483,7 @@ namespace RationCardServer.Store
                 }
             }
 
-            foreach (KeyValuePair<string, object> column in header)
+            foreach (KeyValuePair<string, object> column in header ?? new Row())
             {
                 if (!ServerHeaderColumns.Contains(column.Key))
                 {
