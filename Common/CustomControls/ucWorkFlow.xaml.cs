@@ -38,7 +38,7 @@ namespace Common.CustomControls
             }
             try
             {
-                LoadWorkFlow(intBusinessProcessId);
+                LoadWorkFlow(intBusinessProcessId, 0);
                 ShowStages(0);
                 txtStatus.Text = string.Empty;
             }
@@ -59,7 +59,7 @@ namespace Common.CustomControls
             }
             try
             {
-                LoadWorkFlow(intBusinessProcessId);
+                LoadWorkFlow(intBusinessProcessId, intWorkFlowId);
                 ShowStages(intWorkFlowId);
                 txtStatus.Text = StatusText(intDocStatusId, intUserId);
             }
@@ -103,8 +103,8 @@ namespace Common.CustomControls
             }
         }
 
-        /// <summary>Loads the stages once per business process.</summary>
-        private void LoadWorkFlow(int intBusinessProcessId)
+        /// <summary>Loads the stages once per business process, and shows them with the given stage marked when they arrive.</summary>
+        private void LoadWorkFlow(int intBusinessProcessId, int intCurrentWorkFlowId)
         {
             if (objdbmlWorkFlow != null && intBPId == intBusinessProcessId)
             {
@@ -120,6 +120,7 @@ namespace Common.CustomControls
                 if (objret != null && objret.objdbmlStatus != null && objret.objdbmlStatus.StatusId == 1)
                 {
                     objdbmlWorkFlow = objret.objdbmlWorkFlow ?? new ObservableCollection<dbmlWorkFlow>();
+                    ShowStages(intCurrentWorkFlowId);
                 }
                 else if (objret != null && objret.objdbmlStatus != null)
                 {

@@ -298,7 +298,7 @@ namespace Common.ServiceAgent.FICWCFAgent
 
         public DataServiceQuery DSRCHeaderSearchViewGetByBPIdFromDateToDate(int intBPId, DateTime dtFrom, DateTime dtTo)
         {
-            return (DataServiceQuery)Query<edmxRCHeaderSearchView>().Where(r => r.BPId == intBPId && r.ApplicationDate >= dtFrom && r.ApplicationDate <= dtTo);
+            return (DataServiceQuery)Query<edmxRCHeaderSearchView>().Where(r => r.BPId == intBPId && r.ApplicationDate >= dtFrom && r.ApplicationDate < dtTo.Date.AddDays(1));
         }
 
         public DataServiceQuery DSRCHeaderSearchViewGetByBPIdHOFName(int intBPId, string strHOFName)
@@ -308,7 +308,7 @@ namespace Common.ServiceAgent.FICWCFAgent
 
         public DataServiceQuery DSRCHeaderSearchViewGetByFromDateToDateNew(DateTime dtFrom, DateTime dtTo)
         {
-            return (DataServiceQuery)Query<edmxRCHeaderSearchView>().Where(r => r.ApplicationDate >= dtFrom && r.ApplicationDate <= dtTo);
+            return (DataServiceQuery)Query<edmxRCHeaderSearchView>().Where(r => r.ApplicationDate >= dtFrom && r.ApplicationDate < dtTo.Date.AddDays(1));
         }
 
         public DataServiceQuery DSRCHeaderSearchViewGetByHOFNameNew(string strHOFName)

@@ -6,6 +6,7 @@ using Common.ServiceAgent.CommonWCFAgent;
 using Common.ServiceAgent.FICWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.SmartePDSService;
+using Common.WCFDataServiceRefrence;
 using Xunit;
 
 namespace FICModule.Tests
@@ -26,6 +27,18 @@ namespace FICModule.Tests
 
             Assert.Equal((int)clsEmumenator.enumStatusId.FAILURE, result.objdbmlStatus.StatusId);
             Assert.Contains("99999", result.objdbmlStatus.Status);
+        }
+
+        /// <summary>cwRationCardSearchView's date search: To is the date box's midnight, and an application made today is found.</summary>
+        [Fact]
+        public void DateSearch_IncludesTheToDay()
+        {
+            int intBPId = CommonHardCodeFunctions.GetFreshRCBPId();
+            returndbmlRationCard saved = null;
+            AgentFIC.RationCardInsert(Applications.New(intBPId, "Rekha Jain"), (s, e) => saved = e.Result);
+
+            var rows = Applications.Rows<edmxRCHeaderSearchView>(AgentFIC.DSRCHeaderSearchViewGetByBPIdFromDateToDate(intBPId, DateTime.Today, DateTime.Today));
+            Assert.Contains(rows, r => r.AcknowledgementId == saved.objdbmlRCHeader.Single().AcknowledgementNo);
         }
 
         [Fact]

@@ -1,13 +1,16 @@
 // Stand-in for DevExpress WPF 13.1 (not served by any registry): only the members FICModule uses.
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Controls.Primitives;
 
 namespace DevExpress.Xpf.Editors
 {
     /// <summary>
     /// A drop-down list (Themes/Generic.xaml: a ComboBox) over <see cref="ItemsSource"/>, showing
     /// each item's <see cref="DisplayMember"/>; the EditValue is the selected item's <see cref="ValueMember"/>
-    /// (the item itself when ValueMember is not set).
+    /// (the item itself when ValueMember is not set). As in DevExpress, new items keep the EditValue
+    /// and show the item that has it; only a pick writes the EditValue.
     /// </summary>
     public class LookUpEditBase : TextEdit
     {
@@ -41,6 +44,21 @@ namespace DevExpress.Xpf.Editors
         {
             get { return (string)GetValue(ValueMemberProperty); }
             set { SetValue(ValueMemberProperty, value); }
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            var editor = GetTemplateChild("PART_Editor") as Selector;
+            if (editor == null)
+                return;
+
+            editor.SelectionChanged += (sender, e) =>
+            {
+                if (editor.SelectedItem != null)
+                    EditValue = GetMember(editor.SelectedItem, ValueMember);
+            };
+            ((INotifyCollectionChanged)editor.Items).CollectionChanged += (sender, e) => editor.SetCurrentValue(Selector.SelectedValueProperty, EditValue);
         }
 
         /// <summary>The value of the selected item, which is the EditValue.</summary>
