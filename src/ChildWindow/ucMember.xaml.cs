@@ -286,18 +286,17 @@ namespace FICModule.ChildWindow
             });
         }
 
-        /// <summary>Shows the members of a saved card; members saved in the editor then go to the service.</summary>
+        /// <summary>
+        /// Shows the members of a saved card, after the caller has returned as the other loads do;
+        /// members saved in the editor then go to the service.
+        /// </summary>
         public void MemberDetailGetByRationCardId(int intRationCardId)
         {
-            try
+            LoadAsync(() => AgentFIC.MemberDetailGetByRationCardId(intRationCardId), objreturn =>
             {
-                if (ShowMembers(AgentFIC.MemberDetailGetByRationCardId(intRationCardId)))
+                if (ShowMembers(objreturn))
                     this.intRationCardId = intRationCardId;
-            }
-            catch (Exception ex)
-            {
-                ShowException(ex);
-            }
+            });
         }
 
         /// <summary>Shows the members transferred out of a (surrendered) card, for the new card.</summary>

@@ -991,15 +991,17 @@ namespace FICModule.ViewModels
                     // on it is ignored.
                     if (intRowhandel != DevExpress.Data.DataControllerBase.InvalidRow && view.FocusedRowHandle >= 0)
                     {
-                        // The search grid hands out thread-safe proxy rows. OriginalRow gives the
-                        // underlying header view, whose Set1RCId is the ration card id to load.
-                        DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread item = (DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)view.FocusedRow;
-                        Common.WCFDataServiceRefrence.edmxRCHeaderView objedmxRCHeaderView = item.OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView; 
+                        // A data-service search hands out thread-safe proxy rows whose OriginalRow
+                        // is the header view; a search by number hands out plain service rows.
+                        // Set1RCId is the ration card id to load.
+                        int? intSet1RCId = objcwRationCardSearchView.blnDataService
+                            ? (((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)view.FocusedRow).OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView).Set1RCId
+                            : ((Common.SmartePDSService.dbmlRCHeaderSearchView)view.FocusedRow).Set1RCId;
                         // The search window is closed before the load so that the busy state shows
                         // on this view. The catch closes it too.
                         ShowHOFSearchWindow(false);
                         isBusy = true;
-                        AgentFIC.RationCardGetByRationCardId(objedmxRCHeaderView.Set1RCId.Value,
+                        AgentFIC.RationCardGetByRationCardId(intSet1RCId.Value,
                             new EventHandler<Common.SmartePDSService.RationCardGetByRationCardIdCompletedEventArgs>(RationCardGetByRationCardIdCompleted));
                     }
                 }

@@ -1364,15 +1364,18 @@ namespace FICModule.ViewModels
                     {
                         if (view.FocusedRowHandle >= 0)
                         {
-                            // The grid hands out a DevExpress thread-safe proxy; OriginalRow is
-                            // the entity underneath. The focused row is loaded by Set1RCId, and
-                            // the clicked handle is only checked for validity.
-                            edmxRCHeaderView objedmxRCHeaderView = ((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)view.FocusedRow).OriginalRow as edmxRCHeaderView;
+                            // A data-service search hands out a DevExpress thread-safe proxy whose
+                            // OriginalRow is the entity underneath; a search by number hands out
+                            // plain service rows. The focused row is loaded by Set1RCId, and the
+                            // clicked handle is only checked for validity.
+                            int? intSet1RCId = objcwRationCardSearchView.blnDataService
+                                ? (((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)view.FocusedRow).OriginalRow as edmxRCHeaderView).Set1RCId
+                                : ((dbmlRCHeaderSearchView)view.FocusedRow).Set1RCId;
 
                             ShowHOFSearchWindow(false);
 
                             isBusy = true;
-                            AgentFIC.RationCardGetByRationCardId(objedmxRCHeaderView.Set1RCId.Value,
+                            AgentFIC.RationCardGetByRationCardId(intSet1RCId.Value,
                                 RationCardGetByRationCardIdCompleted);
                         }
                     }

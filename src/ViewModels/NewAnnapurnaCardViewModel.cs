@@ -1275,16 +1275,17 @@ namespace FICModule.ViewModels
                       {
                       if (targetElement.FocusedRowHandle >= 0)
                           {
-                          // The grid is bound to an asynchronous source, so the focused row is a
-                          // thread-safe proxy and the record is its OriginalRow.
-                          var ro = (DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)targetElement.FocusedRow;
-                          Common.WCFDataServiceRefrence.edmxRCHeaderView objSet1HofView = ro.OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView;
+                          // Bound to an asynchronous source, the focused row is a thread-safe proxy
+                          // and the record is its OriginalRow; the searches by number give plain rows.
+                          int? intSet1RCId = objcwRationCardSearchView.blnDataService
+                              ? (((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)targetElement.FocusedRow).OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView).Set1RCId
+                              : ((dbmlRCHeaderSearchView)targetElement.FocusedRow).Set1RCId;
                           // The window closes before the fetch, and the catch closes it too, so it
                           // does not stay open after an error.
                           ShowHOFSearchWindow(false);
                           isBusy = true;
                           // Set1RCId of the chosen header is the ration card id fetched.
-                          AgentFIC.RationCardGetByRationCardId((int)objSet1HofView.Set1RCId, RationCardGetByRationCardIdCompleted);
+                          AgentFIC.RationCardGetByRationCardId((int)intSet1RCId, RationCardGetByRationCardIdCompleted);
                           }
                       }
                   }

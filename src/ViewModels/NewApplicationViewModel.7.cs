@@ -106,17 +106,42 @@ namespace FICModule.ViewModels
         public ObservableCollection<dbmlWorkFlow> objdbmlWorkFlow { get; set; }
         public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
         public ObservableCollection<dbmlRCHeader> objdbmlRCHeader { get; set; }
-        public dbmlRCHeader objdbmlRCHeaderrow { get; set; }
+        private dbmlRCHeader _objdbmlRCHeaderrow;
+        public dbmlRCHeader objdbmlRCHeaderrow
+        {
+            get { return _objdbmlRCHeaderrow; }
+            set { _objdbmlRCHeaderrow = value; this.RaisePropertyChanged("objdbmlRCHeaderrow"); }
+        }
         public ObservableCollection<dbmlBPWFElementLinkView> objdbmlBPWFElementLinkViewForAdd { get; set; }
         #endregion ObservableCollection
 
-        public Boolean EnabledControl { get; set; }
+        private Boolean _EnabledControl;
+        public Boolean EnabledControl
+        {
+            get { return _EnabledControl; }
+            set { _EnabledControl = value; this.RaisePropertyChanged("EnabledControl"); }
+        }
 
-        public Visibility Visibilitylkpbtn { get; set; }
+        private Visibility _Visibilitylkpbtn;
+        public Visibility Visibilitylkpbtn
+        {
+            get { return _Visibilitylkpbtn; }
+            set { _Visibilitylkpbtn = value; this.RaisePropertyChanged("Visibilitylkpbtn"); }
+        }
 
-        public Boolean isBusy { get; set; }
+        private Boolean _isBusy;
+        public Boolean isBusy
+        {
+            get { return _isBusy; }
+            set { _isBusy = value; this.RaisePropertyChanged("isBusy"); }
+        }
 
-        public Int32? WorkFlowId { get; set; }      
+        private Int32? _WorkFlowId;
+        public Int32? WorkFlowId
+        {
+            get { return _WorkFlowId; }
+            set { _WorkFlowId = value; this.RaisePropertyChanged("WorkFlowId"); }
+        }
 
         #region WCF Agent
         MasterWCFagent Agent = new MasterWCFagent();

@@ -1165,15 +1165,15 @@ namespace FICModule.ViewModels
                         if (grid.FocusedRowHandle >= 0)
                         {
                             var row = grid.FocusedRow;
-                            // The grid's rows come from another thread inside a read-only proxy;
-                            // OriginalRow holds the actual entity. Set1RCId is the card id sent to
-                            // the fetch.
-                            Common.WCFDataServiceRefrence.edmxRCHeaderView objFIC = ((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)(row)).OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView;
+                            // A data-service search gives rows from another thread inside a
+                            // read-only proxy whose OriginalRow holds the entity; a search by
+                            // number gives plain rows. Set1RCId is the card id sent to the fetch.
+                            int? intSet1RCId = objcwRationCardSearchView.blnDataService ? (((DevExpress.Data.Async.Helpers.ReadonlyThreadSafeProxyForObjectFromAnotherThread)(row)).OriginalRow as Common.WCFDataServiceRefrence.edmxRCHeaderView).Set1RCId : ((dbmlRCHeaderSearchView)row).Set1RCId;
                             // The dialog closes before the fetch. The exception handler also
                             // closes it.
                             ShowHOFSearchWindow(false);
                             isBusy = true;
-                            AgentFIC.RationCardGetByRationCardId(objFIC.Set1RCId.Value, RationCardGetByRationCardIdCompleted);
+                            AgentFIC.RationCardGetByRationCardId(intSet1RCId.Value, RationCardGetByRationCardIdCompleted);
                         }
                     }
                 }
