@@ -54,6 +54,7 @@ namespace FICModule.ViewModels
                             if (objreturndbmlRationCard2Temp != null && objreturndbmlRationCard2Temp.objdbmlStatus.StatusId == 1)
                             {
                                 objucRationCard2.rowRationCard = objreturndbmlRationCard2Temp.objdbmlRationCard[0];
+                                objreturndbmlRationCard = objreturndbmlRationCard2Temp;
                                 objdbmlWorkFlowActivityView = objreturndbmlRationCard2Temp.objdbmlWorkFlowActivityView;
                             }
 
@@ -64,11 +65,11 @@ namespace FICModule.ViewModels
                                     objdbmlCard2MemberDetail = new ObservableCollection<dbmlMemberDetailView>();
 
                                 // Members still on the main card are filled from the header's
-                                // RationCardId, while the split card's members came from the
+                                // Set2RCId, while the split card's members came from the
                                 // service call above. Both collections are replaced with empty
                                 // ones rather than left null, because the completed handler joins
                                 // them.
-                                objdbmlCard1MemberDetail = objucMember2.FillMainMemberGrid(objdbmlRCHeader[0].RationCardId);
+                                objdbmlCard1MemberDetail = objucMember2.FillMainMemberGrid(objdbmlRCHeader[0].Set2RCId.Value);
                                 if (objdbmlCard1MemberDetail == null)
                                     objdbmlCard1MemberDetail = new ObservableCollection<dbmlMemberDetailView>();
 
@@ -112,6 +113,9 @@ namespace FICModule.ViewModels
                 Trackworker.RunWorkerCompleted += (s, e) =>
                 {
                     isBusy = false;
+                    // The saved application is then loaded as a search fills the screen (card 1
+                    // from Set2RCId, card 2 with its addresses, members and acknowledgement).
+                    SearchNavToLoad();
 
                     #region Completed Method
                     // When opened by acknowledgement number and the main card still holds members,
