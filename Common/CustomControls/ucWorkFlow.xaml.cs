@@ -39,7 +39,6 @@ namespace Common.CustomControls
             try
             {
                 LoadWorkFlow(intBusinessProcessId, 0);
-                ShowStages(0);
                 txtStatus.Text = string.Empty;
             }
             catch (Exception ex)
@@ -60,7 +59,6 @@ namespace Common.CustomControls
             try
             {
                 LoadWorkFlow(intBusinessProcessId, intWorkFlowId);
-                ShowStages(intWorkFlowId);
                 txtStatus.Text = StatusText(intDocStatusId, intUserId);
             }
             catch (Exception ex)
@@ -103,11 +101,15 @@ namespace Common.CustomControls
             }
         }
 
-        /// <summary>Loads the stages once per business process, and shows them with the given stage marked when they arrive.</summary>
+        /// <summary>
+        /// Shows the stages with the given stage marked: at once when the business process's
+        /// stages are loaded, else once they arrive (they are loaded once per business process).
+        /// </summary>
         private void LoadWorkFlow(int intBusinessProcessId, int intCurrentWorkFlowId)
         {
             if (objdbmlWorkFlow != null && intBPId == intBusinessProcessId)
             {
+                ShowStages(intCurrentWorkFlowId);
                 return;
             }
             // Until a load succeeds no stage is shown, and the next call tries again.

@@ -206,12 +206,13 @@ namespace RationCardServer.Store
             // another process made; the cards of an application approved or rejected (or closed
             // since) move only at the end of a workflow.
             Row document = FindCard(intDocId);
-            if (document.Int("BPId") != intBPId || (ending == null && new[] { ApproveStatus, CloseStatus, intRejectStatus }.Contains(document.Int("StatusPropertyId"))))
+            if (document.Int("BPId") != intBPId || (ending == null && (IsActive(document) || IsClosed(document) || document.Int("StatusPropertyId") == intRejectStatus)))
             {
                 return;
             }
             int intAckNo = document.Int("AcknowledgementId");
-            if (blnApproved && Where(RCHeader, "AcknowledgementNo", intAckNo).Any(h => h.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId()))
+            List<Row> headers = Where(RCHeader, "AcknowledgementNo", intAckNo);
+            if (blnApproved && headers.Any(h => h.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId()))
             {
                 intStatusId = CloseStatus;
             }
@@ -224,7 +225,7 @@ namespace RationCardServer.Store
             {
                 return;
             }
-            foreach (Row header in Where(RCHeader, "AcknowledgementNo", intAckNo))
+            foreach (Row header in headers)
             {
                 header["RCHeaderStatusId"] = CloseStatus;
             }
