@@ -129,12 +129,7 @@ namespace FICModule.ViewModels
             set { _Visibilitylkpbtn = value; this.RaisePropertyChanged("Visibilitylkpbtn"); }
         }
 
-        private Boolean _isBusy;
-        public Boolean isBusy
-        {
-            get { return _isBusy; }
-            set { _isBusy = value; this.RaisePropertyChanged("isBusy"); }
-        }
+        public Boolean isBusy { get; set; }
 
         private Int32? _WorkFlowId;
         public Int32? WorkFlowId

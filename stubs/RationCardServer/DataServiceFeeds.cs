@@ -30,12 +30,14 @@ namespace RationCardServer
                     case "edmxActiveRationCardView":
                         return Entities<edmxActiveRationCardView>(activeCards);
                     case "edmxRationCardToSurrenderView":
-                        foreach (Row card in activeCards)
+                        // The cards an approved partial surrender left holding transfer members that
+                        // no new card has taken yet, in the state of the surrender's header.
+                        List<Row> surrendered = activeCards.Where(c => store.TransferMembersToTake(c.Int("RationCardId")).Count > 0).ToList();
+                        foreach (Row card in surrendered)
                         {
-                            Row district = store.Find(RationCardStore.District, "DistrictId", card.Int("DistrictId"));
-                            card["StateId"] = district == null ? (object)null : district.Int("StateId");
+                            card["StateId"] = store.HeadersOfCard(card.Int("RationCardId")).First().Get("StateId");
                         }
-                        return Entities<edmxRationCardToSurrenderView>(activeCards);
+                        return Entities<edmxRationCardToSurrenderView>(surrendered);
                     case "edmxRCHeaderSearchView":
                         return Entities<edmxRCHeaderSearchView>(store.HeaderSearchRows());
                     case "edmxRCHeaderOnlySearchBPView":

@@ -148,6 +148,18 @@ namespace FICModule.Tests
             };
         }
 
+        /// <summary>
+        /// The document walked to its card-instruction stage and approved there as oncmdSubmitDoc
+        /// does: the approving row with the row that queues the card into the create batch (277)
+        /// or the card update (410). Returns the approved activity.
+        /// </summary>
+        public static dbmlWorkFlowActivityView Approve(int intBPId, dbmlWorkFlowActivityView current, int intQueueBPId, int intQueueWorkFlowId)
+        {
+            current = Walk(Stages(intBPId), current, w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
+            dbmlWorkFlowActivityView approve = Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
+            return Send(Activities(approve, Queue(approve, intQueueBPId, intQueueWorkFlowId)));
+        }
+
         /// <summary>oncmdAccept: the pending activity taken by the user, sent alone to WorkFlowActivityEdit.</summary>
         public static dbmlWorkFlowActivityView Accept(dbmlWorkFlowActivityView current)
         {

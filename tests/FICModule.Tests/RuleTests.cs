@@ -67,7 +67,7 @@ namespace FICModule.Tests
             returndbmlRationCard saved = null;
             AgentFIC.RationCardInsert(Applications.New(intBPId, "Neha Verma"), (s, e) => saved = e.Result);
 
-            dbmlWorkFlowActivityView approved = Approve(Applications.Walk(stages, saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
+            dbmlWorkFlowActivityView approved = Applications.Approve(intBPId, saved.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
 
             Assert.Equal(CommonHardCodeFunctions.GetSubmitStatus(), approved.StatusPropertyId);
             Assert.Equal(1, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlStatus.StatusId);
@@ -129,7 +129,7 @@ namespace FICModule.Tests
         {
             returndbmlRationCard saved = null;
             AgentFIC.RationCardInsert(Applications.New(CommonHardCodeFunctions.GetFreshRCBPId(), "Kiran Das"), (s, e) => saved = e.Result);
-            Approve(Applications.Walk(Applications.Stages(CommonHardCodeFunctions.GetFreshRCBPId()), saved.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()));
+            Applications.Approve(CommonHardCodeFunctions.GetFreshRCBPId(), saved.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
             int intBPId = CommonHardCodeFunctions.GetRationCardDeActivationReasonBPId();
             returndbmlRationCardDeactivation request = new returndbmlRationCardDeactivation
             {
@@ -162,12 +162,6 @@ namespace FICModule.Tests
         }
 
         /// <summary>NewApplicationViewModel's approving rows: the submit row and the create-batch row 277.</summary>
-        private dbmlWorkFlowActivityView Approve(dbmlWorkFlowActivityView current)
-        {
-            dbmlWorkFlowActivityView approve = Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
-            return Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277)));
-        }
-
         [Fact]
         public void SMS_TheTemplateComesOnlyUntilTheMessageIsLogged()
         {

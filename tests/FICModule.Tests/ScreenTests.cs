@@ -170,11 +170,77 @@ namespace FICModule.Tests
             Assert.Equal(staying, loaded.objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.Equal(surrendered.NameEnglish, loaded.objdbmlTransferMemberDetailView.Single().NameEnglish);
 
-            dbmlWorkFlowActivityView current = Applications.Walk(Applications.Stages(Applications.PartialSurrenderBPId), loaded.objdbmlWorkFlowActivityView.Single(), w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
-            dbmlWorkFlowActivityView approve = Applications.Submit(current, CommonHardCodeFunctions.GetApproveStatus(), true);
-            Applications.Send(Applications.Activities(approve, Applications.Queue(approve, CommonHardCodeFunctions.GetRCUpdateBPId(), 410)));
+            Applications.Approve(Applications.PartialSurrenderBPId, loaded.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetRCUpdateBPId(), 410);
             Assert.Equal(staying, AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002").objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.DoesNotContain(surrendered.MemberId, AgentFIC.MemberDetailGetByRationCardId(card.RationCardId).objdbmlMemberDetail.Select(m => m.MemberId));
+        }
+
+        /// <summary>
+        /// NewApplicationViewModel under BP 1 from a complete surrender (431, every member Num 2)
+        /// of an approved fresh card, whose smart card number stays behind. The fresh card is not
+        /// in the F6 list (cwActiveSurrenderSearchView); the surrender's card is, once approved.
+        /// The double-click loads it (ActiveRationCardGetByRationCardId), its header gives the
+        /// surrender reference, and Save links the new card to it and sends no members; the
+        /// reload shows the surrendered members. Approval makes them the active new card's and
+        /// closes the surrender's card.
+        /// </summary>
+        [Fact]
+        public void AgainstSurrender_NewCardTakesTheMembersOfACompleteSurrender()
+        {
+            int intStateId = CommonHardCodeFunctions.GetStateId();
+            returndbmlRationCard fresh = Applications.New(CommonHardCodeFunctions.GetFreshRCBPId(), "Kamala Nair");
+            fresh.objdbmlMemberDetailView = new ObservableCollection<dbmlMemberDetailView>
+            {
+                new dbmlMemberDetailView { NameEnglish = "Kamala Nair", RelationHOFMCId = CommonHardCodeFunctions.GetRelationTypeHOFSelfId() },
+                new dbmlMemberDetailView { NameEnglish = "Vijay Nair", RelationHOFMCId = 425 }
+            };
+            fresh.objdbmlRationCardSelfView[0].SmartCardNo = "5C00000000A1";
+            int intFreshId = ApproveNew(fresh, CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
+            Assert.DoesNotContain(SurrenderList(intStateId), r => r.RationCardId == intFreshId);
+
+            returndbmlRationCard surrender = Applications.New(Applications.PartialSurrenderBPId, null, intFreshId);
+            surrender.objdbmlRCHeader[0].StateId = intStateId;
+            surrender.objdbmlRCHeader[0].OptionMCId = CommonHardCodeFunctions.GetSurrenderCompleteTypeId();
+            surrender.objdbmlMemberDetailView = AgentFIC.ActiveRationCardGetByRCId(intFreshId).objdbmlMemberDetailView;
+            foreach (dbmlMemberDetailView member in surrender.objdbmlMemberDetailView)
+            {
+                member.Num = 2;
+            }
+            int intSurrenderId = ApproveNew(surrender, CommonHardCodeFunctions.GetRCUpdateBPId(), 410);
+
+            returndbmlRationCard loaded = AgentFIC.ActiveRationCardGetByRCId(SurrenderList(intStateId).Single(r => r.RationCardId == intSurrenderId).RationCardId);
+            Assert.Null(loaded.objdbmlRationCardSelfView.Single().SmartCardNo);
+            returndbmlRationCard request = Applications.New(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), "Kamala Nair", intSurrenderId);
+            request.objdbmlRCHeader[0].StateId = intStateId;
+            request.objdbmlRCHeader[0].SurrenderRefNo = loaded.objdbmlRCHeader.First().AcknowledgementNo.ToString();
+            returndbmlRationCard saved = Save(request);
+            string[] names = { "Kamala Nair", "Vijay Nair" };
+            Assert.Equal(names, Agent.MemberDetailGetByRationCardId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetail.Select(m => m.NameEnglish));
+
+            Applications.Approve(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), saved.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
+            Assert.Equal(names, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetailView.Select(m => m.NameEnglish));
+            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(intSurrenderId).objdbmlStatus.StatusId);
+            Assert.DoesNotContain(SurrenderList(intStateId), r => r.RationCardId == intSurrenderId);
+        }
+
+        private returndbmlRationCard Save(returndbmlRationCard request)
+        {
+            returndbmlRationCard saved = null;
+            AgentFIC.RationCardInsert(request, (s, e) => saved = e.Result);
+            Assert.True(saved.objdbmlStatus.StatusId == 1, saved.objdbmlStatus.Status);
+            return saved;
+        }
+
+        private int ApproveNew(returndbmlRationCard request, int intQueueBPId, int intQueueWorkFlowId)
+        {
+            returndbmlRationCard saved = Save(request);
+            Applications.Approve(saved.objdbmlRationCardSelfView.Single().BPId, saved.objdbmlWorkFlowActivityView.Single(), intQueueBPId, intQueueWorkFlowId);
+            return saved.objdbmlPKTable.PKTableId;
+        }
+
+        private System.Collections.Generic.List<edmxRationCardToSurrenderView> SurrenderList(int intStateId)
+        {
+            return Applications.Rows<edmxRationCardToSurrenderView>(AgentFIC.DSRationCardToSurrenderViewGetByStateId(intStateId));
         }
 
         /// <summary>Also the insert and edit of the LPG, change-of-head and reactivation screens.</summary>

@@ -166,10 +166,12 @@ namespace RationCardServer.Store
         /// approves it: its current activity then stands submitted (status 22, on which the
         /// screens print the card), an approved deactivation closes its cards, and the cards of an
         /// approved application (those under its acknowledgement, so both cards of a split) are
-        /// the active cards (their requested shop becomes their shop; a complete surrender's card
-        /// is closed instead): the application is closed, and so are the cards they were made from
-        /// (LinkId), which lose the members the application surrendered. Once the application was
-        /// approved or rejected, only a submit that ends a workflow moves its cards again.
+        /// the active cards (their requested shop becomes their shop): the application is closed,
+        /// and so are the cards they were made from (LinkId), which lose the members the
+        /// application surrendered. A new card against surrender takes the transfer members of
+        /// the card it was made from, which is closed only when it holds no members of its own.
+        /// Once the application was approved or rejected, only a submit that ends a workflow
+        /// moves its cards again.
         /// </summary>
         private void MoveStatus(int intBPId, int intDocId, Row ending)
         {
@@ -212,10 +214,6 @@ namespace RationCardServer.Store
             }
             int intAckNo = document.Int("AcknowledgementId");
             List<Row> headers = Where(RCHeader, "AcknowledgementNo", intAckNo);
-            if (blnApproved && headers.Any(h => h.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId()))
-            {
-                intStatusId = CloseStatus;
-            }
             List<Row> cards = Table(RationCard).Where(c => c.Int("BPId") == intBPId && c.Int("AcknowledgementId") == intAckNo).ToList();
             foreach (Row card in cards)
             {
@@ -238,7 +236,15 @@ namespace RationCardServer.Store
                 Row linked = FindCard(card.Int("LinkId"));
                 if (linked != null && !cards.Contains(linked))
                 {
-                    linked["StatusPropertyId"] = CloseStatus;
+                    bool blnAgainstSurrender = intBPId == CommonHardCodeFunctions.GetAgainstSurrenderBPId();
+                    if (blnAgainstSurrender)
+                    {
+                        TransferMembersToTake(linked.Int("RationCardId")).ForEach(m => m["TakenByRationCardId"] = card.Int("RationCardId"));
+                    }
+                    if (!blnAgainstSurrender || Members(linked.Int("RationCardId")).Count == 0)
+                    {
+                        linked["StatusPropertyId"] = CloseStatus;
+                    }
                 }
             }
             // The members the application surrendered (its transfer members) leave the card it was made from.
@@ -322,10 +328,18 @@ namespace RationCardServer.Store
             return NameRelations(Where(TransferMember, "RationCardId", intRationCardId).OrderBy(m => m.Int("SrNo")).ToList());
         }
 
+        /// <summary>The transfer members of the card that no new card against surrender has taken yet.</summary>
+        public List<Row> TransferMembersToTake(int intRationCardId)
+        {
+            return TransferMembers(intRationCardId).Where(m => m.Int("TakenByRationCardId") == 0).ToList();
+        }
+
         /// <summary>
         /// Stores a new application: its cards under new ids, open until its workflow approves
         /// them, each with what the card it is linked to has and the request leaves unset (its
-        /// addresses too, when the request sends none), or else a new number; its header under a
+        /// addresses too, when the request sends none; not the smart card number a complete
+        /// surrender leaves out; and, for a new card against surrender that sends no members, the
+        /// transfer members that card has left to take), or else a new number; its header under a
         /// new acknowledgement number, naming its card in Set1RCId (a split: the card split in
         /// Set1RCId, its two cards in the Set2RCId/Set3RCId their SetRCId names); the addresses
         /// and members of each card (a split's marked with the card's -1/-2, a member with Num 2
@@ -379,12 +393,18 @@ namespace RationCardServer.Store
                 {
                     foreach (KeyValuePair<string, object> column in linked)
                     {
-                        if ((string.IsNullOrEmpty(card.Str(column.Key)) || card.Str(column.Key) == "0") && column.Key != "ApplicationDate")
+                        if ((string.IsNullOrEmpty(card.Str(column.Key)) || card.Str(column.Key) == "0") && column.Key != "ApplicationDate"
+                            && !(column.Key == "SmartCardNo" && header.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId()))
                         {
                             card[column.Key] = column.Value;
                         }
                     }
                     addresses = addresses.Count > 0 ? addresses : Addresses(linked.Int("RationCardId"));
+                    if (members.Count == 0 && intBPId == CommonHardCodeFunctions.GetAgainstSurrenderBPId())
+                    {
+                        members = TransferMembersToTake(linked.Int("RationCardId")).Select(m => m.Copy()).ToList();
+                        members.ForEach(m => { m["Num"] = 1; m["MemberDetailId"] = 0; });
+                    }
                 }
                 card["BPId"] = intBPId;
                 card["AcknowledgementId"] = intAckNo;
