@@ -161,7 +161,6 @@ namespace FICModule.Tests
             Assert.Empty(AgentCommon.AttachedDocumentGetByBPIdDocIdDocTypeId(intBPId, 2, intDocTypeId));
         }
 
-        /// <summary>NewApplicationViewModel's approving rows: the submit row and the create-batch row 277.</summary>
         [Fact]
         public void SMS_TheTemplateComesOnlyUntilTheMessageIsLogged()
         {

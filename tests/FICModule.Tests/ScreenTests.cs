@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Common;
@@ -238,7 +239,7 @@ namespace FICModule.Tests
             return saved.objdbmlPKTable.PKTableId;
         }
 
-        private System.Collections.Generic.List<edmxRationCardToSurrenderView> SurrenderList(int intStateId)
+        private List<edmxRationCardToSurrenderView> SurrenderList(int intStateId)
         {
             return Applications.Rows<edmxRationCardToSurrenderView>(AgentFIC.DSRationCardToSurrenderViewGetByStateId(intStateId));
         }
