@@ -358,7 +358,11 @@ namespace FICModule.ViewModels
             // Commands are rebuilt after CurrentItem is set, because they may depend on the
             // process that was just chosen.
             InitializeCommands();
-            RaisePropertyChanged(string.Empty); // bindings made before this read the new commands
+            // Bindings made before this read the new commands (only those: isBusy does not notify).
+            foreach (System.Reflection.PropertyInfo command in GetType().GetProperties().Where(p => typeof(System.Windows.Input.ICommand).IsAssignableFrom(p.PropertyType)))
+            {
+                RaisePropertyChanged(command.Name);
+            }
             // A ration card is loaded only when the tracking control exists and a DocId was given.
             // The screen stays busy until the callback runs.
             if (this.objucTrack != null && intNavRationCardId > 0)

@@ -30,9 +30,11 @@ namespace RationCardServer
                     case "edmxActiveRationCardView":
                         return Entities<edmxActiveRationCardView>(activeCards);
                     case "edmxRationCardToSurrenderView":
-                        // The cards an approved partial surrender left holding transfer members that
-                        // no new card has taken yet, in the state of the surrender's header.
-                        List<Row> surrendered = activeCards.Where(c => store.TransferMembersToTake(c.Int("RationCardId")).Count > 0).ToList();
+                        // The cards an approved complete surrender left without members of their own,
+                        // holding transfer members that no new card has taken yet, in the state of the
+                        // surrender's header.
+                        List<Row> surrendered = activeCards.Where(c => store.Members(c.Int("RationCardId")).Count == 0
+                            && store.TransferMembersToTake(c.Int("RationCardId")).Count > 0).ToList();
                         foreach (Row card in surrendered)
                         {
                             card["StateId"] = store.HeadersOfCard(card.Int("RationCardId")).First().Get("StateId");

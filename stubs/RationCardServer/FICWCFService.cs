@@ -267,13 +267,14 @@ namespace RationCardServer
             }
         }
 
-        /// <summary>Refused when the reference number is on another application of the same district.</summary>
+        /// <summary>Refused when the reference number is on another application of the same district that was not rejected.</summary>
         public dbmlStatus CeckDuplicateSurrenderRefNo(int intAcknowledgementId, string strSurrenderRefNo, int intDistrictId)
         {
             lock (store.SyncRoot)
             {
                 Row used = store.Table(RationCardStore.RCHeader).FirstOrDefault(h => h.Int("AcknowledgementNo") != intAcknowledgementId
-                    && h.Int("DistrictId") == intDistrictId && h.Is("SurrenderRefNo", strSurrenderRefNo));
+                    && h.Int("DistrictId") == intDistrictId && h.Is("SurrenderRefNo", strSurrenderRefNo)
+                    && !store.Table(RationCardStore.RationCard).Any(c => c.Int("AcknowledgementId") == h.Int("AcknowledgementNo") && c.Int("StatusPropertyId") == CommonHardCodeFunctions.GetRejectStatus()));
                 return Results.Of(used == null ? null
                     : "Surrender reference no. " + strSurrenderRefNo + " is already used by acknowledgement no. " + used.Int("AcknowledgementNo") + ".");
             }

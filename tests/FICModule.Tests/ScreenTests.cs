@@ -163,6 +163,7 @@ namespace FICModule.Tests
             request.objdbmlRationCardSelfView[0].SurrenderFrom = "Update";
             request.objdbmlRationCardSelfView[0].SmartCardNo = card.SmartCardNo;
             request.objdbmlRCHeader[0].OptionMCId = CommonHardCodeFunctions.GetSurrenderPartialTypeId();
+            request.objdbmlRCHeader[0].StateId = CommonHardCodeFunctions.GetStateId();
             request.objdbmlMemberDetailView = active.objdbmlMemberDetailView;
             int intRationCardId = AgentFIC.DuplicateRationCardInsert(request).objdbmlPKTable.PKTableId;
 
@@ -174,30 +175,71 @@ namespace FICModule.Tests
             Applications.Approve(Applications.PartialSurrenderBPId, loaded.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetRCUpdateBPId(), 410);
             Assert.Equal(staying, AgentFIC.RationCardComponentGetBySmartCardNo("5C0000000002").objdbmlMemberDetailView.Select(m => m.NameEnglish));
             Assert.DoesNotContain(surrendered.MemberId, AgentFIC.MemberDetailGetByRationCardId(card.RationCardId).objdbmlMemberDetail.Select(m => m.MemberId));
+            Assert.DoesNotContain(SurrenderList(CommonHardCodeFunctions.GetStateId()), r => r.RationCardId == intRationCardId);
         }
 
         /// <summary>
         /// NewApplicationViewModel under BP 1 from a complete surrender (431, every member Num 2)
-        /// of an approved fresh card, whose smart card number stays behind. The fresh card is not
-        /// in the F6 list (cwActiveSurrenderSearchView); the surrender's card is, once approved.
-        /// The double-click loads it (ActiveRationCardGetByRationCardId), its header gives the
-        /// surrender reference, and Save links the new card to it and sends no members; the
-        /// reload shows the surrendered members. Approval makes them the active new card's and
-        /// closes the surrender's card.
+        /// of an approved fresh card, whose smart card number stays behind. The surrender's card is
+        /// in the F6 list (cwActiveSurrenderSearchView) once approved. The double-click loads it
+        /// (ActiveRationCardGetByRationCardId), its header gives the surrender reference, and Save
+        /// links the new card to it and sends no members; the reload shows the surrendered
+        /// members. Approval makes them the active new card's and closes the surrender's card.
         /// </summary>
         [Fact]
         public void AgainstSurrender_NewCardTakesTheMembersOfACompleteSurrender()
         {
             int intStateId = CommonHardCodeFunctions.GetStateId();
-            returndbmlRationCard fresh = Applications.New(CommonHardCodeFunctions.GetFreshRCBPId(), "Kamala Nair");
-            fresh.objdbmlMemberDetailView = new ObservableCollection<dbmlMemberDetailView>
+            int intSurrenderId = CompleteSurrender(intStateId, "Kamala Nair", "Vijay Nair");
+
+            returndbmlRationCard loaded = AgentFIC.ActiveRationCardGetByRCId(SurrenderList(intStateId).Single(r => r.RationCardId == intSurrenderId).RationCardId);
+            Assert.Null(loaded.objdbmlRationCardSelfView.Single().SmartCardNo);
+            returndbmlRationCard saved = Save(AgainstSurrender(loaded));
+            string[] names = { "Kamala Nair", "Vijay Nair" };
+            Assert.Equal(names, Agent.MemberDetailGetByRationCardId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetail.Select(m => m.NameEnglish));
+
+            Applications.Approve(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), saved.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
+            Assert.Equal(names, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetailView.Select(m => m.NameEnglish));
+            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(intSurrenderId).objdbmlStatus.StatusId);
+            Assert.DoesNotContain(SurrenderList(intStateId), r => r.RationCardId == intSurrenderId);
+        }
+
+        /// <summary>
+        /// The approval of a complete surrender to another state closes its card, which no BP 1
+        /// takes (F6 searches the home state only). A BP 1 from a home-state surrender that was
+        /// rejected at the card-instruction stage leaves the surrender's reference free again.
+        /// </summary>
+        [Fact]
+        public void CompleteSurrender_ToAnotherStateIsClosedAndARejectedNewCardFreesTheReference()
+        {
+            int intOtherStateCardId = CompleteSurrender(CommonHardCodeFunctions.GetStateId() + 1, "Meena Joshi");
+            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(intOtherStateCardId).objdbmlStatus.StatusId);
+
+            int intSurrenderId = CompleteSurrender(CommonHardCodeFunctions.GetStateId(), "Ravi Joshi");
+            returndbmlRationCard rejected = Save(AgainstSurrender(AgentFIC.ActiveRationCardGetByRCId(intSurrenderId)));
+            dbmlWorkFlowActivityView current = Applications.Walk(Applications.Stages(CommonHardCodeFunctions.GetAgainstSurrenderBPId()), rejected.objdbmlWorkFlowActivityView.Single(),
+                w => w.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId());
+            Applications.Send(Applications.Activities(Applications.Submit(current, CommonHardCodeFunctions.GetRejectStatus(), true)));
+
+            returndbmlRationCard request = AgainstSurrender(AgentFIC.ActiveRationCardGetByRCId(intSurrenderId));
+            Assert.Equal(1, AgentFIC.CeckDuplicateSurrenderRefNo(0, request.objdbmlRCHeader[0].SurrenderRefNo, 1).StatusId);
+            Save(request);
+        }
+
+        /// <summary>
+        /// An approved fresh card of the members (the first its head, with a smart card number) and
+        /// its complete surrender (431, every member Num 2) to the state, approved. Returns the
+        /// surrender's card.
+        /// </summary>
+        private int CompleteSurrender(int intStateId, params string[] names)
+        {
+            returndbmlRationCard fresh = Applications.New(CommonHardCodeFunctions.GetFreshRCBPId(), names[0]);
+            fresh.objdbmlMemberDetailView = new ObservableCollection<dbmlMemberDetailView>(names.Select(name => new dbmlMemberDetailView
             {
-                new dbmlMemberDetailView { NameEnglish = "Kamala Nair", RelationHOFMCId = CommonHardCodeFunctions.GetRelationTypeHOFSelfId() },
-                new dbmlMemberDetailView { NameEnglish = "Vijay Nair", RelationHOFMCId = 425 }
-            };
+                NameEnglish = name, RelationHOFMCId = name == names[0] ? CommonHardCodeFunctions.GetRelationTypeHOFSelfId() : 425
+            }));
             fresh.objdbmlRationCardSelfView[0].SmartCardNo = "5C00000000A1";
             int intFreshId = ApproveNew(fresh, CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
-            Assert.DoesNotContain(SurrenderList(intStateId), r => r.RationCardId == intFreshId);
 
             returndbmlRationCard surrender = Applications.New(Applications.PartialSurrenderBPId, null, intFreshId);
             surrender.objdbmlRCHeader[0].StateId = intStateId;
@@ -207,21 +249,16 @@ namespace FICModule.Tests
             {
                 member.Num = 2;
             }
-            int intSurrenderId = ApproveNew(surrender, CommonHardCodeFunctions.GetRCUpdateBPId(), 410);
+            return ApproveNew(surrender, CommonHardCodeFunctions.GetRCUpdateBPId(), 410);
+        }
 
-            returndbmlRationCard loaded = AgentFIC.ActiveRationCardGetByRCId(SurrenderList(intStateId).Single(r => r.RationCardId == intSurrenderId).RationCardId);
-            Assert.Null(loaded.objdbmlRationCardSelfView.Single().SmartCardNo);
-            returndbmlRationCard request = Applications.New(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), "Kamala Nair", intSurrenderId);
-            request.objdbmlRCHeader[0].StateId = intStateId;
+        /// <summary>BP 1 as NewApplicationViewModel saves it from the surrender's card loaded by the F6 double-click: linked to it, with its reference and no members.</summary>
+        private static returndbmlRationCard AgainstSurrender(returndbmlRationCard loaded)
+        {
+            returndbmlRationCard request = Applications.New(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), loaded.objdbmlRationCardSelfView.Single().ApplicantName, loaded.objdbmlRationCardSelfView.Single().RationCardId);
+            request.objdbmlRCHeader[0].StateId = CommonHardCodeFunctions.GetStateId();
             request.objdbmlRCHeader[0].SurrenderRefNo = loaded.objdbmlRCHeader.First().AcknowledgementNo.ToString();
-            returndbmlRationCard saved = Save(request);
-            string[] names = { "Kamala Nair", "Vijay Nair" };
-            Assert.Equal(names, Agent.MemberDetailGetByRationCardId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetail.Select(m => m.NameEnglish));
-
-            Applications.Approve(CommonHardCodeFunctions.GetAgainstSurrenderBPId(), saved.objdbmlWorkFlowActivityView.Single(), CommonHardCodeFunctions.GetCreateBatchRCBPId(), 277);
-            Assert.Equal(names, AgentFIC.ActiveRationCardGetByRCId(saved.objdbmlPKTable.PKTableId).objdbmlMemberDetailView.Select(m => m.NameEnglish));
-            Assert.Equal((int)clsEmumenator.enumStatusId.INFORMATION, AgentFIC.ActiveRationCardGetByRCId(intSurrenderId).objdbmlStatus.StatusId);
-            Assert.DoesNotContain(SurrenderList(intStateId), r => r.RationCardId == intSurrenderId);
+            return request;
         }
 
         private returndbmlRationCard Save(returndbmlRationCard request)

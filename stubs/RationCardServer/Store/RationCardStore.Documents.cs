@@ -166,7 +166,8 @@ namespace RationCardServer.Store
         /// approves it: its current activity then stands submitted (status 22, on which the
         /// screens print the card), an approved deactivation closes its cards, and the cards of an
         /// approved application (those under its acknowledgement, so both cards of a split) are
-        /// the active cards (their requested shop becomes their shop): the application is closed,
+        /// the active cards (their requested shop becomes their shop; the card of a complete
+        /// surrender to another state is closed instead): the application is closed,
         /// and so are the cards they were made from (LinkId), which lose the members the
         /// application surrendered. A new card against surrender takes the transfer members of
         /// the card it was made from, which is closed only when it holds no members of its own.
@@ -214,6 +215,10 @@ namespace RationCardServer.Store
             }
             int intAckNo = document.Int("AcknowledgementId");
             List<Row> headers = Where(RCHeader, "AcknowledgementNo", intAckNo);
+            if (blnApproved && headers.Any(h => h.Int("OptionMCId") == CommonHardCodeFunctions.GetSurrenderCompleteTypeId() && h.Int("StateId") != CommonHardCodeFunctions.GetStateId()))
+            {
+                intStatusId = CloseStatus;
+            }
             List<Row> cards = Table(RationCard).Where(c => c.Int("BPId") == intBPId && c.Int("AcknowledgementId") == intAckNo).ToList();
             foreach (Row card in cards)
             {
