@@ -1005,8 +1005,9 @@ namespace FICModule.ChildWindow
                 else
                 {
                     busyIndicator.IsBusy = false;
-                    // This branch also runs when the service returns null.
-                    commonStatic.MessageBoxError(objresultreturndbmlRCHeaderView.objdbmlStatus.Status);
+                    // This branch also runs when the service returns null; no message is shown then.
+                    if (objresultreturndbmlRCHeaderView != null)
+                        commonStatic.MessageBoxError(objresultreturndbmlRCHeaderView.objdbmlStatus.Status);
                 }
             }
         }
