@@ -2375,7 +2375,7 @@ namespace FICModule.ViewModels
         /// <summary>
         /// Smart card lookup runs both service calls on a BackgroundWorker. Screen updates are made
         /// in RunWorkerCompleted, which runs on the thread that started the worker. Exceptions in
-        /// DoWork are swallowed, which leaves the initial empty results in place.
+        /// DoWork are passed on to RunWorkerCompleted and shown there.
         /// </summary>
         private void RationCardGetbySmartcardNo(string strSmartCardNo)
         {
@@ -2402,10 +2402,21 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
+                    throw;
                 }
             };
-            worker.RunWorkerCompleted += delegate
+            worker.RunWorkerCompleted += delegate(object s, System.ComponentModel.RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null)
+                {
+                    commonStatic.MessageBoxError(args.Error.Message);
+                    return;
+                }
+                if (objreturndbmlStatusTemp == null || objreturndbmlRationCardComponentTemp == null)
+                {
+                    commonStatic.MessageBoxInformation("Record not found.");
+                    return;
+                }
                 if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 1)
                 {
                     if (objreturndbmlRationCardComponentTemp != null && objreturndbmlRationCardComponentTemp.objdbmlStatus.StatusId == 1)
@@ -3079,11 +3090,13 @@ namespace FICModule.ViewModels
                 }
                 else
                 {
+                    isBusy = false;
                     commonStatic.MessageBoxError(objreturndbmlStatusTemp.objdbmlStatus.Status);
                 }
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
 
