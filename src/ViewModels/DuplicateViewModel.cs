@@ -2038,6 +2038,10 @@ namespace FICModule.ViewModels
             {
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
+            finally
+            {
+                isBusy = false;
+            }
         }
         #endregion
         #endregion #HumanResource#
