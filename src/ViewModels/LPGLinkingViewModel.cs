@@ -1543,6 +1543,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
             }
         }
 
