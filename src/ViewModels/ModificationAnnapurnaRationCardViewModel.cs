@@ -2326,6 +2326,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
               
             }
         }
