@@ -106,6 +106,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                this.isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
                                                      MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(),
                                                      MethodBase.GetCurrentMethod().Name,
@@ -147,13 +148,14 @@ namespace FICModule.ViewModels
 
                         // Only under this business process id is the selected modification type
                         // linked and sent. Otherwise an empty link collection goes to the service.
-                        // The row is added to the control's own collection, so each save appends
-                        // to it again.
+                        // The row is added to the control's own collection once, so a repeated
+                        // save does not append it again.
                         if (intBusinessProcessId == 1011)
                         {
                             objucModificationType.objdbmlRCModiTypeLinkrow.ModificationTypeId = objucModificationType.intModificationId;
                             objucModificationType.objdbmlRCModiTypeLinkrow.BPId = intBusinessProcessId;
-                            objucModificationType.objdbmlRCModiTypeLink.Add(objucModificationType.objdbmlRCModiTypeLinkrow);
+                            if (!objucModificationType.objdbmlRCModiTypeLink.Contains(objucModificationType.objdbmlRCModiTypeLinkrow))
+                                objucModificationType.objdbmlRCModiTypeLink.Add(objucModificationType.objdbmlRCModiTypeLinkrow);
                             objdbmlRCModiTypeLink = objucModificationType.objdbmlRCModiTypeLink;
                         }
 
