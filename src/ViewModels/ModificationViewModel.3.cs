@@ -162,7 +162,7 @@ namespace FICModule.ViewModels
                             // The new row starts blank and is not copied like the others. That is
                             // why each field it needs is assigned one by one below.
                             objdbmlWorkFlowActivityNew.WorkFlowId = 410;
-                            objdbmlWorkFlowActivityPending.StatusWorkflowId = 410;
+                            objdbmlWorkFlowActivityNew.StatusWorkflowId = 410;
                             objdbmlWorkFlowActivityNew.AuditId = 0;
                             objdbmlWorkFlowActivityNew.BPId = CommonHardCodeFunctions.GetRCUpdateBPId();
                             objdbmlWorkFlowActivityNew.OfficeId = SecurityInfoClient.OfficeId;
