@@ -134,11 +134,16 @@ namespace FICModule.ViewModels
                         strMessage = strMessage + "Ration Card Header -> Please enter Valid DRDA ID No. \n";
                     }
                     // The server lookup runs only when the DRDA ID is neither empty nor "0".
-                    // Convert.ToInt32 throws on any value that is not numeric, and on a value too
-                    // large for an int.
-                    if (objucRationCard.rowRationCard != null && objucRationCard.rowRationCard.BPLSurveyNo != null && objucRationCard.rowRationCard.BPLSurveyNo != "" && objucRationCard.rowRationCard.BPLSurveyNo != 0.ToString())
+                    // A value that is not numeric, or too large for an int, is reported as not
+                    // valid instead.
+                    int intBPLSurveyNo;
+                    if (!string.IsNullOrWhiteSpace(objucRationCard.rowRationCard.BPLSurveyNo) && !int.TryParse(objucRationCard.rowRationCard.BPLSurveyNo, out intBPLSurveyNo))
                     {
-                        objreturndbmlStatus = AgentFIC.RationCardGetByRCIdBPLSurveyNo((int)objucRationCard.rowRationCard.RCId, Convert.ToInt32(objucRationCard.rowRationCard.BPLSurveyNo));
+                        strMessage = strMessage + "Ration Card Header -> Please enter Valid DRDA ID No. \n";
+                    }
+                    if (objucRationCard.rowRationCard != null && objucRationCard.rowRationCard.BPLSurveyNo != null && objucRationCard.rowRationCard.BPLSurveyNo != "" && objucRationCard.rowRationCard.BPLSurveyNo != 0.ToString() && int.TryParse(objucRationCard.rowRationCard.BPLSurveyNo, out intBPLSurveyNo))
+                    {
+                        objreturndbmlStatus = AgentFIC.RationCardGetByRCIdBPLSurveyNo((int)objucRationCard.rowRationCard.RCId, intBPLSurveyNo);
                         // A reply whose StatusId equals GetStateId() is taken as a pass. A
                         // StatusId of 0 adds the server's text to the combined message. Any other
                         // status shows its own error box at once, but that does not make the check
@@ -153,10 +158,9 @@ namespace FICModule.ViewModels
                                 strStatus = objreturndbmlStatus.objdbmlStatus.Status;
                                 strMessage = strMessage + "Ration Card Header -> " + strStatus + " \n";
                             }
-                            else
+                            else if (objreturndbmlStatus != null)
                             {
-                                // This branch is also reached when objreturndbmlStatus is null,
-                                // and then the Status read throws.
+                                // This branch is skipped when objreturndbmlStatus is null.
                                 commonStatic.MessageBoxError(objreturndbmlStatus.objdbmlStatus.Status);
                             }
                         }
@@ -394,7 +398,11 @@ namespace FICModule.ViewModels
 
             int intRCId;
             // The data is filled in only when the card, address and workflow lists are all
-            // present. The action selection at the end runs even when they are not.
+            // present. When any is missing, or the workflow list is empty, nothing below runs.
+            if (objreturndbmlRationCard.objdbmlRationCardSelfView == null || objreturndbmlRationCard.objdbmlAddress == null || objreturndbmlRationCard.objdbmlWorkFlowActivityView == null || !objreturndbmlRationCard.objdbmlWorkFlowActivityView.Any())
+            {
+                return;
+            }
             if (objreturndbmlRationCard.objdbmlRationCardSelfView != null && objreturndbmlRationCard.objdbmlAddress != null && objreturndbmlRationCard.objdbmlWorkFlowActivityView != null)
             {
                 intRCId = objreturndbmlRationCard.objdbmlRationCardSelfView.FirstOrDefault().RationCardId;
