@@ -184,7 +184,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = RightsDetails.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (RightsDetails != null)
             {
                 commonStatic.MessageBoxError(RightsDetails.objdbmlStatus.Status);
             }
