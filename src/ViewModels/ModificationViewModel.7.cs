@@ -570,10 +570,10 @@ namespace FICModule.ViewModels
             }
             else
             {
-                // The continuation is always called with true.
+                // The continuation is called with the user's answer.
                 this.navigationInteractionRequest.Raise(
                     new Confirmation { Content = "Proceed with navigation?", Title = "Confirm Navigation" },
-                    conf => { continuationCallback(true); });
+                    conf => { continuationCallback(conf.Confirmed); });
             }
         }
 
