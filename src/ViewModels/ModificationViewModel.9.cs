@@ -408,6 +408,7 @@ namespace FICModule.ViewModels
                                  }
                                  catch
                                  {
+                                     throw;
                                  }
                              }
                          );
@@ -420,6 +421,11 @@ namespace FICModule.ViewModels
                     delegate(object o, RunWorkerCompletedEventArgs ea)
                     {
                         isBusy = false;
+                        if (ea.Error != null)
+                        {
+                            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                            return;
+                        }
                         // Both results are re-checked here because DoWork only fills the
                         // temporaries; if the first check did not return 1, the second temporary
                         // is still the empty object created above.
@@ -650,7 +656,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
-                ShowActiveRCSearchWindow(false);
+                ShowActiveSurrenderSearchWindow(false);
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
             finally
@@ -680,7 +686,7 @@ namespace FICModule.ViewModels
                             if (objdbmlRationCardInterIslandSurrenderView != null)
                             {
                                 isBusy = true;
-                                SurrenderDetailGetBySurrenderRCNo(objcwActiveRationCardSearchView.txtRationCardNo.Text);
+                                SurrenderDetailGetBySurrenderRCNo(objcwActiveInterIslandSurrenderView.txtRationCardNo.Text);
                                 ShowActiveSurrenderSearchWindow(false);
                             }
                             else
