@@ -2191,6 +2191,10 @@ namespace FICModule.ViewModels
                 {
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
                 }
+            finally
+                {
+                isBusy = false;
+                }
             }
 
         private void RationCardGetByRationCardIdCompleted(object sender, RationCardGetByRationCardIdCompletedEventArgs e)
@@ -2261,7 +2265,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                objucAttachment.IsEnabled = false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit = false;
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().DocId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, objdbmlWorkFlowActivityView.FirstOrDefault().UserId);
                                 isBusy = false;
