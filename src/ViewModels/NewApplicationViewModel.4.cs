@@ -129,18 +129,25 @@ namespace FICModule.ViewModels
                 else if (intBusinessProcessId != CommonHardCodeFunctions.GetRCCorrectionBPId())
                 {
 
-                    // Convert.ToInt32 throws on a survey number that is not numeric, and nothing
-                    // here catches it. The survey number must therefore hold digits only.
-                    objreturndbmlStatus = AgentFIC.RationCardGetByRCIdBPLSurveyNo(objucRationCard.rowRationCard.RCId.Value,Convert.ToInt32(objucRationCard.rowRationCard.BPLSurveyNo));
-                    if (objreturndbmlStatus != null && objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                    // A survey number that is not a whole number is reported as a validation error
+                    // and the lookup is skipped.
+                    int intBPLSurveyNo;
+                    if (!int.TryParse(objucRationCard.rowRationCard.BPLSurveyNo, out intBPLSurveyNo))
                     {
+                        strValidation += "Ration Card Header -> Please enter valid DRDA ID No. \n";
                     }
                     else
                     {
-                        // This reads the status of the reply even when the reply itself is null,
-                        // so this branch depends on the service always returning an object.
-                        commonStatic.MessageBoxError(objreturndbmlStatus.objdbmlStatus.Status);
-                        return false;
+                        objreturndbmlStatus = AgentFIC.RationCardGetByRCIdBPLSurveyNo(objucRationCard.rowRationCard.RCId.Value, intBPLSurveyNo);
+                        if (objreturndbmlStatus != null && objreturndbmlStatus.objdbmlStatus.StatusId == 1)
+                        {
+                        }
+                        else
+                        {
+                            // A missing reply is shown with a general message, since it has no status.
+                            commonStatic.MessageBoxError(objreturndbmlStatus != null ? objreturndbmlStatus.objdbmlStatus.Status : "Ration Card Header -> DRDA ID No. could not be verified");
+                            return false;
+                        }
                     }
                 }
             }
