@@ -653,9 +653,9 @@ namespace FICModule.ViewModels
                     objucRationCard.ApplicationSummary(returndbmlRationCardComponentTemp.objreturndbmlApplicationSummary.objdbmlApplicationSummary);
                     objucRationCard.AddressDetails(returndbmlRationCardComponentTemp.objreturndbmlAddressDetails.objdbmlAddressDetail);
                     // The card id comes from the first transaction with reason 1; if there is
-                    // none, FirstOrDefault returns null and this line throws.
-                    int intRationCardId = returndbmlRationCardComponentTemp.objdbmldbmlTransactionView.FirstOrDefault(r => r.ReasonId == 1).RationCardId;
-                    if (CommonFunctions.AllowUpdatePersonDetails(intBusinessProcessId, intRationCardId))
+                    // none, the person grid check is skipped.
+                    var objReasonTransaction = returndbmlRationCardComponentTemp.objdbmldbmlTransactionView.FirstOrDefault(r => r.ReasonId == 1);
+                    if (objReasonTransaction != null && CommonFunctions.AllowUpdatePersonDetails(intBusinessProcessId, objReasonTransaction.RationCardId))
                         objucRationCard.PersonGridReadOnlyForSurrender();
                     // Only a closed header can be re-edited, and only if the workflow allows this
                     // user to edit it; the acknowledgement can then be printed.
@@ -710,9 +710,9 @@ namespace FICModule.ViewModels
                     objucRationCard.grdDetail(returndbmlRationCardComponentTemp.objdbmlRationCardPersonView);
                     objucRationCard.ApplicationSummary(returndbmlRationCardComponentTemp.objreturndbmlApplicationSummary.objdbmlApplicationSummary);
                     objucRationCard.AddressDetails(returndbmlRationCardComponentTemp.objreturndbmlAddressDetails.objdbmlAddressDetail);
-                    // Throws if no transaction has reason 1.
-                    int intRationCardId = returndbmlRationCardComponentTemp.objdbmldbmlTransactionView.FirstOrDefault(r => r.ReasonId == 1).RationCardId;
-                    if (CommonFunctions.AllowUpdatePersonDetails(intBusinessProcessId, intRationCardId))
+                    // Skipped if no transaction has reason 1.
+                    var objReasonTransaction = returndbmlRationCardComponentTemp.objdbmldbmlTransactionView.FirstOrDefault(r => r.ReasonId == 1);
+                    if (objReasonTransaction != null && CommonFunctions.AllowUpdatePersonDetails(intBusinessProcessId, objReasonTransaction.RationCardId))
                         objucRationCard.PersonGridReadOnlyForSurrender();
                     if (returndbmlRationCardComponentTemp.objreturndbmlRCHeader.objdbmlRCHeader.FirstOrDefault().RCHeaderStatusId == CommonHardCodeFunctions.GetCloseRCHeaderStatusId())
                     {
