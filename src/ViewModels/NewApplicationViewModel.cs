@@ -809,6 +809,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
@@ -848,8 +849,8 @@ namespace FICModule.ViewModels
                             objreturndbmlRationCard.objdbmlAddress = objdbmlAddress;
 
                             // The header row is appended to objdbmlRCHeader, which belongs to the
-                            // class and is not cleared here, so each save adds another entry to
-                            // it.
+                            // class and is cleared here first, so it holds only this header.
+                            objdbmlRCHeader.Clear();
                             objdbmlRCHeader.Add(objdbmlRCHeaderrow);
                             objreturndbmlRationCard.objdbmlRCHeader = objdbmlRCHeader;
                             if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == MessageBoxResult.Yes)
@@ -900,6 +901,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
