@@ -261,7 +261,7 @@ namespace FICModule.ViewModels
                         {
                             // This looks for the member row whose RelationHOFMCId is -2. The photo
                             // check below runs only when that row exists.
-                            int HeadPropertyId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).FirstOrDefault().RelationHOFMCId);
+                            int HeadPropertyId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
                             if (HeadPropertyId == -2)
                             {
                                 // When the photo control or its photo is null, this check is
