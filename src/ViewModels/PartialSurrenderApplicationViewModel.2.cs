@@ -207,11 +207,13 @@ public partial class PartialSurrenderApplicationViewModel : VMbase, IConfirmNavi
                                     }
                                     else if (IsEditHeader)
                                     {
-                                        // The edit path reuses the first loaded activity row. Its
+                                        // The edit path copies the first loaded activity row. Its
                                         // ids are zeroed so it goes out as a new edit activity,
                                         // stamped with the current office and user. FirstOrDefault
                                         // assumes the list holds at least one row.
-                                        objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                        var rowEdit = new dbmlWorkFlowActivityView();
+                                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                        objdbmlWorkFlowActivityView.Add(rowEdit);
                                         objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                                         objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                                         objdbmlWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
