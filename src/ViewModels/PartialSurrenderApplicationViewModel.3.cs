@@ -102,7 +102,7 @@ namespace FICModule.ViewModels
                             {
                                 dbmlRC.WorkFlowActivityId = 0;
                                 dbmlRC.WorkFlowId = 410;
-                                dbmlPending.StatusWorkflowId = 410;
+                                dbmlRC.StatusWorkflowId = 410;
                                 dbmlRC.AuditId = 0;
                                 dbmlRC.BPId = CommonHardCodeFunctions.GetRCUpdateBPId();
                                 dbmlRC.OfficeId = SecurityInfoClient.OfficeId;
