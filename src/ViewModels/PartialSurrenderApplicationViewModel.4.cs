@@ -334,11 +334,10 @@ namespace FICModule.ViewModels
                                                     {
                                                         // This check runs before the member is removed from
                                                         // the card's list. For a complete surrender it
-                                                        // refuses any move while that list is not empty, and
-                                                        // this handler is reached only when the list has at
-                                                        // least one row.
-                                                        if (objdbmlMainMemberDetail != null &&
-                                                            objdbmlMainMemberDetail.Count > 0)
+                                                        // refuses a move only when that list is null or
+                                                        // empty.
+                                                        if (objdbmlMainMemberDetail == null ||
+                                                            objdbmlMainMemberDetail.Count == 0)
                                                         {
                                                             commonStatic.MessageBoxInformation(
                                                                 "All Member should be Transferred in Complete Surrender!"
