@@ -129,7 +129,7 @@ namespace FICModule.ViewModels
                                             commonStatic.MessageBoxInformation("Record not found.");
                                         }
                                     }
-                                    else { commonStatic.MessageBoxError(objreturndbmlRationCardComponentTemp.objdbmlStatus.Status); }
+                                    else { commonStatic.MessageBoxError(objreturndbmlRationCardComponentTemp != null ? objreturndbmlRationCardComponentTemp.objdbmlStatus.Status : "Record not found."); }
                                 }
                                 else
                                 {
@@ -140,7 +140,7 @@ namespace FICModule.ViewModels
                                         commonStatic.MessageBoxInformation(objreturndbmlStatusTemp.objdbmlStatus.Status);
                                     }
 
-                                    else { commonStatic.MessageBoxError(objreturndbmlStatusTemp.objdbmlStatus.Status); }
+                                    else { commonStatic.MessageBoxError(objreturndbmlStatusTemp != null ? objreturndbmlStatusTemp.objdbmlStatus.Status : "Record not found."); }
                                 }
                             };
                             bwSearchFICBySmartCard.RunWorkerAsync();
@@ -245,7 +245,7 @@ namespace FICModule.ViewModels
                                             commonStatic.MessageBoxInformation("Record not found.");
                                         }
                                     }
-                                    else { commonStatic.MessageBoxError(objreturndbmlRationCardComponentRCTemp.objdbmlStatus.Status); }
+                                    else { commonStatic.MessageBoxError(objreturndbmlRationCardComponentRCTemp != null ? objreturndbmlRationCardComponentRCTemp.objdbmlStatus.Status : "Record not found."); }
                                 }
                                 else
                                 {
@@ -256,7 +256,7 @@ namespace FICModule.ViewModels
                                         commonStatic.MessageBoxInformation(objreturndbmlStatusRCTemp.objdbmlStatus.Status);
                                     }
 
-                                    else { commonStatic.MessageBoxError(objreturndbmlStatusRCTemp.objdbmlStatus.Status); }
+                                    else { commonStatic.MessageBoxError(objreturndbmlStatusRCTemp != null ? objreturndbmlStatusRCTemp.objdbmlStatus.Status : "Record not found."); }
                                 }
                             };
 
