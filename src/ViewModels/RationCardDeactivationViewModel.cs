@@ -470,6 +470,7 @@ namespace FICModule.ViewModels
                 {
                     if (btnEditEnable)
                     {
+                        blnEdit = false;
                         rowRCDeactivationDetailView = new dbmlRCDeactivationDetailView();
                         EnabledControl = false;
                         EnabledControlRC = true;
@@ -1359,7 +1360,7 @@ namespace FICModule.ViewModels
                 isAllEdit = true;
             }
 
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkViewForAdd.Where(itm =>
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm =>
                     itm.ElementId == CommonHardCodeFunctions.GetSuspentionDeactivationTabId()).ToList().Count > 0)
             {
                 isAllEdit = true;
