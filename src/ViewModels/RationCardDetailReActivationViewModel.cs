@@ -1682,8 +1682,11 @@ namespace FICModule.ViewModels
                 objucReActivationRationCardDetail.rowRationCard.RationCardId = 0;
                 objucReActivationRationCardDetail.rowRationCard.SetRCId = 1;
                 objucReActivationRationCardDetail.rowRationCard.BPId = intBusinessProcessId;
-                objucReActivationRationCardDetail.rowRationCard.LinkId = objreturndbmlRationCardComponent.objdbmlRationCardComponentView.FirstOrDefault().RationCardId ;
-                objucReActivationRationCardDetail.rowRationCard.SmartCardNo = objreturndbmlRationCardComponent.objdbmlRationCardComponentView.FirstOrDefault().SmartCardNo;
+                if (objreturndbmlRationCardComponent != null && objreturndbmlRationCardComponent.objdbmlRationCardComponentView != null && objreturndbmlRationCardComponent.objdbmlRationCardComponentView.Count > 0)
+                {
+                    objucReActivationRationCardDetail.rowRationCard.LinkId = objreturndbmlRationCardComponent.objdbmlRationCardComponentView.FirstOrDefault().RationCardId ;
+                    objucReActivationRationCardDetail.rowRationCard.SmartCardNo = objreturndbmlRationCardComponent.objdbmlRationCardComponentView.FirstOrDefault().SmartCardNo;
+                }
                 objucReActivationRationCardDetail.rowRationCard.SurrenderFrom = "Update";
                 objucReActivationRationCardDetail.rowRationCard.CreateId = Common.SecurityInfoClient.UserId;
                 objucReActivationRationCardDetail.rowRationCard.CreateDate = DateTime.Now;
@@ -2179,6 +2182,7 @@ namespace FICModule.ViewModels
                                 objucReActivationRationCardDetail.rowRCHeader = new dbmlRCHeader();
                                 objucReActivationRationCardDetail.listMemberDetailView = new ObservableCollection<dbmlMemberDetailView>();
                                 DisableControl();
+                                this.objreturndbmlRationCardComponent = null;
                                 EnabledControl = true;
                                 IsAddHeader = true;
                             }
@@ -2196,6 +2200,7 @@ namespace FICModule.ViewModels
                         objucReActivationRationCardDetail.rowRCHeader = new dbmlRCHeader();
                         objucReActivationRationCardDetail.listMemberDetailView = new ObservableCollection<dbmlMemberDetailView>();
                         DisableControl();
+                        this.objreturndbmlRationCardComponent = null;
                         EnabledControl = true;
                         IsAddHeader = true;
                     }
