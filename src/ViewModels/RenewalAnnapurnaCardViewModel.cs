@@ -409,8 +409,8 @@ namespace FICModule.ViewModels
         /// <summary>
         /// Copies the present address over the permanent address when the box is ticked. The target
         /// keeps its own AddressId and AddressTypePropId, so it is still saved as the same record
-        /// of the permanent type. Unticking replaces the target with a blank row, which also drops
-        /// its id.
+        /// of the permanent type. Unticking replaces the target with a blank row that keeps the
+        /// same AddressId and AddressTypePropId.
         /// </summary>
         private void oncmdCheckedPresentToPermanent(object obj)
         {
@@ -435,7 +435,11 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
+                        intAddressId = objucPermanentAddress.objdbmlAddressRow.AddressId;
+                        intAddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId;
                         objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucPermanentAddress.objdbmlAddressRow.AddressId = intAddressId;
+                        objucPermanentAddress.objdbmlAddressRow.AddressTypePropId = intAddressTypePropId;
                     }
                 }
             }
@@ -467,7 +471,11 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
+                        intAddressId = objucOldAddress.objdbmlAddressRow.AddressId;
+                        intAddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId;
                         objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow.AddressId = intAddressId;
+                        objucOldAddress.objdbmlAddressRow.AddressTypePropId = intAddressTypePropId;
                     }
                 }
             }
@@ -499,7 +507,11 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
+                        intAddressId = objucOldAddress.objdbmlAddressRow.AddressId;
+                        intAddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId;
                         objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow.AddressId = intAddressId;
+                        objucOldAddress.objdbmlAddressRow.AddressTypePropId = intAddressTypePropId;
                     }
                 }
             }
@@ -738,6 +750,7 @@ namespace FICModule.ViewModels
             {
                 if (IsCardRightsForAdd())
                 {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
                     objucRationCard.blnIsSearchedRC = false;
                     objucPresentAddress.blnIsSearchedAddress = false;
@@ -2084,7 +2097,7 @@ namespace FICModule.ViewModels
                                     objucPresentAddress.EnabledControl = false;
                                     objucPermanentAddress.EnabledControl = false;
                                     objucOldAddress.EnabledControl = false;
-                                    objucAttachment.IsEnabled = false;
+                                    objucAttachment.EnabledControl = false;
                                     objucFICInspection.IsEnabledEdit = false;
                                     objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().DocId,
                                                                                                     objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId,
