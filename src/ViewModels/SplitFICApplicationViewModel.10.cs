@@ -33,8 +33,8 @@ namespace FICModule.ViewModels
         /// </summary>
         private void SplitFICApplicationSearchViewModel_WCFGetSplitFICApplicationDetailsRCId(object o, DoWorkEventArgs ea)
         {
-            // Any exception here is swallowed, so the completed handler sees whatever the fields
-            // held before. It has to re-check every result for null and status before using it.
+            // Any exception here clears the results, so the completed handler reports an error
+            // instead of showing an earlier search. It has to re-check every result for null and status before using it.
             try
             {
                 objreturndbmlStatusTemp = AgentFIC.ActiveFICGetByRCId(intRCId);
@@ -45,13 +45,16 @@ namespace FICModule.ViewModels
                 }
                 else
                 {
-                    // If the status lookup returns null, this line throws, and the empty catch
-                    // below hides it. The user then gets no message from this path.
+                    // If the status lookup returns null, this line throws, and the catch below
+                    // clears the results so the completed handler reports the error.
                     commonStatic.MessageBoxInformation(objreturndbmlStatusTemp.objdbmlStatus.Status);
                 }
             }
             catch
             {
+                objreturndbmlStatusTemp = null;
+                objreturndbmlRationCard1Temp = null;
+                objreturndbmlRationCardComponent = null;
             }
         }
 
@@ -198,14 +201,14 @@ namespace FICModule.ViewModels
             else
             {
                 // Status 0 is shown as information and any other status as an error. If the status
-                // object itself is null, the status is still read here and will throw.
+                // object itself is null, a general error is shown.
                 if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 0)
                 {
                     commonStatic.MessageBoxInformation(objreturndbmlStatusTemp.objdbmlStatus.Status);
                 }
                 else
                 {
-                    commonStatic.MessageBoxError(objreturndbmlStatusTemp.objdbmlStatus.Status);
+                    commonStatic.MessageBoxError(objreturndbmlStatusTemp != null ? objreturndbmlStatusTemp.objdbmlStatus.Status : "Unable to load the ration card details.");
                 }
             }
         }
