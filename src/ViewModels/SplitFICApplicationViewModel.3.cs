@@ -335,7 +335,7 @@ namespace FICModule.ViewModels
                                 // card-instruction workflow entry exists, moves the application
                                 // on. This writes two rows: an inactive record of this user's
                                 // action and an active pending row for the next step.
-                                if ((ActionId != CommonHardCodeFunctions.GetRejectStatus() || (ActionId == CommonHardCodeFunctions.GetRejectStatus() && ((objdbmlWorkFlow.Where(itm => itm.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()).FirstOrDefault()).PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId())))
+                                if ((ActionId != CommonHardCodeFunctions.GetRejectStatus() || (ActionId == CommonHardCodeFunctions.GetRejectStatus() && (objdbmlWorkFlow.Any(itm => itm.PropertyId == CommonHardCodeFunctions.GetCardInstructionWorkFlowTypeId()))))
 
                                     || (ActionId == CommonHardCodeFunctions.GetRevertStatus()))
                                 {
