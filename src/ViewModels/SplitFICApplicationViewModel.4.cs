@@ -427,6 +427,13 @@ namespace FICModule.ViewModels
                                                 objBackGroundworkerAddSplitedMember.RunWorkerCompleted += (sender1, events) =>
                                                 {
                                                     isBusy = false;
+                                                    if (events.Error != null)
+                                                    {
+                                                        WindowLoader.CloseLoder();
+                                                        ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
+                                                            MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, events.Error.Message.ToString());
+                                                        return;
+                                                    }
                                                     
                                                     commonStatic.MessageBoxInformation("پریوار مُکھیا الگ سے جڑ گیا");
                                                     // Edit mode is cleared after one member is saved, so
@@ -578,6 +585,13 @@ namespace FICModule.ViewModels
                                                 objBackGroundworkerAddSplitedMember.RunWorkerCompleted += (sender, events) =>
                                                 {
                                                     isBusy = false;
+                                                    if (events.Error != null)
+                                                    {
+                                                        WindowLoader.CloseLoder();
+                                                        ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
+                                                            MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, events.Error.Message.ToString());
+                                                        return;
+                                                    }
                                                     commonStatic.MessageBoxInformation("نئے جڑے ارکان کو الگ نہیں کیا جاسکتا");
                                                     IsEditHeader = false;
                                                     WindowLoader.CloseLoder();
