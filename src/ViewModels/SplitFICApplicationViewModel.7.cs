@@ -113,6 +113,11 @@ namespace FICModule.ViewModels
                 Trackworker.RunWorkerCompleted += (s, e) =>
                 {
                     isBusy = false;
+                    if (e.Error != null)
+                    {
+                        ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodInfo.GetCurrentMethod().ReflectedType.Name.ToString(), MethodInfo.GetCurrentMethod().Name, e.Error.Message.ToString());
+                        return;
+                    }
                     // The saved application is then loaded as a search fills the screen (card 1
                     // from Set2RCId, card 2 with its addresses, members and acknowledgement).
                     SearchNavToLoad();
