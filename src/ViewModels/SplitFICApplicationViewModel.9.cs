@@ -352,7 +352,6 @@ namespace FICModule.ViewModels
 
             if (lstMemberNames1 != null && lstMemberNames1.FirstOrDefault() != null && objProposedOffice != null)
             {
-                foreach (var item in objdbmlCard1MemberDetail)
                 {
                     lstMemberNames1.FirstOrDefault().MoveListBoxItemFromOldToNew += delegate(object ot, BasicEventArgs bft)
                     {
@@ -360,10 +359,10 @@ namespace FICModule.ViewModels
 
                         if (bft.BasicEventArgsItem != null)
                         {
-                            item.CategoryCode = objProposedOffice.CategoryCode;
-                            item.FPSIdNo = objProposedOffice.FPSIdNo;
                             dbmlMemberDetailView objdbmlMemberDetailViewTemp = bft.BasicEventArgsItem as dbmlMemberDetailView;
                             dbmlMemberDetailView objMemberDetailTemp = objdbmlCard1MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId);
+                            objMemberDetailTemp.CategoryCode = objProposedOffice.CategoryCode;
+                            objMemberDetailTemp.FPSIdNo = objProposedOffice.FPSIdNo;
                             returndbmlMemberDetail objreturndbmlMemberDetailTemp = new returndbmlMemberDetail();
                             BackgroundWorker objMemberDetailEditWorker = new BackgroundWorker();
                             objMemberDetailEditWorker.DoWork += delegate(object o, DoWorkEventArgs ea)
@@ -419,7 +418,6 @@ namespace FICModule.ViewModels
             }
             if (lstMemberNames2 != null && lstMemberNames2.FirstOrDefault() != null && objProposedOffice != null)
             {
-                foreach (var item in objdbmlCard1MemberDetail)
                 {
                     lstMemberNames2.FirstOrDefault().MoveListBoxItemFromNewToOld += delegate(object ot, BasicEventArgs bft)
                     {
@@ -429,15 +427,15 @@ namespace FICModule.ViewModels
                             // A member moved back to the old card takes the current office's
                             // category and FPS number, mirroring the old-to-new branch, which
                             // stamps the proposed office's values.
-                            item.CategoryCode = objCurrentOffice.CategoryCode;
-                            item.FPSIdNo = objCurrentOffice.FPSIdNo;
+                            dbmlMemberDetailView objMemberDetailTemp = objdbmlCard2MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId && itm.UniqueMemberId == objdbmlMemberDetailViewTemp.UniqueMemberId);
+                            objMemberDetailTemp.CategoryCode = objCurrentOffice.CategoryCode;
+                            objMemberDetailTemp.FPSIdNo = objCurrentOffice.FPSIdNo;
                             // UserId must contain at least one underscore, and the part after the
                             // first underscore must parse as an integer. Otherwise the index or
                             // Convert.ToInt32 throws here on the UI thread, outside the worker's
                             // try block. For example "abc_42" sets OfficeId to 42.
-                            var mId = objProposedOffice.UserId.Split('_');
-                            item.OfficeId = Convert.ToInt32(mId[1]);
-                            dbmlMemberDetailView objMemberDetailTemp = objdbmlCard2MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId && itm.UniqueMemberId == objdbmlMemberDetailViewTemp.UniqueMemberId);
+                            var mId = objCurrentOffice.UserId.Split('_');
+                            objMemberDetailTemp.OfficeId = Convert.ToInt32(mId[1]);
                             returndbmlMemberDetail objreturndbmlMemberDetailTemp = new returndbmlMemberDetail();
                             BackgroundWorker objMemberDetailEditWorker = new BackgroundWorker();
                             objMemberDetailEditWorker.DoWork += delegate(object o, DoWorkEventArgs ea)
@@ -464,7 +462,7 @@ namespace FICModule.ViewModels
                                     if (objreturndbmlMemberDetailTemp.objdbmlStatus.StatusId == 5)
                                     {
                                         returndbmlStatus objreturndbmlStatusCard1 = AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard1MemberDetail.FirstOrDefault().RationCardId);
-                                        returndbmlStatus objreturndbmlStatusCard2 = AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard2MemberDetail.FirstOrDefault().RationCardId);
+                                        returndbmlStatus objreturndbmlStatusCard2 = objdbmlCard2MemberDetail.FirstOrDefault() != null ? AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard2MemberDetail.FirstOrDefault().RationCardId) : null;
                                         if (objreturndbmlStatusCard1 != null && objreturndbmlStatusCard1.objdbmlStatus.StatusId == 1)
                                         {
                                             objdbmlCard1MemberDetail = objUtility.ReSerializeMembersSrNo(objdbmlCard1MemberDetail);
