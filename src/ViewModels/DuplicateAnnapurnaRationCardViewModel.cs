@@ -1860,9 +1860,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                // Submit uses IsEnabled on the attachment control, not
-                                // EnabledControl as elsewhere.
-                                objucAttachment.IsEnabled =false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit =false;
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId,   
                                     objdbmlWorkFlowActivityView.FirstOrDefault().DocId,

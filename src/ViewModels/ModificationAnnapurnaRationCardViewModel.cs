@@ -2415,7 +2415,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                objucAttachment.IsEnabled = false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit = false;
 
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId,
