@@ -357,9 +357,8 @@ namespace FICModule.ViewModels
                     else
                     {
                         // Unchecking discards the target contents, including edits typed after the
-                        // copy, and leaves a new row whose AddressId and AddressTypePropId are the
-                        // defaults of a fresh dbmlAddress.
-                        objucPermanentAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        // copy, and leaves a new row that keeps the AddressId and AddressTypePropId.
+                        objucPermanentAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -383,7 +382,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -408,7 +407,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }

@@ -573,7 +573,7 @@ namespace FICModule.ViewModels
         /// Copies the present address into the permanent one. CopyObject overwrites every field, so
         /// the target's own AddressId and AddressTypePropId are saved and put back; otherwise the
         /// permanent row would carry the present address's id and type. Unchecking replaces the row
-        /// with an empty one, discarding typed values. Errors are swallowed without a message.
+        /// with an empty one that keeps its id and type, discarding typed values. Errors are swallowed without a message.
         /// </summary>
         private void oncmdCheckedPresentToPermanent(object obj)
         {
@@ -598,7 +598,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -632,7 +632,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -666,7 +666,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }

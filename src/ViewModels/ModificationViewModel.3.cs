@@ -407,9 +407,9 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        // Unchecking replaces the row with a blank one rather than restoring the
-                        // earlier values.
-                        this.objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        // Unchecking replaces the row with a blank one that keeps its id and type,
+                        // rather than restoring the earlier values.
+                        this.objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = this.objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = this.objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -436,8 +436,9 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        // Unchecking leaves a blank previous address, not the one loaded before.
-                        this.objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        // Unchecking leaves a blank previous address with its own id and type, not
+                        // the one loaded before.
+                        this.objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = this.objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = this.objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -464,7 +465,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        this.objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        this.objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = this.objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = this.objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }

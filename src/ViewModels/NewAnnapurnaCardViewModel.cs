@@ -682,8 +682,8 @@ namespace FICModule.ViewModels
                     else
                         {
                         // Unchecking does not bring back earlier values; the row is replaced by an
-                        // empty one.
-                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        // empty one that keeps its id and type.
+                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }
@@ -713,7 +713,7 @@ namespace FICModule.ViewModels
                         }
                     else
                         {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }
@@ -742,7 +742,7 @@ namespace FICModule.ViewModels
                         }
                     else
                         {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }

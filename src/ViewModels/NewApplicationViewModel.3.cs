@@ -396,7 +396,7 @@ namespace FICModule.ViewModels
 
         /// <summary>
         /// When checked, copies the present address to the permanent one; when unchecked, clears
-        /// the permanent address. Both address controls must already be loaded.
+        /// the permanent address but keeps its id and type. Both address controls must already be loaded.
         /// </summary>
         private void oncmdCheckedPresentToPermanent(object obj)
         {
@@ -414,7 +414,7 @@ namespace FICModule.ViewModels
                         objucPermanentAddress.objdbmlAddressRow.AddressTypePropId = intPermanentTypePropId;
                     }
                     else
-                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                 }
             }
             catch (Exception ex)
@@ -438,7 +438,7 @@ namespace FICModule.ViewModels
                         objucOldAddress.objdbmlAddressRow.AddressTypePropId = intPretoPreAddressTypePropId;
                     }
                     else
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                 }
             }
             catch (Exception ex)
@@ -466,7 +466,7 @@ namespace FICModule.ViewModels
                         objucOldAddress.objdbmlAddressRow.AddressTypePropId = intPretoPreAddressTypePropId;
                     }
                     else
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                 }
             }
             catch (Exception ex)
