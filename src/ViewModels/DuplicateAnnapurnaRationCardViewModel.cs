@@ -544,6 +544,7 @@ namespace FICModule.ViewModels
                 // shown.
                 if (IsCardRightsForAdd())
                 {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
                     objucRationCard.blnIsSearchedRC = false;
                     objucPresentAddress.blnIsSearchedAddress = false;

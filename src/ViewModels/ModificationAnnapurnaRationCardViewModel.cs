@@ -817,6 +817,7 @@ namespace FICModule.ViewModels
             {
                 if (IsCardRightsForAdd() == true)
                 {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
 
                     objucRationCard.blnIsSearchedRC = false;

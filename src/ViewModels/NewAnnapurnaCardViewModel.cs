@@ -827,6 +827,7 @@ namespace FICModule.ViewModels
                 // Add is refused without a message when either right is missing.
                 if (IsCardRightsForAdd())
                     {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
                     objucRationCard.blnIsSearchedRC = false;
                     objucPresentAddress.blnIsSearchedAddress = false;
