@@ -646,6 +646,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception exc)
             {
+                isBusy = false;
                 Common.ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, exc.Message.ToString());
             }
         }

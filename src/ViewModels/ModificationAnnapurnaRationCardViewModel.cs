@@ -960,6 +960,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodInfo.GetCurrentMethod().ReflectedType.Name.ToString(), MethodInfo.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }

@@ -265,6 +265,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
             }
         }
         #endregion Delete Events

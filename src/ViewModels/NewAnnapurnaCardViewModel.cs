@@ -935,6 +935,7 @@ namespace FICModule.ViewModels
                 }
             catch (Exception ex)
                 {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
                 }
             }

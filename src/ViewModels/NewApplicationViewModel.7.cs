@@ -328,6 +328,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
             }
         }
 

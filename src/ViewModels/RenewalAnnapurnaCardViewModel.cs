@@ -855,7 +855,7 @@ namespace FICModule.ViewModels
                 }
             }
             catch (Exception ex)
-            { ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString()); }
+            { isBusy = false; ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString()); }
         }
         /// <summary>
         /// Saves the header, the card and all three addresses in one call. Add inserts them; Edit
