@@ -28,7 +28,7 @@ namespace FICModule.ViewModels
 
             // The result holders are created before the worker starts. The completed handler,
             // which runs on the UI thread, reads whatever DoWork left in them. If a call throws,
-            // the empty catch leaves the initial objects in place.
+            // the error is passed on and shown there instead.
             returndbmlStatus objreturndbmlStatusTemp = new returndbmlStatus();
             returndbmlRationCard objreturndbmlRationCard1Temp = new returndbmlRationCard();
             // The screen is cleared before loading, so old members do not stay visible while the
@@ -56,7 +56,7 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
-
+                    throw;
                 }
 
             };
@@ -64,6 +64,11 @@ namespace FICModule.ViewModels
             {
 
                 isBusy = false;
+                if (ea.Error != null)
+                {
+                    ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                    return;
+                }
                 if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 1)
                 {
                     // Component members, when present, overwrite the members from the active card
@@ -237,7 +242,7 @@ namespace FICModule.ViewModels
         /// <summary>
         /// The acknowledgement number comes from navigation. The component of card 1 is read from
         /// Set2RCId of the first header. Card 2's header and members are read from Set3RCId. A
-        /// header without these ids fails on .Value, and the empty catch swallows the exception.
+        /// header without these ids fails on .Value, and the completed handler shows the exception.
         /// </summary>
         private void RationCardGetbyAcknowledgementNo()
         {
@@ -264,7 +269,7 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
-
+                    throw;
                 }
 
             };
@@ -272,6 +277,11 @@ namespace FICModule.ViewModels
             {
 
                 isBusy = false;
+                if (ea.Error != null)
+                {
+                    ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                    return;
+                }
                 // The members of card 1 and card 2 are filled independently, so one list can
                 // appear even when the other failed to load.
                 if (objreturndbmlRationCardComponent != null && objreturndbmlRationCardComponent.objdbmlStatus.StatusId == 1)
