@@ -1996,7 +1996,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkView != null)
             {
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
             }

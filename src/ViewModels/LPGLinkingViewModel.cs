@@ -1284,7 +1284,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkView != null)
             {
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
             }

@@ -166,7 +166,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkEditView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkEditView != null)
             {
                 // A null response also reaches this branch, where reading its status throws.
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkEditView.objdbmlStatus.Status);

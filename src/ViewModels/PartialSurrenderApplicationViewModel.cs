@@ -1009,7 +1009,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkView != null)
             {
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
             }

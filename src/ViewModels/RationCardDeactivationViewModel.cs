@@ -1381,7 +1381,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = Returndbml.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (Returndbml != null)
             {
                 commonStatic.MessageBoxError(Returndbml.objdbmlStatus.Status);
             }
