@@ -539,9 +539,11 @@ namespace FICModule.ViewModels
                         }
                         else if (IsEditHeader)
                         {
-                            // This is the same collection as the view model's activity, so the
-                            // edit activity stamped below is also what the screen now holds.
-                            objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                            // A copy of the view model's first activity row is stamped below as
+                            // the edit activity, so the screen's own row stays as loaded.
+                            var rowEdit = new dbmlWorkFlowActivityView();
+                            GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                            objdbmlWorkFlowActivityView.Add(rowEdit);
 
                             objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                             objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;

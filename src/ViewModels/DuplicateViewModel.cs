@@ -583,10 +583,12 @@ namespace FICModule.ViewModels
                     }
                     else if (IsEditHeader)
                     {
-                        // This is the same collection as objdbmlWorkFlowActivityView, so the
-                        // changes below also alter the cached current activity, whether the save
+                        // A copy of the first row of objdbmlWorkFlowActivityView is changed
+                        // below, so the cached current activity stays as loaded whether the save
                         // succeeds or not.
-                        ListWorkFlowActivityView = objdbmlWorkFlowActivityView;
+                        var rowEdit = new dbmlWorkFlowActivityView();
+                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                        ListWorkFlowActivityView.Add(rowEdit);
                         ListWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                         ListWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                         ListWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;

@@ -530,11 +530,13 @@ namespace FICModule.ViewModels
                     }
                     else if (IsEditHeader)
                     {
-                        // objdbmlWFAC refers to the same collection as
-                        // objdbmlWorkFlowActivityView, so the assignments below change the loaded
-                        // first row itself, not a copy. The row is stamped with the edit activity
-                        // and sent along with the card.
-                        objdbmlWFAC = objdbmlWorkFlowActivityView;
+                        // objdbmlWFAC holds a copy of the loaded first row of
+                        // objdbmlWorkFlowActivityView, so the assignments below leave the loaded
+                        // row as it was. The copy is stamped with the edit activity and sent along
+                        // with the card.
+                        var rowEdit = new dbmlWorkFlowActivityView();
+                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                        objdbmlWFAC.Add(rowEdit);
                         objdbmlWFAC.FirstOrDefault().WorkFlowActivityId = 0;
                         objdbmlWFAC.FirstOrDefault().AuditId = 0;
                         objdbmlWFAC.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;

@@ -1011,10 +1011,12 @@ namespace FICModule.ViewModels
                             }
                             else if (IsEditHeader == true)
                             {
-                                // In edit mode the current activity collection itself is changed,
-                                // not a copy. Its first row keeps these values even if the edit
-                                // request fails.
-                                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                // In edit mode a copy of the current activity's first row is
+                                // changed, so the held row is left as it was if the edit request
+                                // fails.
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objdbmlWorkFlowActivityView.Add(rowEdit);
                                 // Ids are zeroed as for every activity row this class sends as
                                 // new, with the Edit activity and the current user and office.
                                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;

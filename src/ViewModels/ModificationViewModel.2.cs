@@ -200,9 +200,11 @@ namespace FICModule.ViewModels
                                 objucRationCard.rowRationCard.DistrictId = objucPresentAddress.objdbmlAddressRow.DistrictId;
                                 objucRationCard.rowRationCard.VillageTownId = objucPresentAddress.objdbmlAddressRow.VillageTownId;
 
-                                objSendworkFlowActivityView = objdbmlWorkFlowActivityView;
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objSendworkFlowActivityView.Add(rowEdit);
 
-                                // The first workflow activity row is reused as the edit record:
+                                // A copy of the first workflow activity row is the edit record:
                                 // its id and audit id are zeroed so the service treats it as a new
                                 // entry, stamped with this office, this user and the edit
                                 // activity. This assumes the loaded card brought at least one

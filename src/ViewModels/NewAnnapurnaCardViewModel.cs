@@ -983,11 +983,13 @@ namespace FICModule.ViewModels
                                 }
                             else if (IsEditHeader)
                                 {
-                                // In edit mode the held activity collection itself is changed, not
-                                // a copy. These values stay on this.objdbmlWorkFlowActivityView
-                                // even if the edit call fails. The first row goes to the server as
-                                // an edit activity with zeroed ids.
-                                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                // In edit mode a copy of the held first activity row is changed,
+                                // so this.objdbmlWorkFlowActivityView keeps its values if the edit
+                                // call fails. The copy goes to the server as an edit activity with
+                                // zeroed ids.
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objdbmlWorkFlowActivityView.Add(rowEdit);
                                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;

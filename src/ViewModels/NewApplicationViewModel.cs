@@ -875,10 +875,12 @@ namespace FICModule.ViewModels
                                     }
                                     else
                                     {
-                                        // This takes the screen's own activity collection, not a
-                                        // copy, so the edits to its first row below also change
-                                        // what the screen holds.
-                                        objdbmlWorkFlowActivityViews = objdbmlWorkFlowActivityView;
+                                        // This takes a copy of the screen's first activity row,
+                                        // so the edits below leave what the screen holds as it
+                                        // was.
+                                        var rowEdit = new dbmlWorkFlowActivityView();
+                                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                        objdbmlWorkFlowActivityViews.Add(rowEdit);
                                         // The first activity row is reset before it is sent: its
                                         // activity and audit ids are set to zero, and the current
                                         // office, the edit activity, active flag and current user

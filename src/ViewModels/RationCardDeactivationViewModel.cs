@@ -641,7 +641,9 @@ namespace FICModule.ViewModels
                     }
                     else if (IsEditHeader)
                     {
-                        objdbmlWorkFlowActivityViewForInsert = objdbmlWorkFlowActivityView;
+                        var rowEdit = new dbmlWorkFlowActivityView();
+                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                        objdbmlWorkFlowActivityViewForInsert.Add(rowEdit);
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().WorkFlowActivityId = 0;
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().AuditId = 0;
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;

@@ -901,10 +901,12 @@ namespace FICModule.ViewModels
                             }
                             else if (IsEditHeader)
                             {
-                                // The first row of the held activity collection is changed in
-                                // place and sent as the edit activity. Ids set to 0 make it a new
+                                // A copy of the first row of the held activity collection is
+                                // changed and sent as the edit activity. Ids set to 0 make it a new
                                 // record.
-                                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objdbmlWorkFlowActivityView.Add(rowEdit);
                                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;

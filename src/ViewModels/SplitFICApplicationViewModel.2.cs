@@ -241,10 +241,11 @@ namespace FICModule.ViewModels
                                     objdbmlReturnRationCard.objdbmlAddress = objdbmlAddress;
                                     objdbmlReturnRationCard.objdbmlRCHeader = objdbmlRCHeader;
 
-                                    // This assigns a reference, not a copy, so the changes below
-                                    // are also made to the first row of
-                                    // objdbmlWorkFlowActivityView.
-                                    objdbmlWorkFlowActivityView1 = objdbmlWorkFlowActivityView;
+                                    // This takes a copy, so the changes below are not made to the
+                                    // first row of objdbmlWorkFlowActivityView.
+                                    var rowEdit = new dbmlWorkFlowActivityView();
+                                    GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                    objdbmlWorkFlowActivityView1.Add(rowEdit);
                                     // The first activity row is sent with ids 0 and the edit
                                     // activity, which records the edit as a new activity by the
                                     // current user and office.
