@@ -54,9 +54,9 @@ namespace FICModule.Tests
         /// <summary>
         /// A fresh card from create to approval with the rows NewApplicationViewModel builds: it
         /// passes create, mark, inspection, approve and final to the card-instruction stage, where
-        /// oncmdSubmitDoc (NewApplicationViewModel.3.cs) sends the approving row with the row that
-        /// queues the card into the create batch at stage 277; the transfer stage it looks up is
-        /// there. The card is active and the activity submitted, so the screen prints the card.
+        /// oncmdSubmitDoc (NewApplicationViewModel.SubmitDocAndControls.cs) sends the approving row
+        /// with the row that queues the card into the create batch at stage 277; the transfer stage
+        /// it looks up is there. The card is active and the activity submitted, so the screen prints the card.
         /// </summary>
         [Fact]
         public void WorkFlow_NewApplicationFromCreateThroughEveryStageToApproval()
@@ -77,8 +77,8 @@ namespace FICModule.Tests
 
         /// <summary>
         /// A modification of the active card 3 approved with the rows ModificationViewModel builds:
-        /// on stage 416 oncmdSubmitDoc (ModificationViewModel.3.cs) sends the approving row with
-        /// the row that queues the card into the card update at stage 410. The new card is the
+        /// on stage 416 oncmdSubmitDoc (ModificationViewModel.SubmitDocAndControls.cs) sends the
+        /// approving row with the row that queues the card into the card update at stage 410. The new card is the
         /// active card of the number; card 3 is closed, and its lookup answers information.
         /// </summary>
         [Fact]
