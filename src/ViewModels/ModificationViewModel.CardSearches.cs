@@ -68,11 +68,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return ux;
+                return _cmdActiveRCReadSmartCardData;
             }
             private set
             {
-                ux = value;
+                _cmdActiveRCReadSmartCardData = value;
             }
         }
         private void oncmdActiveRCReadSmartCardData(object obj)
@@ -114,33 +114,33 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return uy;
+                return _cmdActiveRCSearch;
             }
             private set
             {
-                uy = value;
+                _cmdActiveRCSearch = value;
             }
         }
         public ICommand cmdActiveRationCardGetData
         {
             get
             {
-                return uz;
+                return _cmdActiveRationCardGetData;
             }
             private set
             {
-                uz = value;
+                _cmdActiveRationCardGetData = value;
             }
         }
         public ICommand cmdActiveRCGetbyOldRc
         {
             get
             {
-                return va;
+                return _cmdActiveRCGetbyOldRc;
             }
             private set
             {
-                va = value;
+                _cmdActiveRCGetbyOldRc = value;
             }
         }
         /// <summary>
@@ -487,33 +487,33 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return vb;
+                return _cmdLoadActiveSurrender;
             }
             private set
             {
-                vb = value;
+                _cmdLoadActiveSurrender = value;
             }
         }
         public ICommand cmdMouseDoubleClickSurrenderRC
         {
             get
             {
-                return vc;
+                return _cmdMouseDoubleClickSurrenderRC;
             }
             private set
             {
-                vc = value;
+                _cmdMouseDoubleClickSurrenderRC = value;
             }
         }
         public ICommand cmdGetSurrenderDetails
         {
             get
             {
-                return vd;
+                return _cmdGetSurrenderDetails;
             }
             private set
             {
-                vd = value;
+                _cmdGetSurrenderDetails = value;
             }
         }
         /// <summary>

@@ -286,7 +286,7 @@ namespace FICModule.ViewModels
         /// Gets the cmduc button control.
         /// </summary>
         /// <value>The cmduc button control.</value>
-        public RelayCommand<RoutedEventArgs> cmducButtonControl { get { return ud; } private set { ud = value; } }
+        public RelayCommand<RoutedEventArgs> cmducButtonControl { get { return _cmducButtonControl; } private set { _cmducButtonControl = value; } }
         /// <summary>
         /// Oncmduc button control.
         /// </summary>
@@ -305,7 +305,7 @@ namespace FICModule.ViewModels
         /// Gets the cmd lost focus.
         /// </summary>
         /// <value>The cmd lost focus.</value>
-        public RelayCommand<RoutedEventArgs> cmdLostFocus { get { return ue; } private set { ue = value; } }
+        public RelayCommand<RoutedEventArgs> cmdLostFocus { get { return _cmdLostFocus; } private set { _cmdLostFocus = value; } }
         /// <summary>
         /// Oncmds the lost focus.
         /// </summary>
@@ -318,7 +318,7 @@ namespace FICModule.ViewModels
         /// Gets the cmduc work flow.
         /// </summary>
         /// <value>The cmduc work flow.</value>
-        public RelayCommand<RoutedEventArgs> cmducWorkFlow { get { return uf; } private set { uf = value; } }
+        public RelayCommand<RoutedEventArgs> cmducWorkFlow { get { return _cmducWorkFlow; } private set { _cmducWorkFlow = value; } }
         private void oncmducWorkFlow(RoutedEventArgs obj)
         {
             if (obj != null && objucWorkFlow == null)
@@ -330,7 +330,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducModificationType { get { return ug; } private set { ug = value; } }
+        public RelayCommand<object> cmducModificationType { get { return _cmducModificationType; } private set { _cmducModificationType = value; } }
         private void oncmducModificationType(object obj)
         {
             if (obj != null && objucModificationType == null)
@@ -344,7 +344,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducRationCard { get { return uh; } private set { uh = value; } }
+        public RelayCommand<object> cmducRationCard { get { return _cmducRationCard; } private set { _cmducRationCard = value; } }
         private void oncmducRationCard(object obj)
         {
             if (obj != null && objucRationCard == null)
@@ -353,7 +353,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducMember { get { return ui; } private set { ui = value; } }
+        public RelayCommand<object> cmducMember { get { return _cmducMember; } private set { _cmducMember = value; } }
         private void oncmducMember(object obj)
         {
             if (obj != null && objucMember == null)
@@ -368,7 +368,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducPresentAddress { get { return uj; } private set { uj = value; } }
+        public RelayCommand<object> cmducPresentAddress { get { return _cmducPresentAddress; } private set { _cmducPresentAddress = value; } }
         private void oncmducPresentAddress(object obj)
         {
             if (obj != null && objucPresentAddress == null)
@@ -378,9 +378,9 @@ namespace FICModule.ViewModels
             }
         }
 
-        public System.Windows.Input.ICommand cmdCheckedPresentToPermanent { get { return uk; } private set { uk = value; } }
-        public System.Windows.Input.ICommand cmdCheckedPresentToPrevious { get { return ul; } private set { ul = value; } }
-        public System.Windows.Input.ICommand cmdCheckedPermanenetToPrevious { get { return um; } private set { um = value; } }
+        public System.Windows.Input.ICommand cmdCheckedPresentToPermanent { get { return _cmdCheckedPresentToPermanent; } private set { _cmdCheckedPresentToPermanent = value; } }
+        public System.Windows.Input.ICommand cmdCheckedPresentToPrevious { get { return _cmdCheckedPresentToPrevious; } private set { _cmdCheckedPresentToPrevious = value; } }
+        public System.Windows.Input.ICommand cmdCheckedPermanenetToPrevious { get { return _cmdCheckedPermanenetToPrevious; } private set { _cmdCheckedPermanenetToPrevious = value; } }
 
         /// <summary>
         /// Copies the present address into the permanent panel when checked, and clears it when
@@ -475,7 +475,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducPermanentAddress { get { return un; } private set { un = value; } }
+        public RelayCommand<object> cmducPermanentAddress { get { return _cmducPermanentAddress; } private set { _cmducPermanentAddress = value; } }
         private void oncmducPermanentAddress(object obj)
         {
             if (obj != null && objucPermanentAddress == null)
@@ -484,7 +484,7 @@ namespace FICModule.ViewModels
             }
         }
 
-        public RelayCommand<object> cmducOldAddress { get { return uo; } private set { uo = value; } }
+        public RelayCommand<object> cmducOldAddress { get { return _cmducOldAddress; } private set { _cmducOldAddress = value; } }
         private void oncmducOldAddress(object obj)
         {
             if (obj != null && objucOldAddress == null)
@@ -493,7 +493,7 @@ namespace FICModule.ViewModels
                 objucOldAddress = (ucPermanentAddress)obj;
             }
         }
-        public RelayCommand<object> cmducAttachment { get { return up; } private set { up = value; } }
+        public RelayCommand<object> cmducAttachment { get { return _cmducAttachment; } private set { _cmducAttachment = value; } }
         private void oncmducAttachment(object obj)
         {
             if (obj != null && objucAttachment == null)
@@ -506,7 +506,7 @@ namespace FICModule.ViewModels
             }
 
         }
-        public RelayCommand<object> cmducMemberAttachment { get { return uq; } private set { uq = value; } }
+        public RelayCommand<object> cmducMemberAttachment { get { return _cmducMemberAttachment; } private set { _cmducMemberAttachment = value; } }
         private void oncmducMemberAttachment(object obj)
         {
             if (obj != null && objucMemberAttachment == null)
@@ -515,7 +515,7 @@ namespace FICModule.ViewModels
             }
 
         }
-        public RelayCommand<object> cmducTrack { get { return ur; } private set { ur = value; } }
+        public RelayCommand<object> cmducTrack { get { return _cmducTrack; } private set { _cmducTrack = value; } }
         private void oncmducTrack(object obj)
         {
             if (obj != null && objucTrack == null)
@@ -536,8 +536,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> cmdRCTabItemChanged
         {
-            get { return us; }
-            private set { us = value; }
+            get { return _cmdRCTabItemChanged; }
+            private set { _cmdRCTabItemChanged = value; }
         }
 
         private void oncmdRCTabItemChanged(DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs obj)

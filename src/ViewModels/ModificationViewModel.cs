@@ -70,11 +70,11 @@ namespace FICModule.ViewModels
 
         private bool _confirmNavigation;
         private int _intTabIndex;
-        // Backing fields of the command properties in ModificationViewModel.3 and .9.
-        private RelayCommand<RoutedEventArgs> ud, ue, uf, uy, vb;
-        private RelayCommand<object> ug, uh, ui, uj, un, uo, up, uq, ur;
-        private RelayCommand<TabControlSelectionChangedEventArgs> us;
-        private ICommand uk, ul, um, ux, uz, va, vc, vd;
+        // Backing fields of the command properties in ModificationViewModel.SubmitDocAndControls and .CardSearches.
+        private RelayCommand<RoutedEventArgs> _cmducButtonControl, _cmdLostFocus, _cmducWorkFlow, _cmdActiveRCSearch, _cmdLoadActiveSurrender;
+        private RelayCommand<object> _cmducModificationType, _cmducRationCard, _cmducMember, _cmducPresentAddress, _cmducPermanentAddress, _cmducOldAddress, _cmducAttachment, _cmducMemberAttachment, _cmducTrack;
+        private RelayCommand<TabControlSelectionChangedEventArgs> _cmdRCTabItemChanged;
+        private ICommand _cmdCheckedPresentToPermanent, _cmdCheckedPresentToPrevious, _cmdCheckedPermanenetToPrevious, _cmdActiveRCReadSmartCardData, _cmdActiveRationCardGetData, _cmdActiveRCGetbyOldRc, _cmdMouseDoubleClickSurrenderRC, _cmdGetSurrenderDetails;
         Common.SmartePDSService.returndbmlSMS objreturndbmlSMS;
         Common.SmartePDSService.returndbmlEmployee objreturndbmlEmployee;
 

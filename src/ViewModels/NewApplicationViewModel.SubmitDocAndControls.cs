@@ -265,13 +265,13 @@ namespace FICModule.ViewModels
         #region "ucButtonControl"
         public RelayCommand<RoutedEventArgs> cmducButtonControl
         {
-            get { return acs; }
-            private set { acs = value; }
+            get { return _cmducButtonControl; }
+            private set { _cmducButtonControl = value; }
         }
         public RelayCommand<RoutedEventArgs> cmdLostFocus
         {
-            get { return act; }
-            private set { act = value; }
+            get { return _cmdLostFocus; }
+            private set { _cmdLostFocus = value; }
         }
 
         /// <summary>
@@ -296,8 +296,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<RoutedEventArgs> cmducWorkFlow
         {
-            get { return acu; }
-            private set { acu = value; }
+            get { return _cmducWorkFlow; }
+            private set { _cmducWorkFlow = value; }
         }
 
         private void oncmducWorkFlow(RoutedEventArgs obj)
@@ -316,8 +316,8 @@ namespace FICModule.ViewModels
         #region ucRationCard
         public RelayCommand<Object> cmducRationCard
         {
-            get { return acv; }
-            private set { acv = value; }
+            get { return _cmducRationCard; }
+            private set { _cmducRationCard = value; }
         }
 
         private void oncmducRationCard(Object obj)
@@ -334,8 +334,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<Object> cmducMember
         {
-            get { return acw; }
-            private set { acw = value; }
+            get { return _cmducMember; }
+            private set { _cmducMember = value; }
         }
 
         private void oncmducMember(Object obj)
@@ -361,8 +361,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<Object> cmducPresentAddress
         {
-            get { return acx; }
-            private set { acx = value; }
+            get { return _cmducPresentAddress; }
+            private set { _cmducPresentAddress = value; }
         }
 
         private void oncmducPresentAddress(Object obj)
@@ -376,22 +376,22 @@ namespace FICModule.ViewModels
         //// ucpresentAddress checkbox commands // used to copy present address to permanentAddress
         public ICommand cmdCheckedPresentToPermanent
         {
-            get { return acy; }
-            private set { acy = value; }
+            get { return _cmdCheckedPresentToPermanent; }
+            private set { _cmdCheckedPresentToPermanent = value; }
         }
 
         //// used to copy Present Address To PreviousAddress
         public ICommand cmdCheckedPresentToPrevious
         {
-            get { return acz; }
-            private set { acz = value; }
+            get { return _cmdCheckedPresentToPrevious; }
+            private set { _cmdCheckedPresentToPrevious = value; }
         }
 
         //// USe yto copy PermanentAddress to previousAddress
         public ICommand cmdCheckedPermanenetToPrevious
         {
-            get { return ada; }
-            private set { ada = value; }
+            get { return _cmdCheckedPermanenetToPrevious; }
+            private set { _cmdCheckedPermanenetToPrevious = value; }
         }
 
         /// <summary>
@@ -478,8 +478,8 @@ namespace FICModule.ViewModels
         /// </Summary>
         public RelayCommand<Object> cmducPermanentAddress
         {
-            get { return adb; }
-            private set { adb = value; }
+            get { return _cmducPermanentAddress; }
+            private set { _cmducPermanentAddress = value; }
         }
 
         private void oncmducPermanentAddress(Object obj)
@@ -492,8 +492,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<Object> cmducOldAddress
         {
-            get { return adc; }
-            private set { adc = value; }
+            get { return _cmducOldAddress; }
+            private set { _cmducOldAddress = value; }
         }
 
         private void oncmducOldAddress(Object obj)
@@ -509,8 +509,8 @@ namespace FICModule.ViewModels
         #region ucAttachment
         public RelayCommand<Object> cmducAttachment
         {
-            get { return ade; }
-            private set { ade = value; }
+            get { return _cmducAttachment; }
+            private set { _cmducAttachment = value; }
         }
 
         private void oncmducAttachment(Object obj)
@@ -531,8 +531,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<Object> cmducMemberAttachment
         {
-            get { return adf; }
-            private set { adf = value; }
+            get { return _cmducMemberAttachment; }
+            private set { _cmducMemberAttachment = value; }
         }
 
         private void oncmducMemberAttachment(Object obj)
@@ -548,8 +548,8 @@ namespace FICModule.ViewModels
         #region ucFICInspection
         public RelayCommand<Object> cmducFICInspection
         {
-            get { return adg; }
-            private set { adg = value; }
+            get { return _cmducFICInspection; }
+            private set { _cmducFICInspection = value; }
         }
 
         private void oncmducFICInspection(Object obj)
@@ -567,8 +567,8 @@ namespace FICModule.ViewModels
         #region ucTrack
         public RelayCommand<Object> cmducTrack
         {
-            get { return adh; }
-            private set { adh = value; }
+            get { return _cmducTrack; }
+            private set { _cmducTrack = value; }
         }
 
         private void oncmducTrack(Object obj)
@@ -588,8 +588,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<TabControlSelectionChangedEventArgs> cmdRCTabItemChanged
         {
-            get { return adi; }
-            private set { adi = value; }
+            get { return _cmdRCTabItemChanged; }
+            private set { _cmdRCTabItemChanged = value; }
         }
 
         private void oncmdRCTabItemChanged(TabControlSelectionChangedEventArgs obj)
@@ -661,8 +661,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public ICommand cmdPrintAcknowledgement
         {
-            get { return adj; }
-            private set { adj = value; }
+            get { return _cmdPrintAcknowledgement; }
+            private set { _cmdPrintAcknowledgement = value; }
         }
 
         /// <summary>
@@ -699,8 +699,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public ICommand cmdPrintRationCard
         {
-            get { return adk; }
-            private set { adk = value; }
+            get { return _cmdPrintRationCard; }
+            private set { _cmdPrintRationCard = value; }
         }
 
         /// <summary>
@@ -729,8 +729,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public ICommand cmdPrintPreview
         {
-            get { return adl; }
-            private set { adl = value; }
+            get { return _cmdPrintPreview; }
+            private set { _cmdPrintPreview = value; }
         }
 
         /// <summary>
@@ -758,8 +758,8 @@ namespace FICModule.ViewModels
         ///</Summary>
         public RelayCommand<RoutedEventArgs> cmdReportViewerLoad
         {
-            get { return adm; }
-            private set { adm = value; }
+            get { return _cmdReportViewerLoad; }
+            private set { _cmdReportViewerLoad = value; }
         }
 
         private void oncmdReportViewerLoad(RoutedEventArgs obj)

@@ -93,11 +93,11 @@ namespace FICModule.ViewModels
         private int intPretoPreAddressTypePropId = 0;
         private bool _IsEnablebtnPrintACK = false;
         private bool _IsEnablebtnPrintRC = false;
-        // Backing fields of the command properties in NewApplicationViewModel.3.
-        private RelayCommand<RoutedEventArgs> acs, act, acu, adm;
-        private RelayCommand<object> acv, acw, acx, adb, adc, ade, adf, adg, adh;
-        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> adi;
-        private ICommand acy, acz, ada, adj, adk, adl;
+        // Backing fields of the command properties in NewApplicationViewModel.SubmitDocAndControls.
+        private RelayCommand<RoutedEventArgs> _cmducButtonControl, _cmdLostFocus, _cmducWorkFlow, _cmdReportViewerLoad;
+        private RelayCommand<object> _cmducRationCard, _cmducMember, _cmducPresentAddress, _cmducPermanentAddress, _cmducOldAddress, _cmducAttachment, _cmducMemberAttachment, _cmducFICInspection, _cmducTrack;
+        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> _cmdRCTabItemChanged;
+        private ICommand _cmdCheckedPresentToPermanent, _cmdCheckedPresentToPrevious, _cmdCheckedPermanenetToPrevious, _cmdPrintAcknowledgement, _cmdPrintRationCard, _cmdPrintPreview;
         #endregion
 
         #region Properties

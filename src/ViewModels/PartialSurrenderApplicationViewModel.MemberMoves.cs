@@ -443,9 +443,9 @@ namespace FICModule.ViewModels
 
         public ICommand cmdMouseDoubleClickSurrenderMember
         {
-            get { return ain; }
+            get { return _cmdMouseDoubleClickSurrenderMember; }
 
-            private set { ain = value; }
+            private set { _cmdMouseDoubleClickSurrenderMember = value; }
 
         }
 
@@ -676,9 +676,9 @@ namespace FICModule.ViewModels
 
         public RelayCommand<TabControlSelectionChangedEventArgs> cmdRCTabItemChanged
         {
-            get { return aio; }
+            get { return _cmdRCTabItemChanged; }
 
-            private set { aio = value; }
+            private set { _cmdRCTabItemChanged = value; }
 
         }
     }

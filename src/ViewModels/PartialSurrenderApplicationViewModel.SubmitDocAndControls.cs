@@ -231,18 +231,18 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return aih;
+                return _cmducButtonControl;
             }
             private set
             {
-                aih = value;
+                _cmducButtonControl = value;
             }
         }
 
         public RelayCommand<RoutedEventArgs> cmdLostFocus
         {
-            get { return aii; }
-            private set { aii = value; }
+            get { return _cmdLostFocus; }
+            private set { _cmdLostFocus = value; }
         }
 
         private void oncmducButtonControl(RoutedEventArgs obj)
@@ -267,11 +267,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return aij;
+                return _cmducWorkFlow;
             }
             private set
             {
-                aij = value;
+                _cmducWorkFlow = value;
             }
         }
 
@@ -295,11 +295,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return aik;
+                return _cmducAttachment;
             }
             private set
             {
-                aik = value;
+                _cmducAttachment = value;
             }
         }
 
@@ -324,11 +324,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return ail;
+                return _cmducTrack;
             }
             private set
             {
-                ail = value;
+                _cmducTrack = value;
             }
         }
 
@@ -353,11 +353,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return aim;
+                return _cmdMouseDoubleClickMainMember;
             }
             private set
             {
-                aim = value;
+                _cmdMouseDoubleClickMainMember = value;
             }
         }
     }

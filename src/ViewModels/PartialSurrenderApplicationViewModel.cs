@@ -674,14 +674,14 @@ namespace FICModule.ViewModels
         /// four of the EditValueChanged commands and ucRationCardDetail). They stay null until
         /// InitializeCommands runs from OnNavigatedTo.
         /// </summary>
-        private RelayCommand<RoutedEventArgs> aih;
-        private RelayCommand<RoutedEventArgs> aii;
-        private RelayCommand<RoutedEventArgs> aij;
-        private RelayCommand<object> aik;
-        private RelayCommand<object> ail;
-        private ICommand aim;
-        private ICommand ain;
-        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> aio;
+        private RelayCommand<RoutedEventArgs> _cmducButtonControl;
+        private RelayCommand<RoutedEventArgs> _cmdLostFocus;
+        private RelayCommand<RoutedEventArgs> _cmducWorkFlow;
+        private RelayCommand<object> _cmducAttachment;
+        private RelayCommand<object> _cmducTrack;
+        private ICommand _cmdMouseDoubleClickMainMember;
+        private ICommand _cmdMouseDoubleClickSurrenderMember;
+        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> _cmdRCTabItemChanged;
 
         private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedDistrict;
         private RelayCommand<DevExpress.Xpf.Editors.EditValueChangedEventArgs> _cmdEditValueChangedTehsil;

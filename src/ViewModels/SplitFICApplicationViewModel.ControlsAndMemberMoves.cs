@@ -56,8 +56,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<object> cmducPermanentAddress2
         {
-            get { return atz; }
-            private set { atz = value; }
+            get { return _cmducPermanentAddress2; }
+            private set { _cmducPermanentAddress2 = value; }
         }
 
         private void oncmducPermanentAddress2(object obj)
@@ -72,8 +72,8 @@ namespace FICModule.ViewModels
 
         public RelayCommand<object> cmducOldAddress2
         {
-            get { return aua; }
-            private set { aua = value; }
+            get { return _cmducOldAddress2; }
+            private set { _cmducOldAddress2 = value; }
         }
 
         private void oncmducOldAddress2(object obj)
@@ -87,8 +87,8 @@ namespace FICModule.ViewModels
         /*ucAttachment Commands*/
         public RelayCommand<object> cmducAttachment2
         {
-            get { return aub; }
-            private set { aub = value; }
+            get { return _cmducAttachment2; }
+            private set { _cmducAttachment2 = value; }
         }
 
         /// <summary>
@@ -111,8 +111,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public RelayCommand<object> cmducFICInspection2
         {
-            get { return auc; }
-            private set { auc = value; }
+            get { return _cmducFICInspection2; }
+            private set { _cmducFICInspection2 = value; }
         }
 
         /// <summary>
@@ -133,8 +133,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public RelayCommand<object> cmducMemberAttachment
         {
-            get { return aud; }
-            private set { aud = value; }
+            get { return _cmducMemberAttachment; }
+            private set { _cmducMemberAttachment = value; }
         }
 
         /// <summary>
@@ -154,8 +154,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public RelayCommand<object> cmducTrack
         {
-            get { return aue; }
-            private set { aue = value; }
+            get { return _cmducTrack; }
+            private set { _cmducTrack = value; }
         }
 
         /// <summary>
@@ -174,8 +174,8 @@ namespace FICModule.ViewModels
 
         public ICommand cmdMouseDoubleClickMainMember
         {
-            get { return auf; }
-            private set { auf = value; }
+            get { return _cmdMouseDoubleClickMainMember; }
+            private set { _cmdMouseDoubleClickMainMember = value; }
         }
 
         private void oncmdMouseDoubleClickMainMember(MouseButtonEventArgs obj)
@@ -478,8 +478,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public ICommand cmdMouseDoubleClickSplitMember
         {
-            get { return aug; }
-            private set { aug = value; }
+            get { return _cmdMouseDoubleClickSplitMember; }
+            private set { _cmdMouseDoubleClickSplitMember = value; }
         }
 
         /// <summary>
@@ -632,8 +632,8 @@ namespace FICModule.ViewModels
         /// </summary>
         public RelayCommand<TabControlSelectionChangedEventArgs> cmdRCTabItemChanged
         {
-            get { return auh; }
-            private set { auh = value; }
+            get { return _cmdRCTabItemChanged; }
+            private set { _cmdRCTabItemChanged = value; }
         }
 
         /// <summary>

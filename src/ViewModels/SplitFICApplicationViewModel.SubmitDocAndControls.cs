@@ -22,27 +22,27 @@ namespace FICModule.ViewModels
         #region Command Registration
 
         public RelayCommand<RoutedEventArgs> cmducButtonControl
-        { get { return atp; } private set { atp = value; } }
+        { get { return _cmducButtonControl; } private set { _cmducButtonControl = value; } }
         public RelayCommand<RoutedEventArgs> cmdLostFocus
-        { get { return atq; } private set { atq = value; } }
+        { get { return _cmdLostFocus; } private set { _cmdLostFocus = value; } }
         public RelayCommand<RoutedEventArgs> cmducWorkFlow
-        { get { return atr; } private set { atr = value; } }
+        { get { return _cmducWorkFlow; } private set { _cmducWorkFlow = value; } }
 
         //New ration card
         public RelayCommand<object> cmducRationCardDetail
-        { get { return ats; } private set { ats = value; } }
+        { get { return _cmducRationCardDetail; } private set { _cmducRationCardDetail = value; } }
         public RelayCommand<object> cmducRationCard2
-        { get { return att; } private set { att = value; } }
+        { get { return _cmducRationCard2; } private set { _cmducRationCard2 = value; } }
         public RelayCommand<object> cmducMember2
-        { get { return atu; } private set { atu = value; } }
+        { get { return _cmducMember2; } private set { _cmducMember2 = value; } }
         public RelayCommand<object> cmducPresentAddress2
-        { get { return atv; } private set { atv = value; } }
+        { get { return _cmducPresentAddress2; } private set { _cmducPresentAddress2 = value; } }
         public ICommand cmdCheckedPresentToPermanent3
-        { get { return atw; } private set { atw = value; } }
+        { get { return _cmdCheckedPresentToPermanent3; } private set { _cmdCheckedPresentToPermanent3 = value; } }
         public ICommand cmdCheckedPresentToPrevious3
-        { get { return atx; } private set { atx = value; } }
+        { get { return _cmdCheckedPresentToPrevious3; } private set { _cmdCheckedPresentToPrevious3 = value; } }
         public ICommand cmdCheckedPermanenetToPrevious3
-        { get { return aty; } private set { aty = value; } }
+        { get { return _cmdCheckedPermanenetToPrevious3; } private set { _cmdCheckedPermanenetToPrevious3 = value; } }
         #endregion
         #region Function Definition
 

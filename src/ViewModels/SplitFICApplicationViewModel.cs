@@ -60,11 +60,12 @@ namespace FICModule.ViewModels
         returndbmlStatus objreturndbmlStatusTemp;
         returndbmlRationCard objreturndbmlRationCard1Temp;
 
-        // Backing fields of the command properties in SplitFICApplicationViewModel.3 and .4.
-        private RelayCommand<RoutedEventArgs> atp, atq, atr;
-        private RelayCommand<object> ats, att, atu, atv, atz, aua, aub, auc, aud, aue;
-        private RelayCommand<TabControlSelectionChangedEventArgs> auh;
-        private ICommand atw, atx, aty, auf, aug;
+        // Backing fields of the command properties in
+        // SplitFICApplicationViewModel.SubmitDocAndControls and .ControlsAndMemberMoves.
+        private RelayCommand<RoutedEventArgs> _cmducButtonControl, _cmdLostFocus, _cmducWorkFlow;
+        private RelayCommand<object> _cmducRationCardDetail, _cmducRationCard2, _cmducMember2, _cmducPresentAddress2, _cmducPermanentAddress2, _cmducOldAddress2, _cmducAttachment2, _cmducFICInspection2, _cmducMemberAttachment, _cmducTrack;
+        private RelayCommand<TabControlSelectionChangedEventArgs> _cmdRCTabItemChanged;
+        private ICommand _cmdCheckedPresentToPermanent3, _cmdCheckedPresentToPrevious3, _cmdCheckedPermanenetToPrevious3, _cmdMouseDoubleClickMainMember, _cmdMouseDoubleClickSplitMember;
 
         #endregion Class variables
         #region Interactive Member
