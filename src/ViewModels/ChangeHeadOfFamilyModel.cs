@@ -783,7 +783,7 @@ namespace FICModule.ViewModels
                             if (objucMemberPhoto.objdbmlPhoto != null)
                             {
                                 int pintRelationHOFMCId = Convert.ToInt32(objucMember.objdbmlMemberDetail.FirstOrDefault(Item => Item.RelationHOFMCId == -2).RelationHOFMCId);
-                                if (pintRelationHOFMCId == -2)
+                                if (pintRelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())
                                 {
                                     int? intUniqueMemberId = objucMember.objucMemberPhoto.objdbmlPhoto.UniqueMemberId;
                                     if (objucMember.objucMemberPhoto.objdbmlPhoto.UniqueMemberId == 0)

@@ -150,7 +150,7 @@ namespace FICModule.ViewModels
                         // linked and sent. Otherwise an empty link collection goes to the service.
                         // The row is added to the control's own collection once, so a repeated
                         // save does not append it again.
-                        if (intBusinessProcessId == 1011)
+                        if (intBusinessProcessId == CommonHardCodeFunctions.GetModifyRCBPId())
                         {
                             objucModificationType.objdbmlRCModiTypeLinkrow.ModificationTypeId = objucModificationType.intModificationId;
                             objucModificationType.objdbmlRCModiTypeLinkrow.BPId = intBusinessProcessId;

@@ -68,7 +68,7 @@ namespace FICModule.ViewModels
                         {
                             // This business process sends only the HOF/category change message and
                             // skips the per-modification-type checks below.
-                            if (intBusinessProcessId == 1137)
+                            if (intBusinessProcessId == CommonHardCodeFunctions.GetModifyHOFBPId())
                             {
                                 Agent.SMSLogGetByBPIdDocIdSMSNo(intBusinessProcessId, objreturndbmlRationCard.objdbmlRationCardSelfView.FirstOrDefault().RationCardId, CommonHardCodeFunctions.GetSMSToApplicantForModificationChangeHOFCategory(), SMSLogGetByBPIdDocIdSMSNoCompleted);
                             }

@@ -495,7 +495,7 @@ namespace FICModule.ViewModels
                                     {
                                         // Business process 1537 passes false to the search window
                                         // and every other process passes true.
-                                        if (intBusinessProcessId == 1537)
+                                        if (intBusinessProcessId == CommonHardCodeFunctions.GetFreshInterIslandBPId())
                                         {
                                             ShowActiveRCSearchWindow(false);
                                         }

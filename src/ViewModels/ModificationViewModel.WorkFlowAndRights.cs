@@ -218,7 +218,7 @@ namespace FICModule.ViewModels
                 blFlag = true;
             }
             // This business process is allowed to add without any element rights.
-            if (intBusinessProcessId == 1537)
+            if (intBusinessProcessId == CommonHardCodeFunctions.GetFreshInterIslandBPId())
             {
                 blFlag = true;
             }

@@ -380,7 +380,7 @@ namespace FICModule.ViewModels
                     // Process id 1537 is the only one that starts from the inter-island surrender
                     // search. Any other id, including the default of zero, opens the active ration
                     // card search.
-                    if (intBusinessProcessId == 1537)
+                    if (intBusinessProcessId == CommonHardCodeFunctions.GetFreshInterIslandBPId())
                     {
                         this.ShowActiveSurrenderSearchWindow(true);
                     }

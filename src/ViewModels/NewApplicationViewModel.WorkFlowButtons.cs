@@ -262,7 +262,7 @@ namespace FICModule.ViewModels
                             // This looks for the member row whose RelationHOFMCId is -2. The photo
                             // check below runs only when that row exists.
                             int HeadPropertyId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
-                            if (HeadPropertyId == -2)
+                            if (HeadPropertyId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())
                             {
                                 // When the photo control or its photo is null, this check is
                                 // skipped and submit continues.
@@ -440,7 +440,7 @@ namespace FICModule.ViewModels
                                         isBusy = true;
                                         // Rows with BPId 1007 are loaded by RationCardId. All
                                         // other rows are loaded by Set1RCId.
-                                        if (objRCHeaderSearchView.BPId == 1007 && intBusinessProcessId == CommonHardCodeFunctions.GetSearchRCBPId())//RC Cor
+                                        if (objRCHeaderSearchView.BPId == CommonHardCodeFunctions.GetRCCorrectionBPId() && intBusinessProcessId == CommonHardCodeFunctions.GetSearchRCBPId())//RC Cor
                                         {
                                             AgentFIC.RationCardGetByRationCardId(Convert.ToInt32(objRCHeaderSearchView.RationCardId), RationCardGetByRationCardIdCompleted);
                                         }
@@ -464,7 +464,7 @@ namespace FICModule.ViewModels
                                     if (objRCHeaderSearchView != null)
                                     {
                                         isBusy = true;
-                                        if (objRCHeaderSearchView.BPId == 1007 && intBusinessProcessId == CommonHardCodeFunctions.GetSearchRCBPId())//RC Cor
+                                        if (objRCHeaderSearchView.BPId == CommonHardCodeFunctions.GetRCCorrectionBPId() && intBusinessProcessId == CommonHardCodeFunctions.GetSearchRCBPId())//RC Cor
                                         {
                                             AgentFIC.RationCardGetByRationCardId(Convert.ToInt32(objRCHeaderSearchView.RationCardId), RationCardGetByRationCardIdCompleted);
                                         }

@@ -461,7 +461,7 @@ namespace FICModule.ViewModels
                     // The 1203 passed here is the only difference from the update call in
                     // oncmdUpdateBatch, which passes 1258. The acknowledgement id goes through
                     // Convert.ToInt32, so a null becomes 0.
-                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, 1203, Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
+                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, CommonHardCodeFunctions.GetCreateBatchRCBPId(), Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
                     // A null status shows no message, and isBusy stays true in that case.
                     if (r.objdbmlStatus != null)
                     {
@@ -507,7 +507,7 @@ namespace FICModule.ViewModels
                     isBusy = true;
                     // This is the same batch link call as in oncmdCreateBatch but with 1258. No
                     // reload follows a successful result here.
-                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, 1258, Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
+                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, CommonHardCodeFunctions.GetRCUpdateBPId(), Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
                     // A null status shows no message, and isBusy stays true in that case.
                     if (r.objdbmlStatus != null)
                     {

@@ -98,7 +98,7 @@ namespace FICModule.ViewModels
                             doc.Add(dbml);
                             // A follow-up update record is queued only when a header row exists
                             // and its OptionMCId is one of these two values.
-                            if (rowRCHeader != null && (rowRCHeader.OptionMCId == 196 || rowRCHeader.OptionMCId == 197))
+                            if (rowRCHeader != null && (rowRCHeader.OptionMCId == CommonHardCodeFunctions.GetSurrenderPartialTypeId() || rowRCHeader.OptionMCId == CommonHardCodeFunctions.GetSurrenderPartialWithHOFTypeId()))
                             {
                                 dbmlRC.WorkFlowActivityId = 0;
                                 dbmlRC.WorkFlowId = 410;

@@ -88,7 +88,7 @@ namespace FICModule.ViewModels
                         int intRelationPropid = Convert.ToInt32(objucMember2.objdbmlMemberDetail.FirstOrDefault(Item => Item.RelationHOFMCId == -2).RelationHOFMCId);
                         // Only the household head's photo is required. A photo record with
                         // UniqueMemberId 0 counts as not attached.
-                        if (intRelationPropid == -2)//Self case
+                        if (intRelationPropid == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())//Self case
                         {
                             // If the photo control or its record is null, this check is skipped
                             // and submit goes ahead.
