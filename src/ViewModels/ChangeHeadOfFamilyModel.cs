@@ -782,7 +782,7 @@ namespace FICModule.ViewModels
                             // submit.
                             if (objucMemberPhoto.objdbmlPhoto != null)
                             {
-                                int pintRelationHOFMCId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
+                                int pintRelationHOFMCId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId()).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
                                 if (pintRelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())
                                 {
                                     int? intUniqueMemberId = objucMember.objucMemberPhoto.objdbmlPhoto.UniqueMemberId;

@@ -261,7 +261,7 @@ namespace FICModule.ViewModels
                         {
                             // This looks for the member row whose RelationHOFMCId is -2. The photo
                             // check below runs only when that row exists.
-                            int HeadPropertyId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
+                            int HeadPropertyId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId()).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
                             if (HeadPropertyId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())
                             {
                                 // When the photo control or its photo is null, this check is

@@ -85,7 +85,7 @@ namespace FICModule.ViewModels
                     {
                         // Looks for the member whose RelationHOFMCId is -2, the self case
                         // (household head).
-                        int intRelationPropid = Convert.ToInt32(objucMember2.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == -2).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
+                        int intRelationPropid = Convert.ToInt32(objucMember2.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId()).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
                         // Only the household head's photo is required. A photo record with
                         // UniqueMemberId 0 counts as not attached.
                         if (intRelationPropid == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())//Self case
