@@ -539,9 +539,11 @@ namespace FICModule.ViewModels
                         }
                         else if (IsEditHeader)
                         {
-                            // This is the same collection as the view model's activity, so the
-                            // edit activity stamped below is also what the screen now holds.
-                            objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                            // A copy of the view model's first activity row is stamped below as
+                            // the edit activity, so the screen's own row stays as loaded.
+                            var rowEdit = new dbmlWorkFlowActivityView();
+                            GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                            objdbmlWorkFlowActivityView.Add(rowEdit);
 
                             objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                             objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
@@ -780,8 +782,8 @@ namespace FICModule.ViewModels
                             // submit.
                             if (objucMemberPhoto.objdbmlPhoto != null)
                             {
-                                int pintRelationHOFMCId = Convert.ToInt32(objucMember.objdbmlMemberDetail.FirstOrDefault(Item => Item.RelationHOFMCId == -2).RelationHOFMCId);
-                                if (pintRelationHOFMCId == -2)
+                                int pintRelationHOFMCId = Convert.ToInt32(objucMember.objdbmlMemberDetail.Where(Item => Item.RelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId()).Select(Item => Item.RelationHOFMCId).FirstOrDefault());
+                                if (pintRelationHOFMCId == CommonHardCodeFunctions.GetRelationTypeHOFSelfId())
                                 {
                                     int? intUniqueMemberId = objucMember.objucMemberPhoto.objdbmlPhoto.UniqueMemberId;
                                     if (objucMember.objucMemberPhoto.objdbmlPhoto.UniqueMemberId == 0)
@@ -1996,7 +1998,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkView != null)
             {
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
             }
@@ -2375,7 +2377,7 @@ namespace FICModule.ViewModels
         /// <summary>
         /// Smart card lookup runs both service calls on a BackgroundWorker. Screen updates are made
         /// in RunWorkerCompleted, which runs on the thread that started the worker. Exceptions in
-        /// DoWork are swallowed, which leaves the initial empty results in place.
+        /// DoWork are passed on to RunWorkerCompleted and shown there.
         /// </summary>
         private void RationCardGetbySmartcardNo(string strSmartCardNo)
         {
@@ -2402,10 +2404,21 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
+                    throw;
                 }
             };
-            worker.RunWorkerCompleted += delegate
+            worker.RunWorkerCompleted += delegate(object s, System.ComponentModel.RunWorkerCompletedEventArgs args)
             {
+                if (args.Error != null)
+                {
+                    commonStatic.MessageBoxError(args.Error.Message);
+                    return;
+                }
+                if (objreturndbmlStatusTemp == null || objreturndbmlRationCardComponentTemp == null)
+                {
+                    commonStatic.MessageBoxInformation("Record not found.");
+                    return;
+                }
                 if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 1)
                 {
                     if (objreturndbmlRationCardComponentTemp != null && objreturndbmlRationCardComponentTemp.objdbmlStatus.StatusId == 1)
@@ -3079,11 +3092,13 @@ namespace FICModule.ViewModels
                 }
                 else
                 {
+                    isBusy = false;
                     commonStatic.MessageBoxError(objreturndbmlStatusTemp.objdbmlStatus.Status);
                 }
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
 

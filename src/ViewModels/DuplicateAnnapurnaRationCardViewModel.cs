@@ -357,9 +357,8 @@ namespace FICModule.ViewModels
                     else
                     {
                         // Unchecking discards the target contents, including edits typed after the
-                        // copy, and leaves a new row whose AddressId and AddressTypePropId are the
-                        // defaults of a fresh dbmlAddress.
-                        objucPermanentAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        // copy, and leaves a new row that keeps the AddressId and AddressTypePropId.
+                        objucPermanentAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -383,7 +382,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -408,7 +407,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new Common.SmartePDSService.dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -545,6 +544,7 @@ namespace FICModule.ViewModels
                 // shown.
                 if (IsCardRightsForAdd())
                 {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
                     objucRationCard.blnIsSearchedRC = false;
                     objucPresentAddress.blnIsSearchedAddress = false;
@@ -646,6 +646,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception exc)
             {
+                isBusy = false;
                 Common.ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, exc.Message.ToString());
             }
         }
@@ -1860,9 +1861,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                // Submit uses IsEnabled on the attachment control, not
-                                // EnabledControl as elsewhere.
-                                objucAttachment.IsEnabled =false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit =false;
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId,   
                                     objdbmlWorkFlowActivityView.FirstOrDefault().DocId,

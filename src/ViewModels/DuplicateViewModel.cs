@@ -583,10 +583,12 @@ namespace FICModule.ViewModels
                     }
                     else if (IsEditHeader)
                     {
-                        // This is the same collection as objdbmlWorkFlowActivityView, so the
-                        // changes below also alter the cached current activity, whether the save
+                        // A copy of the first row of objdbmlWorkFlowActivityView is changed
+                        // below, so the cached current activity stays as loaded whether the save
                         // succeeds or not.
-                        ListWorkFlowActivityView = objdbmlWorkFlowActivityView;
+                        var rowEdit = new dbmlWorkFlowActivityView();
+                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                        ListWorkFlowActivityView.Add(rowEdit);
                         ListWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                         ListWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                         ListWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
@@ -1474,7 +1476,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = objreturndbmlBPWFElementLinkView.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (objreturndbmlBPWFElementLinkView != null)
             {
                 commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
             }
@@ -2037,6 +2039,10 @@ namespace FICModule.ViewModels
             catch (Exception ex)
             {
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
+            }
+            finally
+            {
+                isBusy = false;
             }
         }
         #endregion

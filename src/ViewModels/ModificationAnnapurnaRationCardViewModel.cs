@@ -573,7 +573,7 @@ namespace FICModule.ViewModels
         /// Copies the present address into the permanent one. CopyObject overwrites every field, so
         /// the target's own AddressId and AddressTypePropId are saved and put back; otherwise the
         /// permanent row would carry the present address's id and type. Unchecking replaces the row
-        /// with an empty one, discarding typed values. Errors are swallowed without a message.
+        /// with an empty one that keeps its id and type, discarding typed values. Errors are swallowed without a message.
         /// </summary>
         private void oncmdCheckedPresentToPermanent(object obj)
         {
@@ -598,7 +598,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -632,7 +632,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -666,7 +666,7 @@ namespace FICModule.ViewModels
                     }
                     else
                     {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                     }
                 }
             }
@@ -817,6 +817,7 @@ namespace FICModule.ViewModels
             {
                 if (IsCardRightsForAdd() == true)
                 {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
 
                     objucRationCard.blnIsSearchedRC = false;
@@ -959,6 +960,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodInfo.GetCurrentMethod().ReflectedType.Name.ToString(), MethodInfo.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
@@ -1009,10 +1011,12 @@ namespace FICModule.ViewModels
                             }
                             else if (IsEditHeader == true)
                             {
-                                // In edit mode the current activity collection itself is changed,
-                                // not a copy. Its first row keeps these values even if the edit
-                                // request fails.
-                                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                // In edit mode a copy of the current activity's first row is
+                                // changed, so the held row is left as it was if the edit request
+                                // fails.
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objdbmlWorkFlowActivityView.Add(rowEdit);
                                 // Ids are zeroed as for every activity row this class sends as
                                 // new, with the Edit activity and the current user and office.
                                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
@@ -2326,6 +2330,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
               
             }
         }
@@ -2414,7 +2419,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                objucAttachment.IsEnabled = false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit = false;
 
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId,

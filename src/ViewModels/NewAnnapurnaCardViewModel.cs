@@ -682,8 +682,8 @@ namespace FICModule.ViewModels
                     else
                         {
                         // Unchecking does not bring back earlier values; the row is replaced by an
-                        // empty one.
-                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress();
+                        // empty one that keeps its id and type.
+                        objucPermanentAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucPermanentAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucPermanentAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }
@@ -713,7 +713,7 @@ namespace FICModule.ViewModels
                         }
                     else
                         {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }
@@ -742,7 +742,7 @@ namespace FICModule.ViewModels
                         }
                     else
                         {
-                        objucOldAddress.objdbmlAddressRow = new dbmlAddress();
+                        objucOldAddress.objdbmlAddressRow = new dbmlAddress { AddressId = objucOldAddress.objdbmlAddressRow.AddressId, AddressTypePropId = objucOldAddress.objdbmlAddressRow.AddressTypePropId };
                         }
                     }
                 }
@@ -827,6 +827,7 @@ namespace FICModule.ViewModels
                 // Add is refused without a message when either right is missing.
                 if (IsCardRightsForAdd())
                     {
+                    objdbmlBPWFElementLinkView = objdbmlBPWFElementLinkViewForAdd;
                     ClearAll();
                     objucRationCard.blnIsSearchedRC = false;
                     objucPresentAddress.blnIsSearchedAddress = false;
@@ -934,6 +935,7 @@ namespace FICModule.ViewModels
                 }
             catch (Exception ex)
                 {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
                 }
             }
@@ -981,11 +983,13 @@ namespace FICModule.ViewModels
                                 }
                             else if (IsEditHeader)
                                 {
-                                // In edit mode the held activity collection itself is changed, not
-                                // a copy. These values stay on this.objdbmlWorkFlowActivityView
-                                // even if the edit call fails. The first row goes to the server as
-                                // an edit activity with zeroed ids.
-                                objdbmlWorkFlowActivityView = this.objdbmlWorkFlowActivityView;
+                                // In edit mode a copy of the held first activity row is changed,
+                                // so this.objdbmlWorkFlowActivityView keeps its values if the edit
+                                // call fails. The copy goes to the server as an edit activity with
+                                // zeroed ids.
+                                var rowEdit = new dbmlWorkFlowActivityView();
+                                GeneralColl<dbmlWorkFlowActivityView>.CopyObject(this.objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                objdbmlWorkFlowActivityView.Add(rowEdit);
                                 objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowActivityId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().AuditId = 0;
                                 objdbmlWorkFlowActivityView.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
@@ -2191,6 +2195,10 @@ namespace FICModule.ViewModels
                 {
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
                 }
+            finally
+                {
+                isBusy = false;
+                }
             }
 
         private void RationCardGetByRationCardIdCompleted(object sender, RationCardGetByRationCardIdCompletedEventArgs e)
@@ -2261,7 +2269,7 @@ namespace FICModule.ViewModels
                                 objucPresentAddress.EnabledControl = false;
                                 objucPermanentAddress.EnabledControl = false;
                                 objucOldAddress.EnabledControl = false;
-                                objucAttachment.IsEnabled = false;
+                                objucAttachment.EnabledControl = false;
                                 objucFICInspection.IsEnabledEdit = false;
                                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().DocId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, objdbmlWorkFlowActivityView.FirstOrDefault().UserId);
                                 isBusy = false;

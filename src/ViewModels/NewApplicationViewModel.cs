@@ -93,11 +93,11 @@ namespace FICModule.ViewModels
         private int intPretoPreAddressTypePropId = 0;
         private bool _IsEnablebtnPrintACK = false;
         private bool _IsEnablebtnPrintRC = false;
-        // Backing fields of the command properties in NewApplicationViewModel.3.
-        private RelayCommand<RoutedEventArgs> acs, act, acu, adm;
-        private RelayCommand<object> acv, acw, acx, adb, adc, ade, adf, adg, adh;
-        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> adi;
-        private ICommand acy, acz, ada, adj, adk, adl;
+        // Backing fields of the command properties in NewApplicationViewModel.SubmitDocAndControls.
+        private RelayCommand<RoutedEventArgs> _cmducButtonControl, _cmdLostFocus, _cmducWorkFlow, _cmdReportViewerLoad;
+        private RelayCommand<object> _cmducRationCard, _cmducMember, _cmducPresentAddress, _cmducPermanentAddress, _cmducOldAddress, _cmducAttachment, _cmducMemberAttachment, _cmducFICInspection, _cmducTrack;
+        private RelayCommand<DevExpress.Xpf.Core.TabControlSelectionChangedEventArgs> _cmdRCTabItemChanged;
+        private ICommand _cmdCheckedPresentToPermanent, _cmdCheckedPresentToPrevious, _cmdCheckedPermanenetToPrevious, _cmdPrintAcknowledgement, _cmdPrintRationCard, _cmdPrintPreview;
         #endregion
 
         #region Properties
@@ -461,7 +461,7 @@ namespace FICModule.ViewModels
                     // The 1203 passed here is the only difference from the update call in
                     // oncmdUpdateBatch, which passes 1258. The acknowledgement id goes through
                     // Convert.ToInt32, so a null becomes 0.
-                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, 1203, Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
+                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, CommonHardCodeFunctions.GetCreateBatchRCBPId(), Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
                     // A null status shows no message, and isBusy stays true in that case.
                     if (r.objdbmlStatus != null)
                     {
@@ -507,7 +507,7 @@ namespace FICModule.ViewModels
                     isBusy = true;
                     // This is the same batch link call as in oncmdCreateBatch but with 1258. No
                     // reload follows a successful result here.
-                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, 1258, Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
+                    returndbmlStatus r = AgentFIC.BatchDocLinkInsertWithDocIdBPIdAcknowledgementNo(objucRationCard.rowRationCard.RationCardId, CommonHardCodeFunctions.GetRCUpdateBPId(), Convert.ToInt32(objucRationCard.rowRationCard.AcknowledgementId), objucRationCard.rowRationCard.CreateId);
                     // A null status shows no message, and isBusy stays true in that case.
                     if (r.objdbmlStatus != null)
                     {
@@ -809,6 +809,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
@@ -848,8 +849,8 @@ namespace FICModule.ViewModels
                             objreturndbmlRationCard.objdbmlAddress = objdbmlAddress;
 
                             // The header row is appended to objdbmlRCHeader, which belongs to the
-                            // class and is not cleared here, so each save adds another entry to
-                            // it.
+                            // class and is cleared here first, so it holds only this header.
+                            objdbmlRCHeader.Clear();
                             objdbmlRCHeader.Add(objdbmlRCHeaderrow);
                             objreturndbmlRationCard.objdbmlRCHeader = objdbmlRCHeader;
                             if (commonStatic.MessageBoxConfirmation("Do You Want to Save") == MessageBoxResult.Yes)
@@ -874,10 +875,12 @@ namespace FICModule.ViewModels
                                     }
                                     else
                                     {
-                                        // This takes the screen's own activity collection, not a
-                                        // copy, so the edits to its first row below also change
-                                        // what the screen holds.
-                                        objdbmlWorkFlowActivityViews = objdbmlWorkFlowActivityView;
+                                        // This takes a copy of the screen's first activity row,
+                                        // so the edits below leave what the screen holds as it
+                                        // was.
+                                        var rowEdit = new dbmlWorkFlowActivityView();
+                                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                                        objdbmlWorkFlowActivityViews.Add(rowEdit);
                                         // The first activity row is reset before it is sent: its
                                         // activity and audit ids are set to zero, and the current
                                         // office, the edit activity, active flag and current user
@@ -900,6 +903,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }

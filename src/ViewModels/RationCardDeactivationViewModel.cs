@@ -470,6 +470,7 @@ namespace FICModule.ViewModels
                 {
                     if (btnEditEnable)
                     {
+                        blnEdit = false;
                         rowRCDeactivationDetailView = new dbmlRCDeactivationDetailView();
                         EnabledControl = false;
                         EnabledControlRC = true;
@@ -640,7 +641,9 @@ namespace FICModule.ViewModels
                     }
                     else if (IsEditHeader)
                     {
-                        objdbmlWorkFlowActivityViewForInsert = objdbmlWorkFlowActivityView;
+                        var rowEdit = new dbmlWorkFlowActivityView();
+                        GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), rowEdit);
+                        objdbmlWorkFlowActivityViewForInsert.Add(rowEdit);
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().WorkFlowActivityId = 0;
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().AuditId = 0;
                         objdbmlWorkFlowActivityViewForInsert.FirstOrDefault().OfficeId = SecurityInfoClient.OfficeId;
@@ -1359,7 +1362,7 @@ namespace FICModule.ViewModels
                 isAllEdit = true;
             }
 
-            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkViewForAdd.Where(itm =>
+            if (objdbmlBPWFElementLinkView != null && objdbmlBPWFElementLinkView.Where(itm =>
                     itm.ElementId == CommonHardCodeFunctions.GetSuspentionDeactivationTabId()).ToList().Count > 0)
             {
                 isAllEdit = true;
@@ -1380,7 +1383,7 @@ namespace FICModule.ViewModels
             {
                 objdbmlBPWFElementLinkView = Returndbml.objdbmlBPWFElementLinkView;
             }
-            else
+            else if (Returndbml != null)
             {
                 commonStatic.MessageBoxError(Returndbml.objdbmlStatus.Status);
             }

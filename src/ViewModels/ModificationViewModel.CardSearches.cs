@@ -68,11 +68,11 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return ux;
+                return _cmdActiveRCReadSmartCardData;
             }
             private set
             {
-                ux = value;
+                _cmdActiveRCReadSmartCardData = value;
             }
         }
         private void oncmdActiveRCReadSmartCardData(object obj)
@@ -114,33 +114,33 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return uy;
+                return _cmdActiveRCSearch;
             }
             private set
             {
-                uy = value;
+                _cmdActiveRCSearch = value;
             }
         }
         public ICommand cmdActiveRationCardGetData
         {
             get
             {
-                return uz;
+                return _cmdActiveRationCardGetData;
             }
             private set
             {
-                uz = value;
+                _cmdActiveRationCardGetData = value;
             }
         }
         public ICommand cmdActiveRCGetbyOldRc
         {
             get
             {
-                return va;
+                return _cmdActiveRCGetbyOldRc;
             }
             private set
             {
-                va = value;
+                _cmdActiveRCGetbyOldRc = value;
             }
         }
         /// <summary>
@@ -408,6 +408,7 @@ namespace FICModule.ViewModels
                                  }
                                  catch
                                  {
+                                     throw;
                                  }
                              }
                          );
@@ -420,6 +421,11 @@ namespace FICModule.ViewModels
                     delegate(object o, RunWorkerCompletedEventArgs ea)
                     {
                         isBusy = false;
+                        if (ea.Error != null)
+                        {
+                            ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                            return;
+                        }
                         // Both results are re-checked here because DoWork only fills the
                         // temporaries; if the first check did not return 1, the second temporary
                         // is still the empty object created above.
@@ -481,33 +487,33 @@ namespace FICModule.ViewModels
         {
             get
             {
-                return vb;
+                return _cmdLoadActiveSurrender;
             }
             private set
             {
-                vb = value;
+                _cmdLoadActiveSurrender = value;
             }
         }
         public ICommand cmdMouseDoubleClickSurrenderRC
         {
             get
             {
-                return vc;
+                return _cmdMouseDoubleClickSurrenderRC;
             }
             private set
             {
-                vc = value;
+                _cmdMouseDoubleClickSurrenderRC = value;
             }
         }
         public ICommand cmdGetSurrenderDetails
         {
             get
             {
-                return vd;
+                return _cmdGetSurrenderDetails;
             }
             private set
             {
-                vd = value;
+                _cmdGetSurrenderDetails = value;
             }
         }
         /// <summary>
@@ -650,7 +656,7 @@ namespace FICModule.ViewModels
             }
             catch (Exception ex)
             {
-                ShowActiveRCSearchWindow(false);
+                ShowActiveSurrenderSearchWindow(false);
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
             finally
@@ -680,7 +686,7 @@ namespace FICModule.ViewModels
                             if (objdbmlRationCardInterIslandSurrenderView != null)
                             {
                                 isBusy = true;
-                                SurrenderDetailGetBySurrenderRCNo(objcwActiveRationCardSearchView.txtRationCardNo.Text);
+                                SurrenderDetailGetBySurrenderRCNo(objcwActiveInterIslandSurrenderView.txtRationCardNo.Text);
                                 ShowActiveSurrenderSearchWindow(false);
                             }
                             else

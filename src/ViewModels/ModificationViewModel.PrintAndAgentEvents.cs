@@ -265,6 +265,7 @@ namespace FICModule.ViewModels
             }
             finally
             {
+                isBusy = false;
             }
         }
         #endregion Delete Events
@@ -494,7 +495,7 @@ namespace FICModule.ViewModels
                                     {
                                         // Business process 1537 passes false to the search window
                                         // and every other process passes true.
-                                        if (intBusinessProcessId == 1537)
+                                        if (intBusinessProcessId == CommonHardCodeFunctions.GetFreshInterIslandBPId())
                                         {
                                             ShowActiveRCSearchWindow(false);
                                         }
@@ -570,10 +571,10 @@ namespace FICModule.ViewModels
             }
             else
             {
-                // The continuation is always called with true.
+                // The continuation is called with the user's answer.
                 this.navigationInteractionRequest.Raise(
                     new Confirmation { Content = "Proceed with navigation?", Title = "Confirm Navigation" },
-                    conf => { continuationCallback(true); });
+                    conf => { continuationCallback(conf.Confirmed); });
             }
         }
 

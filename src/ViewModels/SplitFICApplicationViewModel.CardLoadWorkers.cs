@@ -28,7 +28,7 @@ namespace FICModule.ViewModels
 
             // The result holders are created before the worker starts. The completed handler,
             // which runs on the UI thread, reads whatever DoWork left in them. If a call throws,
-            // the empty catch leaves the initial objects in place.
+            // the error is passed on and shown there instead.
             returndbmlStatus objreturndbmlStatusTemp = new returndbmlStatus();
             returndbmlRationCard objreturndbmlRationCard1Temp = new returndbmlRationCard();
             // The screen is cleared before loading, so old members do not stay visible while the
@@ -56,7 +56,7 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
-
+                    throw;
                 }
 
             };
@@ -64,6 +64,11 @@ namespace FICModule.ViewModels
             {
 
                 isBusy = false;
+                if (ea.Error != null)
+                {
+                    ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                    return;
+                }
                 if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 1)
                 {
                     // Component members, when present, overwrite the members from the active card
@@ -237,7 +242,7 @@ namespace FICModule.ViewModels
         /// <summary>
         /// The acknowledgement number comes from navigation. The component of card 1 is read from
         /// Set2RCId of the first header. Card 2's header and members are read from Set3RCId. A
-        /// header without these ids fails on .Value, and the empty catch swallows the exception.
+        /// header without these ids fails on .Value, and the completed handler shows the exception.
         /// </summary>
         private void RationCardGetbyAcknowledgementNo()
         {
@@ -264,7 +269,7 @@ namespace FICModule.ViewModels
                 }
                 catch
                 {
-
+                    throw;
                 }
 
             };
@@ -272,6 +277,11 @@ namespace FICModule.ViewModels
             {
 
                 isBusy = false;
+                if (ea.Error != null)
+                {
+                    ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ea.Error.Message.ToString());
+                    return;
+                }
                 // The members of card 1 and card 2 are filled independently, so one list can
                 // appear even when the other failed to load.
                 if (objreturndbmlRationCardComponent != null && objreturndbmlRationCardComponent.objdbmlStatus.StatusId == 1)
@@ -352,7 +362,6 @@ namespace FICModule.ViewModels
 
             if (lstMemberNames1 != null && lstMemberNames1.FirstOrDefault() != null && objProposedOffice != null)
             {
-                foreach (var item in objdbmlCard1MemberDetail)
                 {
                     lstMemberNames1.FirstOrDefault().MoveListBoxItemFromOldToNew += delegate(object ot, BasicEventArgs bft)
                     {
@@ -360,10 +369,10 @@ namespace FICModule.ViewModels
 
                         if (bft.BasicEventArgsItem != null)
                         {
-                            item.CategoryCode = objProposedOffice.CategoryCode;
-                            item.FPSIdNo = objProposedOffice.FPSIdNo;
                             dbmlMemberDetailView objdbmlMemberDetailViewTemp = bft.BasicEventArgsItem as dbmlMemberDetailView;
                             dbmlMemberDetailView objMemberDetailTemp = objdbmlCard1MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId);
+                            objMemberDetailTemp.CategoryCode = objProposedOffice.CategoryCode;
+                            objMemberDetailTemp.FPSIdNo = objProposedOffice.FPSIdNo;
                             returndbmlMemberDetail objreturndbmlMemberDetailTemp = new returndbmlMemberDetail();
                             BackgroundWorker objMemberDetailEditWorker = new BackgroundWorker();
                             objMemberDetailEditWorker.DoWork += delegate(object o, DoWorkEventArgs ea)
@@ -419,7 +428,6 @@ namespace FICModule.ViewModels
             }
             if (lstMemberNames2 != null && lstMemberNames2.FirstOrDefault() != null && objProposedOffice != null)
             {
-                foreach (var item in objdbmlCard1MemberDetail)
                 {
                     lstMemberNames2.FirstOrDefault().MoveListBoxItemFromNewToOld += delegate(object ot, BasicEventArgs bft)
                     {
@@ -429,15 +437,15 @@ namespace FICModule.ViewModels
                             // A member moved back to the old card takes the current office's
                             // category and FPS number, mirroring the old-to-new branch, which
                             // stamps the proposed office's values.
-                            item.CategoryCode = objCurrentOffice.CategoryCode;
-                            item.FPSIdNo = objCurrentOffice.FPSIdNo;
+                            dbmlMemberDetailView objMemberDetailTemp = objdbmlCard2MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId && itm.UniqueMemberId == objdbmlMemberDetailViewTemp.UniqueMemberId);
+                            objMemberDetailTemp.CategoryCode = objCurrentOffice.CategoryCode;
+                            objMemberDetailTemp.FPSIdNo = objCurrentOffice.FPSIdNo;
                             // UserId must contain at least one underscore, and the part after the
                             // first underscore must parse as an integer. Otherwise the index or
                             // Convert.ToInt32 throws here on the UI thread, outside the worker's
                             // try block. For example "abc_42" sets OfficeId to 42.
-                            var mId = objProposedOffice.UserId.Split('_');
-                            item.OfficeId = Convert.ToInt32(mId[1]);
-                            dbmlMemberDetailView objMemberDetailTemp = objdbmlCard2MemberDetail.FirstOrDefault(itm => itm.MemberDetailId == objdbmlMemberDetailViewTemp.MemberDetailId && itm.UniqueMemberId == objdbmlMemberDetailViewTemp.UniqueMemberId);
+                            var mId = objCurrentOffice.UserId.Split('_');
+                            objMemberDetailTemp.OfficeId = Convert.ToInt32(mId[1]);
                             returndbmlMemberDetail objreturndbmlMemberDetailTemp = new returndbmlMemberDetail();
                             BackgroundWorker objMemberDetailEditWorker = new BackgroundWorker();
                             objMemberDetailEditWorker.DoWork += delegate(object o, DoWorkEventArgs ea)
@@ -464,7 +472,7 @@ namespace FICModule.ViewModels
                                     if (objreturndbmlMemberDetailTemp.objdbmlStatus.StatusId == 5)
                                     {
                                         returndbmlStatus objreturndbmlStatusCard1 = AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard1MemberDetail.FirstOrDefault().RationCardId);
-                                        returndbmlStatus objreturndbmlStatusCard2 = AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard2MemberDetail.FirstOrDefault().RationCardId);
+                                        returndbmlStatus objreturndbmlStatusCard2 = objdbmlCard2MemberDetail.FirstOrDefault() != null ? AgentFIC.UpdateMemberSrNoByRationCardId(objdbmlCard2MemberDetail.FirstOrDefault().RationCardId) : null;
                                         if (objreturndbmlStatusCard1 != null && objreturndbmlStatusCard1.objdbmlStatus.StatusId == 1)
                                         {
                                             objdbmlCard1MemberDetail = objUtility.ReSerializeMembersSrNo(objdbmlCard1MemberDetail);
