@@ -120,9 +120,9 @@ namespace Common.ServiceAgent.FICWCFAgent
             return Call(service => service.RationCardComponentGetBySmartCardNo(strSmartCardNo));
         }
 
-        public returndbmlRationCardComponent RationCardComponentGetBySmartCardNo(int intSmartCardNo)
+        public returndbmlRationCardComponent RationCardComponentGetBySmartCardNo(int intRationCardId)
         {
-            return Call(service => service.RationCardComponentGetBySmartCardNo(Convert.ToString(intSmartCardNo)));
+            return Call(service => service.RationCardComponentGetByRationCardId(intRationCardId));
         }
 
         public returndbmlRationCardComponent RationCardComponentToReactivateGetByManualRCNo(string strManualRCNo)
@@ -165,9 +165,9 @@ namespace Common.ServiceAgent.FICWCFAgent
             return Call(service => service.RationCardGetBySmartCardNoWeb(strSmartCardNo));
         }
 
-        public returndbmlRationCard RationCardGetBySmartCardNoWeb(int intSmartCardNo)
+        public returndbmlRationCard RationCardGetBySmartCardNoWeb(int intRationCardId)
         {
-            return Call(service => service.RationCardGetBySmartCardNoWeb(Convert.ToString(intSmartCardNo)));
+            return Call(service => service.ActiveRationCardGetByRCId(intRationCardId));
         }
 
         public void RationCardInsert(returndbmlRationCard objreturndbmlRationCard, EventHandler<RationCardInsertCompletedEventArgs> callback)

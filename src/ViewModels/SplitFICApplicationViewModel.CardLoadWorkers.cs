@@ -159,6 +159,7 @@ namespace FICModule.ViewModels
             {
                 try
                 {
+                    objreturndbmlStatusTemp = AgentFIC.ActiveFICGetByRCId(intRCId);
                     if (objreturndbmlStatusTemp != null && objreturndbmlStatusTemp.objdbmlStatus.StatusId == 1)
                     {
 

@@ -124,6 +124,10 @@ namespace FICModule.Tests
             int intSourceId = source.objdbmlRationCardSelfView.Single().RationCardId;
             dbmlMemberDetailView moved = source.objdbmlMemberDetailView.Last();
             string[] left = source.objdbmlMemberDetailView.Where(m => m != moved).Select(m => m.NameEnglish).ToArray();
+            // RationCardGetbyRCId: the active check, then the card and its component by the card's id.
+            Assert.Equal(1, AgentFIC.ActiveFICGetByRCId(intSourceId).objdbmlStatus.StatusId);
+            Assert.Equal(intSourceId, AgentFIC.RationCardGetBySmartCardNoWeb(intSourceId).objdbmlRationCardSelfView.Single().RationCardId);
+            Assert.Equal(source.objdbmlMemberDetailView.Select(m => m.NameEnglish), AgentFIC.RationCardComponentGetBySmartCardNo(intSourceId).objdbmlMemberDetailView.Select(m => m.NameEnglish));
             returndbmlRationCard saved = null;
             AgentFIC.RationCardSplitInsert(Applications.Split(source, moved), (s, e) => saved = e.Result);
 
