@@ -352,22 +352,22 @@ namespace FICModule.ChildWindow
                 iCounter += 2;
                 objRationCardHeader.ConnectionType = Convert.ToInt32(strErrMsg.Substring(iCounter, 2));  //9= Connection Type
                 iCounter += 2;
-                // Each date is stored as 2, 2 and 4 characters and joined with slashes.
-                // Convert.ToDateTime then reads it using the current culture's date order.
+                // Each date is stored as day, month and year in 2, 2 and 4 characters and joined
+                // with slashes, so it is read in that fixed order whatever the machine's culture.
                 strProcessedData = strErrMsg.Substring(iCounter, 2);
                 iCounter += 2;
                 strProcessedData = strProcessedData + "/" + strErrMsg.Substring(iCounter, 2);
                 iCounter += 2;
                 strProcessedData = strProcessedData + "/" + strErrMsg.Substring(iCounter, 4);
                 iCounter += 4;
-                objRationCardHeader.RCIssueDate = Convert.ToDateTime(strProcessedData); //10= Issue Date
+                objRationCardHeader.RCIssueDate = DateTime.ParseExact(strProcessedData, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture); //10= Issue Date
                 strProcessedData = strErrMsg.Substring(iCounter, 2);
                 iCounter += 2;
                 strProcessedData = strProcessedData + "/" + strErrMsg.Substring(iCounter, 2);
                 iCounter += 2;
                 strProcessedData = strProcessedData + "/" + strErrMsg.Substring(iCounter, 4);
                 iCounter += 4;
-                objRationCardHeader.RCValidUpTo = Convert.ToDateTime(strProcessedData); //11= Valid Upto
+                objRationCardHeader.RCValidUpTo = DateTime.ParseExact(strProcessedData, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture); //11= Valid Upto
 
                 return true;
             }
